@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class InGameSceneSPSettings: MonoBehaviour
+{
+    public LocalServerSP.Params m_ServerParams;
+    public InGameSceneSP.SceneParams m_SceneParams;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class UnionIconItem : MonoBehaviour {
+    public int m_UnionIconIdx = 0;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InGameWordsItem : MonoBehaviour
+{
+    public int id { get; set; }
+}

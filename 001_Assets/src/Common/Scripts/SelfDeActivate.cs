@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SelfDeActivate : MonoBehaviour {
+
+    public void DeActivate()
+    {
+        this.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using NetGameLoop;
+
+public class InGameInfinteOverEntry : MonoBehaviour
+{
+	public UIPage m_InGameInfinteEndUI;
+	void Start ()
+	{
+		
+	}
+
+	void OnEnable()
+	{
+		StartCoroutine(ShowPanel());
+	}
+
+	IEnumerator ShowPanel()
+	{
+		yield return new WaitForEndOfFrame();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+using GameMessages;
+
+public class InGameJackpotOver : MonoBehaviour {
+
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class LuckyToyNoticeItemUI : UIMaskItem {
+    public GameMessages.LuckyToyNoticeItem m_Data;
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class UnionMatchEntryButton : MonoBehaviour {
+
+
+    void OnEnable()
+    {
+        if (m_Effect != null)
+        {
+        }
+    }
+
+
+    public GameObject m_Effect;
+
+
+}

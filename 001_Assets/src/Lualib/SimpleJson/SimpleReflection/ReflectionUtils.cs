@@ -1,0 +1,5 @@
+namespace SimpleJson.Reflection
+{
+    public delegate object GetHandler(object source);
+    public delegate void SetHandler(object source, object value);
+}

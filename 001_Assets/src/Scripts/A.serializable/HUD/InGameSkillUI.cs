@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class InGameSkillUI : MonoBehaviour 
+{		
+    void Start()
+    {
+        gameObject.SetActive(!GameRuntimeMP.WitnessMode);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace GameMessages
+{
+    [Serializable]
+    public class HttpResponsePhotoOperate : HttpResponseBase
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace GameMessages
+{
+    [Serializable]
+    public class HttpResponseReGetShareReward : HttpResponseBase
+    {
+    }
+
+}

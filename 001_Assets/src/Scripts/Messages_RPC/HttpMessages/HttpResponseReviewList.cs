@@ -1,0 +1,7 @@
+namespace GameMessages
+{
+	public class HttpResponseUnionReviewList : HttpResponseBase
+	{
+		public ReviewPlayerInfo[] reviewList;
+	}
+}

@@ -1,0 +1,8 @@
+namespace GameMessages
+{
+	public class HttpresponseUnionHonour : HttpResponseBase
+	{
+		public int[] rank;
+		public int[] session;
+	}
+}

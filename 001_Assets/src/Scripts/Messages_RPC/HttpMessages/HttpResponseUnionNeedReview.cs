@@ -1,0 +1,6 @@
+namespace GameMessages
+{
+	public class HttpResponseUnionNeedReview : HttpResponseBase
+	{
+	}
+}

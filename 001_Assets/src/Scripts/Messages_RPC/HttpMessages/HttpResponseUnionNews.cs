@@ -1,0 +1,7 @@
+namespace GameMessages
+{
+	public class HttpResponseUnionNews : HttpResponseBase
+	{
+		public UnionNew[] unionNews;
+	}
+}

@@ -1,0 +1,9 @@
+namespace GameMessages
+{
+	public class HttpResponseUnionPieceDonateList : HttpResponseBase
+	{
+		public UnionDonatePieceInfo[] unionDonatePieceList;
+
+		public int coinReachLimitTdy;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GameMessages
+{
+	public class HttpResponseUnionPieceRank : HttpResponseBase
+	{
+		public UnionPieceItemInfo[] rankPlayer;
+	}
+}

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Image))]
+public class UIStateImage : MonoBehaviour
+{
+	public List<Sprite> m_Sprites;
+
+	public bool m_UseNativeSize;
+
+	[HideInInspector]
+	[SerializeField]
+	private int m_State;
+
+	private Image m_Image;
+
+	private void Awake()
+	{
+		this.m_Image = base.GetComponent<Image>();
+	}
+
+	public int State
+	{
+		get
+		{
+			return this.m_State;
+		}
+		set
+		{
+			bool flag = this.m_Sprites == null || this.m_Sprites.Count == 0;
+			if (flag)
+			{
+				this.m_State = 0;
+			}
+			else
+			{
+				bool flag2 = this.m_Image == null;
+				if (flag2)
+				{
+					this.m_Image = base.GetComponent<Image>();
+					bool flag3 = this.m_Image == null;
+					if (flag3)
+					{
+						return;
+					}
+				}
+				this.m_State = Mathf.Clamp(value, 0, this.m_Sprites.Count - 1);
+				this.m_Image.sprite = this.m_Sprites[this.m_State];
+				bool useNativeSize = this.m_UseNativeSize;
+				if (useNativeSize)
+				{
+					this.m_Image.SetNativeSize();
+				}
+			}
+		}
+	}
+
+	public void ToggleState()
+	{
+		this.State = (this.State + 1) % this.m_Sprites.Count;
+	}
+
+	public Image getImg()
+	{
+		return this.m_Image;
+	}
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class UITipsCommonController : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler
+{
+	private RectTransform m_AnchorTarget;
+
+	private int m_ShowCounter;
+
+	public Delegates.VoidCallback onEnterCallBack;
+
+	public Delegates.VoidCallback onExitCallBack;
+
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+		this.IncrementShowCounter();
+	}
+
+	public void OnPointerExit(PointerEventData eventData)
+	{
+		this.DecrementShowCounter();
+	}
+
+	public void OnPointerDown(PointerEventData eventData)
+	{
+		this.IncrementShowCounter();
+	}
+
+	public void OnPointerUp(PointerEventData eventData)
+	{
+		this.DecrementShowCounter();
+	}
+
+	private void OnApplicationPause(bool pause)
+	{
+		this.DecrementShowCounter();
+	}
+
+	private void OnDisable()
+	{
+		this.DecrementShowCounter();
+	}
+
+	private void OnDestroy()
+	{
+		this.DecrementShowCounter();
+	}
+
+	private void IncrementShowCounter()
+	{
+		this.m_ShowCounter++;
+		bool flag = this.m_ShowCounter == 1 && this.onEnterCallBack != null;
+		if (flag)
+		{
+			this.onEnterCallBack();
+		}
+	}
+
+	private void DecrementShowCounter()
+	{
+		bool flag = this.m_ShowCounter > 0;
+		if (flag)
+		{
+			this.m_ShowCounter--;
+			bool flag2 = this.m_ShowCounter == 0 && this.onExitCallBack != null;
+			if (flag2)
+			{
+				this.onExitCallBack();
+			}
+		}
+	}
+}

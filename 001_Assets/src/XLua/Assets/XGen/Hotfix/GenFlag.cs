@@ -1,0 +1,14 @@
+namespace XLua
+{
+    public enum GenFlag
+    {
+        No,
+        GCOptimize,
+    }
+
+    public enum HotfixFlag
+    {
+        Stateless,
+        Stateful,
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System;
+
+namespace XLua
+{
+    public interface ReflectionConfig
+    {
+        List<Type> ReflectionUse { get; }
+    }
+}

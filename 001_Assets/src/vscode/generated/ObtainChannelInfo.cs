@@ -1,0 +1,5 @@
+public class ObtainChannelInfo : IdBased
+{
+    public string Title;
+    public int[] Obtains;
+}
