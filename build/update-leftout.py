@@ -3,7 +3,7 @@
 # compile error (with its first error as the reason), and repeats until the build is clean.
 import os, re, subprocess, sys
 root = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
-props = os.path.join(root, 'build', 'LeftOut.props')
+props = os.environ.get('LEFTOUT_PROPS') or os.path.join(root, 'build', 'LeftOut.props')
 err = re.compile(r'^(/[^(]+)\((\d+),\d+\): error (CS\d+): (.*?) \[')
 
 def write(left):
@@ -20,7 +20,7 @@ if '--keep' in sys.argv and os.path.exists(props):
         left[m.group(1)] = m.group(2)
 for rounds in range(40):
     write(left)
-    out = subprocess.run(['dotnet', 'build', os.path.join(root, 'Assembly-CSharp.csproj'), '-v', 'q', '-nologo'],
+    out = subprocess.run(['dotnet', 'build', os.path.join(root, 'Assembly-CSharp.csproj'), '-v', 'q', '-nologo', '-p:LeftOutProps=' + props],
                          capture_output=True, text=True).stdout
     new = {}
     for line in out.splitlines():
