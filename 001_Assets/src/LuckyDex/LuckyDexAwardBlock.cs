@@ -1,5 +1,3 @@
-using IxneLix.Assets;
-using IxneLix;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

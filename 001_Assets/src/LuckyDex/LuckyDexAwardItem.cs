@@ -1,5 +1,3 @@
-using IxneLix.Assets;
-using IxneLix;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using IxneLix;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

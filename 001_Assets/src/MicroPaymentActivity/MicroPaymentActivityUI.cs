@@ -1,4 +1,3 @@
-using IxneLix;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

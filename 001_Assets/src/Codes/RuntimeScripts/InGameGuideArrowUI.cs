@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LocalResources;
+using static LocalResources;
 
 public class InGameGuideArrowUI : MonoBehaviour
 {

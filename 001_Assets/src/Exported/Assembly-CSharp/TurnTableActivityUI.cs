@@ -1,6 +1,7 @@
 using UnityEngine;
 using GameMessages;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 
 public class TurnTableActivityUI : UIEventListener
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Networking;
 using Facebook.Unity;
-using LitJson;
 
 public class IosResult : MonoBehaviour
 {

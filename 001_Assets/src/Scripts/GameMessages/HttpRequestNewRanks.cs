@@ -1,4 +1,3 @@
-using GameConfigs.ServerConfig;
 using System;
 
 namespace GameMessages

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 using UnityEngine.Events;
 using System;
 using System.Collections.Generic;

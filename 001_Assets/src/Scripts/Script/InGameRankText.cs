@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LocalResources;
+using static LocalResources;
 
 public class InGameRankText : UIRankText
 {

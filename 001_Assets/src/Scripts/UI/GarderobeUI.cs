@@ -1,5 +1,3 @@
-using Exceed;
-using Exceed.Ngui;
 using GameMessages;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using PlayerInstance;
 using DG.Tweening;
 
 #region Gashapon

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using GameMessages;
-using GameResource;
+using PlatformID = GameMessages.PlatformID;
 using Facebook.Unity;
-using Base.ConfigData;
-using Base.NetRequest;
 using UnityEngine;
-using Base.Logic;
 
 public static partial class LocalPlayerDatabase
 {

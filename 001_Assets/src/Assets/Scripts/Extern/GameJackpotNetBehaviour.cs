@@ -1,6 +1,5 @@
 using UnityEngine;
 #if UNITY_IPHONE
-using LitJson;
 using System.Security;
 #endif
 using GameMessages;

@@ -1,10 +1,8 @@
 using Facebook.Unity;
-using GUIOperation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using ClientTableDBAccess;
 using Debug = UnityEngine.Debug;
 
 

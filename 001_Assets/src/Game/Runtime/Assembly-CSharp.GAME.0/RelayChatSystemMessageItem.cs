@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using RelayNet;
 using GameMessages;
 
 public class RelayChatSystemMessageItem : RelayChatMessageItem {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 using GameMessages;
 
 public class InGameJackpotResultItem : MonoBehaviour

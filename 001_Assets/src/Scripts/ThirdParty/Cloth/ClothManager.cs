@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GameMessages;
-using Exceed;
 
 public static class ClothManager
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using HttpCommand;
 using GameMessages;
-using XmlConfigData;
 
 public class MySpaceDress : MySpaceTabPage {
 	#region member

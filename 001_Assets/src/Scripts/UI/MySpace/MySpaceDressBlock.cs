@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameMessages;
-using HttpCommand;
 using UnityEngine.UI;
 
 public class MySpaceDressBlock : UIMaskItem {

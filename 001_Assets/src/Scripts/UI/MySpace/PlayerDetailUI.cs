@@ -1,8 +1,6 @@
 using UnityEngine;
 using GameMessages;
 using System;
-using XmlConfigData;
-using HttpCommand;
 using UnityEngine.UI;
 
 // 查看玩家信息界面（和显示照片作为主要信息的界面）

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HttpCommand;
 
 /// <summary>
 /// UI => 显示用户信息

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameMessages;
-using HttpCommand;
 
 /// <summary>
 /// 举报信

@@ -1,4 +1,3 @@
-using TNetSdk;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -74,7 +73,7 @@ public class JackpotRoomsUI : UIEventListener
                             m_GuideEffect.SetActive(true);
                         });
 
-                        var diamond = LocalResources.DropItemTable.Get((int)GameMessages.DropItemType.DIAMOND_VOUCHER);
+                        var diamond = LocalResources.DropItemTable.Get((int)DropItemType.DIAMOND_VOUCHER);
                         rewardPopup.AddItem(diamond, res.benefit);
                         rewardPopup.SetTips(string.Format(Localization.JackpotInitialBenefitTips, res.benefit));
                     }
@@ -142,7 +141,7 @@ public class JackpotRoomsUI : UIEventListener
                     }
 
                     var rewardPopup = CommonRewardPopupUI.Show(commonRewardPopup);
-                    var diamond = LocalResources.DropItemTable.Get((int)GameMessages.DropItemType.DIAMOND_VOUCHER);
+                    var diamond = LocalResources.DropItemTable.Get((int)DropItemType.DIAMOND_VOUCHER);
                     rewardPopup.AddItem(diamond, res.benefit + res.benefitExtra);
                     rewardPopup.SetTips(tips);
                 }

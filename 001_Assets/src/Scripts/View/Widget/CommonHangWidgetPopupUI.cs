@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using GameMessages;
 using UnityEngine;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 
 [RequireComponent(typeof(UIPopup))]
 public class CommonHangWidgetPopupUI : UIEventListener

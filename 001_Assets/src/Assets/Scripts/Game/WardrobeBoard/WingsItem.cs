@@ -1,6 +1,7 @@
 using GameMessages;
 using UnityEngine;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 
 public class WingsItem : MonoBehaviour
 {

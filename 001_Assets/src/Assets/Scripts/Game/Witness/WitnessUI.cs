@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using GameMessages;
 using UnityEngine;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 
 /// <summary>
 /// 围观

@@ -5,7 +5,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Lang;
 using GameVoice;
 
 public sealed class InGameVoiceMessageUI : GameNetBehaviour

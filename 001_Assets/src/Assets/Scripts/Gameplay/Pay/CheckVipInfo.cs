@@ -2,6 +2,7 @@ using GameMessages;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 
 public class CheckVipInfo : MonoBehaviour
 {

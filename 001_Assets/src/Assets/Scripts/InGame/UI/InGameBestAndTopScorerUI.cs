@@ -2,6 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 using GameMessages;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 
 public class InGameBestAndTopScorerUI : MonoBehaviour
 {

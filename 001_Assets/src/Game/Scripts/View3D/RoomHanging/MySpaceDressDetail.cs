@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Midas;
-using MediatorMsg;
-using HedgehogTeam.EasyTouch;
 using System;
 
 public class MySpaceDressDetail : MonoBehaviour

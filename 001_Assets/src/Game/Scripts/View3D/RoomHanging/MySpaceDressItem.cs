@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Midas;
-using StateMachines;
-using HedgehogTeam.EasyTouch;
 
 public class MySpaceDressItem : MonoBehaviour
 {

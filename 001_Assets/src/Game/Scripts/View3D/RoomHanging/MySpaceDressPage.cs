@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using HedgehogTeam.EasyTouch;
 using UnityEngine.UI;
-using Midas;
 
 public class MySpaceDressPage : UIEventListener
 {

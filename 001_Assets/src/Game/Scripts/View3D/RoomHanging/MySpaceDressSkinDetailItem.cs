@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Midas;
 using System;
-using HedgehogTeam.EasyTouch;
 
 public class MySpaceDressSkinDetailItem : MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Midas;
-using HedgehogTeam.EasyTouch;
 
 public class MySpaceHonourRecordPage : UIEventListener
 {

@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Midas;
 
 public class MySpaceHonourSeasonPage : MonoBehaviour
 {

@@ -1,5 +1,3 @@
-using Assets.Scripts.UI;
-using ObviLia;
 using GameMessages;
 using System;
 using System.Collections.Generic;

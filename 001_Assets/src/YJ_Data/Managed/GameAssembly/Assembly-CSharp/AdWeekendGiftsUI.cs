@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using GameTools;
 using GameMessages;
 using UnityEngine.Events;
-using Lorlenix.Runtime;
-using Lorlenix.Runtime.Unity;
 
 public class AdWeekendGiftsUI : MonoBehaviour
 {

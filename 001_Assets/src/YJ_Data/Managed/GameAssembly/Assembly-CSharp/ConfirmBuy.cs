@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using GameTools;
 using GameMessages;
-using Lorlenix.Runtime;
-using Lorlenix.Runtime.Unity;
 
 public class ConfirmBuy : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using GameTools;
 using GameMessages;
-using Lorlenix.Runtime;
 
 
 public class ConfirmClosseStore : MonoBehaviour

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Slither;
+using static Slither;
 
 public class EvolutionUI : UIEventListener
 {

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Slither;
+using static Slither;
 
 public class SkinLevelItem : UIMaskItem
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 using GameMessages;
 using System.Collections.Generic;
 

@@ -1,13 +1,12 @@
 using DG.Tweening;
 using GameMessages;
-using Matrix.Common;
-using Matrix.FilterWord;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 
 public class MySpaceNoteBoardPage : MonoBehaviour
 {

@@ -173,7 +173,7 @@ public static partial class LocalPlayerDatabase
 
         for (int i = 0; i < mails.Length; i++)
         {
-            if (mails[i].status == GameMessages.MailInfo.Status.Unread)
+            if (mails[i].status == GameMessages.MailStatus.Unread)
             {
                 DateTime expire = UtcTimeStamp.GetDate(mails[i].expireTime, -18000);
                 if (expire > UtcTimeStamp.NowDateTime)

@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Collections.Generic;
-using Dest.Math;
 
 
 #region Serializable Classes

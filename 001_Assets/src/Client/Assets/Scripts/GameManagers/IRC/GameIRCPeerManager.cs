@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Collections.Generic;
 
-using Dest.Math;
 
 public sealed class GameIRCPeerManager : GameRelayChatPeerNetBehaviour
 {

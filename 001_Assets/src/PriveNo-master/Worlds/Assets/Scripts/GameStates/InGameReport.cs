@@ -2,7 +2,6 @@ using System.Text;
 using Facebook.Unity;
 using GameMessages;
 using UnityEngine;
-using ByteBuf;
 
 public class InGameReport : GameNetBehaviour
 {

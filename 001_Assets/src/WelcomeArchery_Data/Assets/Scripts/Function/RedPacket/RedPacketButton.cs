@@ -2,6 +2,7 @@ using System;
 using GameMessages;
 using UnityEngine;
 using UnityEngine.UI;
+using Button = UnityEngine.UI.Button;
 
 [RequireComponent(typeof(Button))]
 public class RedPacketButton : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Slipo.MiniJSON;
 using UnityEngine.SceneManagement;
 
 public class MaterialItem : MonoBehaviour

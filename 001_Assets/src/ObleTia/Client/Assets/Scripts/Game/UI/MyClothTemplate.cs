@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using LightUI;
-using Slipo.MiniJSON;
 using UnityEngine.SceneManagement;
 
 public class MyClothTemplate : UIMaskItem

@@ -1,0 +1,6 @@
+public enum PriceType
+{
+    GOLD = 1,
+    DIAMOND = 2,
+    AD,
+}

@@ -1,0 +1,21 @@
+public enum DropItemType
+{
+    Skin,
+    SkinPiece,
+    Decoration,
+    IconBox,
+    BubbleBox,
+    HangWidget,
+    Wings,
+    TailPipe,
+    Cloth,
+    ClothMaterial,
+    Word,
+    GradeUp,
+    LuckyToyRaffleTicket,
+    Diamond,
+    DIAMOND_VOUCHER,
+    SugarBean,
+    Special,
+    Percent,
+}

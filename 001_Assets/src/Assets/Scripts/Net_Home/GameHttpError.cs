@@ -1,0 +1,7 @@
+namespace GameMessages
+{
+    public static class GameHttpError
+    {
+        public static int HttpErrorCount;
+    }
+}

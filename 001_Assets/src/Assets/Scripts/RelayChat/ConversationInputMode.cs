@@ -1,0 +1,8 @@
+/// <summary>
+/// How a chat message is entered: typed or spoken.
+/// </summary>
+public enum ConversationInputMode
+{
+    Verbal,
+    Vocal,
+}

@@ -1,0 +1,8 @@
+public enum AdornmentType
+{
+    None,
+    Pendant,
+    Decoration,
+    Wing,
+    TailPipe,
+}

@@ -1,0 +1,9 @@
+namespace GameMessages
+{
+    public enum chatType
+    {
+        Flower,
+        Photo,
+        GameInvite,
+    }
+}

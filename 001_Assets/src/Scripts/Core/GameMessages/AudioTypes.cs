@@ -1,0 +1,8 @@
+namespace GameMessages
+{
+    public enum AudioTypes
+    {
+        Chat,
+        Space,
+    }
+}

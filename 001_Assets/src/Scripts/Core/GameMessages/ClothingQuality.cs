@@ -1,0 +1,7 @@
+namespace GameMessages
+{
+    public enum ClothingQuality
+    {
+        Gray,
+    }
+}

@@ -1,0 +1,9 @@
+namespace GameMessages
+{
+    public enum ConversationType
+    {
+        Channel,
+        Peer,
+        Union,
+    }
+}

@@ -1,0 +1,9 @@
+namespace GameMessages
+{
+    public enum DailyMedalState
+    {
+        Normal,
+        CanClick,
+        HadReceived,
+    }
+}

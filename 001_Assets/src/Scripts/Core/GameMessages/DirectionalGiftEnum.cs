@@ -1,0 +1,11 @@
+namespace GameMessages
+{
+    public enum DirectionalGiftEnum
+    {
+        Login,
+        LuckyToy,
+        RandomStore,
+        Evolution,
+        FirstRecharge,
+    }
+}

@@ -1,0 +1,12 @@
+namespace GameMessages
+{
+    public enum DrawType
+    {
+        Free,
+        Single,
+        Multiple,
+        TenFree,
+        CoinFree,
+        CoinSingle,
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameMessages
+{
+    public enum ErrorCode
+    {
+        START_BALANCE_NOT_ENOUGH,
+    }
+}

@@ -1,0 +1,9 @@
+namespace GameMessages
+{
+    public enum FollowType
+    {
+        FOLLOW,
+        FANS,
+        FRIENDS,
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameMessages
+{
+    public enum GarderobeItemState
+    {
+        UnUsedNewSkin,
+        SkinCanUpgrade,
+        ConditionCanComposite,
+        UnusedNewPendant,
+    }
+}

@@ -1,0 +1,12 @@
+namespace GameMessages
+{
+    public enum LayoutBoxState
+    {
+        None,
+        Charm,
+        Pendant,
+        Ornament,
+        TailPipe,
+        Wing,
+    }
+}

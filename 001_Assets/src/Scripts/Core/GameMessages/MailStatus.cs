@@ -1,0 +1,10 @@
+namespace GameMessages
+{
+    public enum MailStatus
+    {
+        Unread,
+        ReadUnclaimed,
+        ReadClaimed,
+        Deleted,
+    }
+}

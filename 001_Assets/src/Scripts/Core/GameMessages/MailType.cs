@@ -1,0 +1,8 @@
+namespace GameMessages
+{
+    public enum MailType
+    {
+        Text,
+        Enclosure,
+    }
+}

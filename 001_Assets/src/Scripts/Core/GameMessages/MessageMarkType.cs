@@ -1,0 +1,11 @@
+namespace GameMessages
+{
+    public enum MessageMarkType
+    {
+        Like,
+        SetTop,
+        CancelTop,
+        Delete,
+        OpenMore,
+    }
+}

@@ -1,0 +1,9 @@
+namespace GameMessages
+{
+    public enum NoticeType
+    {
+        Text,
+        Graphics,
+        Mixture,
+    }
+}

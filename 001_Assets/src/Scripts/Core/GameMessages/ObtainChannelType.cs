@@ -1,0 +1,11 @@
+namespace GameMessages
+{
+    public enum ObtainChannelType
+    {
+        Pendant,
+        PendantAndPackage,
+        Ornament,
+        Wings,
+        TailPipe,
+    }
+}

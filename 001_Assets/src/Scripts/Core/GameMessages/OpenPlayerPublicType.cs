@@ -1,0 +1,10 @@
+namespace GameMessages
+{
+    public enum OpenPlayerPublicType
+    {
+        None,
+        ChatStatusTips,
+        FlowerStatusTip,
+        SendFlower,
+    }
+}

@@ -1,0 +1,11 @@
+namespace GameMessages
+{
+    public enum PlatformID
+    {
+        Official,
+        Tourist,
+        Facebook,
+        FaceBook = Facebook,
+        QQGame,
+    }
+}

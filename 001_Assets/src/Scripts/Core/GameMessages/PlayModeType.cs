@@ -1,0 +1,7 @@
+namespace GameMessages
+{
+    public enum PlayModeType
+    {
+        Jackpot = 4,
+    }
+}

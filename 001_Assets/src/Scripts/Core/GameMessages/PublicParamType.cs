@@ -1,0 +1,9 @@
+namespace GameMessages
+{
+    public enum PublicParamType
+    {
+        DressLevel,
+        DressRank,
+        MALLEABLE,
+    }
+}

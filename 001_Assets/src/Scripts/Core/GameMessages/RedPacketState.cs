@@ -1,0 +1,8 @@
+namespace GameMessages
+{
+    public enum RedPacketState
+    {
+        Normal,
+        Unreceived,
+    }
+}

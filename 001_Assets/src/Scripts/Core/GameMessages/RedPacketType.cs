@@ -1,0 +1,9 @@
+namespace GameMessages
+{
+    public enum RedPacketType
+    {
+        Single,
+        Group,
+        Union,
+    }
+}

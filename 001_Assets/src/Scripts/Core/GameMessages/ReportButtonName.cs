@@ -1,0 +1,7 @@
+namespace GameMessages
+{
+    public enum ReportButtonName
+    {
+        LOTTERY,
+    }
+}

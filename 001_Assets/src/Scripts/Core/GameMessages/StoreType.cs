@@ -1,0 +1,9 @@
+namespace GameMessages
+{
+    public enum StoreType
+    {
+        Select,
+        MyGift,
+        SUGAR_BEAN,
+    }
+}

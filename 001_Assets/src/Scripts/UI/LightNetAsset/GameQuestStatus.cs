@@ -1,0 +1,6 @@
+namespace LightNet
+{
+    public enum GameQuestStatus
+    {
+    }
+}

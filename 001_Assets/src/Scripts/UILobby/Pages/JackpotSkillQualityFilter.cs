@@ -1,0 +1,10 @@
+/// <summary>
+/// Skill qualities, as the skill table's Quality column numbers them.
+/// </summary>
+public enum JackpotSkillQualityFilter
+{
+    GREEN,
+    BLUE,
+    PURPLE,
+    GOLD,
+}

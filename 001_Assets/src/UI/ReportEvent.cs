@@ -1,0 +1,6 @@
+// Click events the game reports by name (LocalPlayerDatabase.ReportClickEvent).
+public enum ReportEvent
+{
+	BuyMonthCard,
+	BuyWeekCard
+}

@@ -1,0 +1,12 @@
+// Stand-in for DOTween (DG.Tweening): callback, getter and setter delegates.
+namespace DG.Tweening
+{
+	public delegate void TweenCallback();
+	public delegate void TweenCallback<in T>(T value);
+}
+
+namespace DG.Tweening.Core
+{
+	public delegate T DOGetter<out T>();
+	public delegate void DOSetter<in T>(T value);
+}

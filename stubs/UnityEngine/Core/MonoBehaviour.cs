@@ -1,0 +1,39 @@
+// Stand-in for UnityEngine.MonoBehaviour: the base of the game's scripts; its message methods (Awake,
+// OnEnable, Start, Update, ...) are called by name by the frame loop (Engine.cs), coroutines and Invoke run there.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool m_Awoken;
+		internal bool m_Started;
+		internal bool m_LiveEnabled;
+
+		public bool useGUILayout { get; set; } = true;
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			IEnumerator routine = Engine.CallForEnumerator(this, methodName, value);
+			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
+		}
+		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+
+		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine, null, null); }
+		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, null, routine, null); }
+		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, null, null, methodName); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this, null, null, null); }
+
+		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
+		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
+		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
+		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
+		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
+
+		public static void print(object message) { Debug.Log(message); }
+	}
+}

@@ -1,2 +1,0 @@
-// Stand-in for the Unity engine: marker file, grown by the engine issues.
-namespace UnityEngine { }

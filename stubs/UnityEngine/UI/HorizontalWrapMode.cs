@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.HorizontalWrapMode: whether a Text wraps or overflows sideways.
+namespace UnityEngine
+{
+	public enum HorizontalWrapMode
+	{
+		Wrap,
+		Overflow
+	}
+}

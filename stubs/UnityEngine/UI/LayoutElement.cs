@@ -1,0 +1,19 @@
+// Stand-in for UnityEngine.UI.LayoutElement: the sizes an element asks its layout group for, as kept values
+// (-1: not set). No layout is computed here.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public class LayoutElement : UIBehaviour
+	{
+		[SerializeField]
+		private float m_PreferredWidth = -1f;
+
+		[SerializeField]
+		private float m_PreferredHeight = -1f;
+
+		public virtual float preferredWidth { get { return m_PreferredWidth; } set { m_PreferredWidth = value; } }
+
+		public virtual float preferredHeight { get { return m_PreferredHeight; } set { m_PreferredHeight = value; } }
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.UI.Shadow: a text or image shadow; keeps its colour (nothing is drawn).
+namespace UnityEngine.UI
+{
+	public class Shadow : BaseMeshEffect
+	{
+		[SerializeField]
+		private Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
+
+		public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; } }
+	}
+}
