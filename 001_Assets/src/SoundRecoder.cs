@@ -346,7 +346,7 @@ public class SoundRecoder : MonoBehaviour
     /// <summary>
     /// 播放录音
     /// </summary>
-    public void PlayRecord(byte[] data, bool IsCompressed,  Delegates.VoidCallback onPlayEnd = null,
+    public void PlayRecord(byte[] data, bool IsCompressed = false,  Delegates.VoidCallback onPlayEnd = null,
         Delegates.VoidCallback onStopPlaying = null,  float timeSec = 0)
     {
         if (m_PlayingRecoder != null)

@@ -540,7 +540,7 @@ public class UILobby : MonoBehaviour {
     }
 
     public void ShowMessageBoxYesNo(string msg, string yes, string no, string title,
-                                    Delegates.VoidCallback OnYes, Delegates.VoidCallback OnNo,
+                                    Delegates.VoidCallback OnYes, Delegates.VoidCallback OnNo = null,
                                     bool showCloseButton = true) {
         if (null != m_MessageBox) {
             UIMessageBox.MessageBoxInfo messageBoxInfo = new UIMessageBox.MessageBoxInfo();
@@ -562,7 +562,7 @@ public class UILobby : MonoBehaviour {
         }
     }
 
-    public void ShowMessageBoxOK(string msg, string ok, string title, Delegates.VoidCallback OnOK, bool showCloseButton = true) {
+    public void ShowMessageBoxOK(string msg, string ok, string title, Delegates.VoidCallback OnOK = null, bool showCloseButton = true) {
         if (null != m_MessageBox && !string.IsNullOrEmpty(msg)) {
             UIMessageBox.MessageBoxInfo messageBoxInfo = new UIMessageBox.MessageBoxInfo();
             messageBoxInfo.ShowMode = UIMessageBox.Mode.ShowOK;

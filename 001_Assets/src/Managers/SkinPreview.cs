@@ -25,7 +25,7 @@ public class SkinPreview : MonoBehaviour
 
     public void Render(RenderTexture rt,
                        int skinID,
-                       float animatingTime,
+                       float animatingTime = 0f,
                        int hangWidgetID = 0,
                        int decorationID = 0,
                        int tailpipeID = 0,

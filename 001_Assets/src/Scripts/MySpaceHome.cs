@@ -254,7 +254,7 @@ public class MySpaceHome : MySpaceTabPage
 		if (m_RedPointAccount != null)
 		{
 			m_RedPointAccount.gameObject.SetActive(false);
-			if (LocalPlayerDatabase.LoginPlatformID == LocalPlayerDatabase.Platform.DEMO_XSG && 
+			if (LocalPlayerDatabase.LoginPlatformID == GameMessages.PlatformID.DEMO_XSG && 
 				(LocalPlayerDatabase.PlayerInfo.publicInfo.grade >= LocalPlayerDatabase.Settings.redPointAccountGradeLimit))
 			{
 				m_RedPointAccount.gameObject.SetActive(true);

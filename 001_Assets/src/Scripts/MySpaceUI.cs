@@ -85,7 +85,7 @@ public class MySpaceUI : UIEventListener
 		}
 	}
 
-	public void UseOtherPlayerInfo(uint id, GameMessages.HttpResponsePlayerInfo info, int tabIndex = 0)
+	public void UseOtherPlayerInfo(uint id, GameMessages.HttpResponsePlayerInfo info = null, int tabIndex = 0)
 	{
 		m_OtherPlayerID = id;
 		m_OtherPlayerInfo = info;

@@ -181,7 +181,7 @@ public class InGameBattleRoyaleMiniMap : GameNetBehaviour {
             }
 
             if (m_DelayCount > 0) {
-                InGameSysInfo.Inst.DoLocalSysInfoWords(70001, affects: new [] { m_DelayCount.ToString() });
+                InGameSysInfo.Inst.DoLocalSysInfoWords(70001, paramList: new [] { m_DelayCount.ToString() });
             }
         }
     }

@@ -1,35 +1,20 @@
 using System;
 using UnityEngine;
 
-// A text asset a component refers to: the one set on it (m_Initial), or else the one loaded from
-// Resources by m_Path when first asked for.
+// A text asset a component refers to (a table, a binding script). A downloaded update could stand in for the one
+// set on the component (AsTextAsset, which UIDataBinder tells apart from m_Initial); none is downloaded here.
 [Serializable]
 public class DynamicTextAsset
 {
     public TextAsset m_Initial;
-    public string m_Path;
-
-    [NonSerialized]
-    private TextAsset m_Loaded;
 
     public TextAsset AsTextAsset
     {
-        get
-        {
-            if (m_Initial != null)
-                return m_Initial;
-            if (m_Loaded == null && !string.IsNullOrEmpty(m_Path))
-                m_Loaded = Resources.Load<TextAsset>(m_Path);
-            return m_Loaded;
-        }
+        get { return m_Initial; }
     }
 
     public string text
     {
-        get
-        {
-            TextAsset asset = AsTextAsset;
-            return asset != null ? asset.text : string.Empty;
-        }
+        get { return m_Initial != null ? m_Initial.text : string.Empty; }
     }
 }

@@ -6,7 +6,7 @@ public static class RenderTextureCache
 {
     private static Dictionary<UInt64, Queue<RenderTexture>> m_Pool = new Dictionary<UInt64, Queue<RenderTexture>>();
 
-    public static RenderTexture Acquire(int width, int height, int depth)
+    public static RenderTexture Acquire(int width, int height, int depth = 0)
     {
         UInt64 key = GetKey(width, height, depth);
         Queue<RenderTexture> pool;

@@ -35,7 +35,7 @@ public class DropItemUI : MonoBehaviour
         SetInfo(itemInfo.itemID,itemInfo.itemCount,itemInfo.exchangeItemID,itemInfo.exchangeItemCount, itemInfo.paramItemList, itemInfo.paramCountList);
     }
 
-    public void SetInfo(int itemID, int amount,int exchangeID = 0,int exchangeCount = 0, int[] paramItemList = null, int[] paramCountList = null)
+    public void SetInfo(int itemID, int amount = 0,int exchangeID = 0,int exchangeCount = 0, int[] paramItemList = null, int[] paramCountList = null)
     {        
         var dropItem = LocalResources.DropItemTable.Get(itemID);
         if (dropItem != null)

@@ -160,7 +160,7 @@ public class LoadingUI : MonoBehaviour
 		GameRuntimeMP.GuideID = (loadGuide ? m_GuideId2 : 0);
 		GameRuntimeMP.LoadFromLoading = !loadGuide;
 		GameRuntimeMP.SceneInitialize = null;
-		GameRuntimeMP.Reset(_isSync: false);
+		GameRuntimeMP.Reset(false);
 		if (loadGuide)
 		{
 			if (PlayerPrefs.GetInt("newGuide" + VirtualUniqueDeviceID.ID) > 0)

@@ -137,7 +137,7 @@ public class GameHttpManager : MonoBehaviour
         set;
     }
 
-    public GameAsyncCallback Send<R>(HttpRequestBase<R> requset, Delegates.ObjectCallback<R> onResponse, Delegates.VoidCallback onSuccess = null, Delegates.VoidCallback onFailure = null , bool reportErrors = true) where R: HttpResponseBase, new()
+    public GameAsyncCallback Send<R>(HttpRequestBase<R> requset, Delegates.ObjectCallback<R> onResponse, Delegates.VoidCallback onSuccess = null, Delegates.VoidCallback onFailure = null , bool reportErrors = true, bool showLoading = true) where R: HttpResponseBase, new()
     {
         if (OfflineManager.Inst.IsCloseNetWork)
         {
@@ -160,7 +160,7 @@ public class GameHttpManager : MonoBehaviour
         return item;
     }
 
-    public IEnumerator InitializeRoute(bool silent, Delegates.VoidCallback onFailure)
+    public IEnumerator InitializeRoute(bool silent, Delegates.VoidCallback onFailure = null)
     {
         if (GameMessageRoute.Inst == null)
         {

@@ -7,5 +7,6 @@ namespace GameMessages
         Facebook,
         FaceBook = Facebook,
         QQGame,
+        DEMO_XSG,
     }
 }

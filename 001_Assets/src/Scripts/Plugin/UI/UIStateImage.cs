@@ -5,6 +5,11 @@ using UnityEngine.UI;
 [RequireComponent(typeof(Image))]
 public class UIStateImage : MonoBehaviour
 {
+	public enum FlowerBranchState
+	{
+		Unknow
+	}
+
 	public List<Sprite> m_Sprites;
 
 	public bool m_UseNativeSize;

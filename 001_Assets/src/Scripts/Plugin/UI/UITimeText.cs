@@ -183,7 +183,7 @@ public class UITimeText : MonoBehaviour
 		return Localization.JustNowTxt;
 	}
 
-	public static string GetFormatTimeShort2(int seconds, bool withAgo)
+	public static string GetFormatTimeShort2(int seconds, bool withAgo = false)
 	{
 		seconds = Mathf.Max(0, seconds);
 		int day = UITimeText.GetDay(seconds);

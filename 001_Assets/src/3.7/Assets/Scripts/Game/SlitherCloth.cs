@@ -20,7 +20,9 @@ public class SlitherCloth : MonoBehaviour
         Walk = 1 << 2,
         Run = 1 << 3,
         Kill = 1 << 4,
-        LobbyRun = 1 << 5
+        LobbyRun = 1 << 5,
+        IdleLoop = Walk,
+        AccelarateLoop = Run
     }
 
     [Header("圣衣头部特效配置")]

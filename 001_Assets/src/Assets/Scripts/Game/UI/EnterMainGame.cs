@@ -50,7 +50,7 @@ public class EnterMainGame : GameNetBehaviour
 	{
 		if (Inst != null && Inst != this)
 		{
-			Destroy(gameObject);
+			Destroy(this);
 			return;
 		}
 		Inst = this;

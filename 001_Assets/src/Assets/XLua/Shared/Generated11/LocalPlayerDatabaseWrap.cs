@@ -289,7 +289,7 @@ namespace XLua.CSObjectWrap
             Utils.RegisterFunc(L, Utils.CLS_GETTER_IDX, "OnRecentTeammatesChanged", _g_get_OnRecentTeammatesChanged);
             Utils.RegisterFunc(L, Utils.CLS_GETTER_IDX, "OnLoginInfoChanged", _g_get_OnLoginInfoChanged);
             Utils.RegisterFunc(L, Utils.CLS_GETTER_IDX, "OnGetCountryCodeResult", _g_get_OnGetCountryCodeResult);
-            Utils.RegisterFunc(L, Utils.CLS_GETTER_IDX, "OnRaltetroAdResult", _g_get_OnRaltetroAdResult);
+            // LocalPlayerDatabase has no OnRaltetroAdResult: Utils.RegisterFunc(L, Utils.CLS_GETTER_IDX, "OnRaltetroAdResult", _g_get_OnRaltetroAdResult);
             Utils.RegisterFunc(L, Utils.CLS_GETTER_IDX, "OnPlayerInfoChanged", _g_get_OnPlayerInfoChanged);
             Utils.RegisterFunc(L, Utils.CLS_GETTER_IDX, "OnPlayerDiamondChanged", _g_get_OnPlayerDiamondChanged);
             Utils.RegisterFunc(L, Utils.CLS_GETTER_IDX, "OnStoreInfoChanged", _g_get_OnStoreInfoChanged);
@@ -444,7 +444,7 @@ namespace XLua.CSObjectWrap
             Utils.RegisterFunc(L, Utils.CLS_SETTER_IDX, "OnRecentTeammatesChanged", _s_set_OnRecentTeammatesChanged);
             Utils.RegisterFunc(L, Utils.CLS_SETTER_IDX, "OnLoginInfoChanged", _s_set_OnLoginInfoChanged);
             Utils.RegisterFunc(L, Utils.CLS_SETTER_IDX, "OnGetCountryCodeResult", _s_set_OnGetCountryCodeResult);
-            Utils.RegisterFunc(L, Utils.CLS_SETTER_IDX, "OnRaltetroAdResult", _s_set_OnRaltetroAdResult);
+            // LocalPlayerDatabase has no OnRaltetroAdResult: Utils.RegisterFunc(L, Utils.CLS_SETTER_IDX, "OnRaltetroAdResult", _s_set_OnRaltetroAdResult);
             Utils.RegisterFunc(L, Utils.CLS_SETTER_IDX, "OnPlayerInfoChanged", _s_set_OnPlayerInfoChanged);
             Utils.RegisterFunc(L, Utils.CLS_SETTER_IDX, "OnPlayerDiamondChanged", _s_set_OnPlayerDiamondChanged);
             Utils.RegisterFunc(L, Utils.CLS_SETTER_IDX, "OnStoreInfoChanged", _s_set_OnStoreInfoChanged);

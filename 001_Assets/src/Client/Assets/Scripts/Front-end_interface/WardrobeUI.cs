@@ -148,7 +148,7 @@ public class WardrobeUI : UIEventListener
         m_WardrobeResidence.GetComponent<RectTransform>().DOAnchorPosX(0f, 0.8f, false).SetEase(Ease.OutBounce);
     }
 
-    public override void OnEnterUI(int param)
+    public override void OnEnterUI(int param = 0)
     {
         InitSelectdResidence();
     }

@@ -6,7 +6,7 @@ namespace GameActions {
 		public override void OnEnter ()
 		{
 			if(InGameScene.Inst != null) {
-				InGameScene.Inst.OnGameEnd();
+				InGameScene.Inst.OnGameEnd.Invoke();
 			}
 
 

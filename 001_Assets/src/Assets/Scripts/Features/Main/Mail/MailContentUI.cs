@@ -115,7 +115,7 @@ public class MailContentUI : MonoBehaviour
     /// </summary>
     /// <param name="info"></param>
     /// <param name="refreshFun"></param>
-    public void OpenMailContentView(GameMessages.MailInfo info, Action refreshFun)
+    public void OpenMailContentView(GameMessages.MailInfo info = null, Action refreshFun = null)
     {
         if (info != null)
         {

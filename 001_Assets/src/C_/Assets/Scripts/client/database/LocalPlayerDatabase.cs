@@ -1142,7 +1142,7 @@ public static partial class LocalPlayerDatabase
     }
 
     /// <summary>收集指定房间已拥有皮肤(<skinID>)及其数量</summary>
-    public static int CollectSkinsOwnedOfResidence(int residenceID, List<int> skins, GameMessages.HttpResponsePlayerInfo otherPlayer = null)
+    public static int CollectSkinsOwnedOfResidence(int residenceID, List<int> skins = null, GameMessages.HttpResponsePlayerInfo otherPlayer = null)
     {
         GameMessages.HttpResponsePlayerInfo player = otherPlayer != null ? otherPlayer : PlayerInfo;
 
@@ -1168,7 +1168,7 @@ public static partial class LocalPlayerDatabase
     }
 
     /// <summary>收集指定房间皮肤(<skinID>)及其数量</summary>
-    public static int CollectSkinsOfResidence(int residenceID, List<int> skins)
+    public static int CollectSkinsOfResidence(int residenceID, List<int> skins = null)
     {
         if (skins != null)
         {

@@ -62,7 +62,7 @@ public class RecoderDisplay : MonoBehaviour
                 m_IsAuditionPlaying = true;
                 GetComponent<PlayAudioProgress>().Init(m_Info.timeSec);
                 GetComponent<PlayAudioProgress>().OnPlay();
-                GetComponent<SoundRecoder>().PlayRecord(data, loop: true, onFinished: delegate ()
+                GetComponent<SoundRecoder>().PlayRecord(data, IsCompressed: true, onPlayEnd: delegate ()
                 {
                     if (m_IsAuditionPlaying)
                     {
@@ -70,7 +70,7 @@ public class RecoderDisplay : MonoBehaviour
                         GetComponent<PlayAudioProgress>().OnStop();
                         m_IsAuditionPlaying = false;
                     }
-                }, onCanceled: delegate ()
+                }, onStopPlaying: delegate ()
                 {
                     if (m_IsAuditionPlaying)
                     {
@@ -78,7 +78,7 @@ public class RecoderDisplay : MonoBehaviour
                         GetComponent<PlayAudioProgress>().OnStop();
                         m_IsAuditionPlaying = false;
                     }
-                }, maxTime: Convert.ToUInt32(m_Info.timeSec));
+                }, timeSec: Convert.ToUInt32(m_Info.timeSec));
             }, delegate ()
             {
                 m_IsAuditionPlaying = false;

@@ -853,7 +853,7 @@ public class GameLobbyUI : GameNetBehaviour
                     UILobby.Current.GoToPage(Inst.m_JackpotMatchUI);
                     UILobby.Current.CurrentPage().GetComponent<JackpotMatchUI>().SetJackpotStartGameResponse(response);
                 }
-            }, null, true);
+            }, null, null, true);
         }
     }
 
