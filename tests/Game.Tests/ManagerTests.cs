@@ -104,9 +104,11 @@ public class ManagerTests
 		return LightNet.LightMessageRegister.MessageType2ID[request];
 	}
 
-	// A logged-in player, the lobby's UI root (the wait indicator) and the HTTP manager pointed at the server.
+	// A fresh engine, a logged-in player, the lobby's UI root (the wait indicator) and the HTTP manager
+	// pointed at the server.
 	static void SetUpGame(TestHttpServer server)
 	{
+		PlayerLoopHost.Reset();
 		var login = new HttpResponseLogin();
 		login.roleID = 7;
 		LocalPlayerDatabase.LoginInfo = login;
@@ -126,7 +128,7 @@ public class ManagerTests
 			new GameObject("GameHttpManager").AddComponent<GameHttpManager>();
 		}
 		GameHttpManager.Inst.URL = server.Url;
-		GameHttpManager.m_Timeout = 600f;
+		GameHttpManager.m_Timeout = 600f; // the frames below run faster than real time
 		GameMessageRoute.Initialize(server.RouteXml);
 	}
 
@@ -144,6 +146,8 @@ public class ManagerTests
 	sealed class TestHttpServer : IDisposable
 	{
 		readonly HttpListener m_Listener = new HttpListener();
+
+		readonly float m_HttpTimeout = GameHttpManager.m_Timeout;
 
 		public readonly Dictionary<int, string> Answers = new Dictionary<int, string>();
 
@@ -253,6 +257,7 @@ public class ManagerTests
 		public void Dispose()
 		{
 			m_Listener.Close();
+			GameHttpManager.m_Timeout = m_HttpTimeout;
 		}
 	}
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using Xunit;
 
 // The Facebook SDK's stand-in as LoadingUI uses it: no one is ever signed in, so a login answers cancelled.
-[Collection("PlayerLoop")]
 public class PluginLoginTests
 {
 	[Fact]

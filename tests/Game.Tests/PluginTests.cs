@@ -3,7 +3,6 @@ using Xunit;
 
 // The outside libraries' stand-ins as the game's own classes use them: DOTween tweens run on the frame loop,
 // Mono.Xml's SecurityParser reads the route XML (the Facebook SDK: PluginLoginTests.cs).
-[Collection("PlayerLoop")]
 public class PluginTests
 {
 	[Fact]

@@ -5,6 +5,7 @@ using Xunit;
 
 // The lobby's page stack as the game joins it: UILobby pops and goes back through its UIPopup/UIPage
 // stack, entering and exiting the panels' UIEventListeners.
+[Collection("UILobby.Current")]
 public class UiClassesTests
 {
 	internal static void MakeLobby()

@@ -96,7 +96,8 @@ namespace UnityEngine
 		{
 			if (string.IsNullOrEmpty(json)) return null;
 			if (type == null) throw new ArgumentNullException("type");
-			try { return JsonConvert.DeserializeObject(json, type, s_Strict); }
+			// Malformed JSON fails as in Unity; a value of the wrong type (false for an int) is skipped, as in Unity.
+			try { return Newtonsoft.Json.Linq.JToken.Parse(json).ToObject(type, JsonSerializer.Create(s_Settings)); }
 			catch (JsonReaderException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
 			catch (JsonSerializationException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
 		}
