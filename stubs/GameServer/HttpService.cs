@@ -1,6 +1,7 @@
 // Stand-in for the game's servers, HTTP part: GET gives the route XML that GameMessageRoute.Initialize reads
 // (pointing back here); POST takes GameHttpManager's form (msg_id, msg as JSON) and answers with the JSON of that
 // request's own response class, errorCode 0, or with DATA/<RequestClass>.json or DATA/<ResponseClass>.json if there.
+// A GET naming a file of DATA (the loading scene's update list assetbundles.txt, its bundles) gives that file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -84,6 +85,14 @@ namespace GameServer
 					form.TryGetValue("msg_id", out id);
 					form.TryGetValue("msg", out msg);
 					answer = Answer(id == null ? (ushort)0 : ushort.Parse(id), msg);
+				}
+				else if (UpdateFile(context.Request.Url.AbsolutePath) != null)
+				{
+					byte[] file = File.ReadAllBytes(UpdateFile(context.Request.Url.AbsolutePath));
+					context.Response.ContentLength64 = file.Length;
+					context.Response.OutputStream.Write(file, 0, file.Length);
+					context.Response.Close();
+					return;
 				}
 				else
 				{
@@ -208,6 +217,18 @@ namespace GameServer
 					}
 				}
 			}
+		}
+
+		// A file the data folder holds under the GET path's last part (the update list, a bundle), or null.
+		string UpdateFile(string urlPath)
+		{
+			string name = Path.GetFileName(urlPath);
+			if (string.IsNullOrEmpty(m_Server.DataDir) || string.IsNullOrEmpty(name))
+			{
+				return null;
+			}
+			string path = Path.Combine(m_Server.DataDir, name);
+			return File.Exists(path) ? path : null;
 		}
 
 		string DataFile(string name)

@@ -83,6 +83,10 @@ public class NoticeCenterPanel : UIEventListener
                 m_MainTabPage.AddTab(tabBtn);
             }
         }
+        else if (noticeInfo == null)
+        {
+            LocalPlayerDatabase.RefreshNotice(MarkDirty);
+        }
 
         m_MainTabPage.SetSelectedTabIndex(0);
     }

@@ -4,9 +4,9 @@ namespace GameMessages
     {
         Official,
         Tourist,
+        QQGame, // 2: the QQ game hall adapter's PlatformID
         Facebook,
         FaceBook = Facebook,
-        QQGame,
         DEMO_XSG,
     }
 }

@@ -202,6 +202,7 @@ public class AndroidSDKAdapter : MonoBehaviour
 		m_OnAdSuccess = onSuccess;
 		m_OnAdClosed = onClosed;
 		Adapter.ShowAd(page);
+		Adapter.ShowAd(); // the channels whose SDK shows its ad without a page (OPPO)
 		WaitAdAnswer();
 	}
 
