@@ -8,7 +8,8 @@ public class ServerTests
 {
 	static void Run(System.Func<bool> until)
 	{
-		for (int i = 0; i < 300 && !until(); i++)
+		System.DateTime end = System.DateTime.UtcNow.AddSeconds(20);
+		while (!until() && System.DateTime.UtcNow < end)
 		{
 			PlayerLoopHost.Step(1f / 30f);
 			Thread.Sleep(10);

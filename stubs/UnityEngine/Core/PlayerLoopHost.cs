@@ -70,11 +70,13 @@ namespace UnityEngine
 		/// <summary>Sends a message by name to every live script (OnApplicationPause, OnApplicationFocus...).</summary>
 		public static void SendToAll(string methodName, object argument) { Engine.SendToAll(methodName, argument); }
 
-		/// <summary>A fresh start, as after a restart of the program: every object goes without its
-		/// messages, the scene builders are forgotten (register them again), the clocks return to zero,
+		/// <summary>A fresh start, as after a restart of the program: every object is destroyed as on quit
+		/// (OnDisable, OnDestroy), the scene builders are forgotten (register them again), the clocks return to zero,
 		/// PlayerPrefs is read again from its file on next use.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in GetRootObjects())
+				Engine.DestroyNow(go);
 			foreach (GameObject go in Engine.LiveGameObjects())
 			{
 				go.m_Destroyed = true;
