@@ -141,6 +141,11 @@ namespace GameServer
 			{
 				return "{\"errorCode\":0,\"errorMsg\":\"\"}";
 			}
+			// No store's receipt can be checked here: a purchase is never validated, whatever the data folder says.
+			if (requestType.Name.StartsWith("HttpRequestValidateReceipt", StringComparison.Ordinal))
+			{
+				return "{\"errorCode\":1,\"errorMsg\":\"receipt not valid\"}";
+			}
 			string file = DataFile(requestType.Name) ?? DataFile(responseType.Name);
 			if (file != null)
 			{

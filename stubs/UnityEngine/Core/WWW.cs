@@ -20,6 +20,13 @@ namespace UnityEngine
 			public Dictionary<string, string> Headers = new Dictionary<string, string>();
 		}
 
+		// Only this machine is reached here: a host elsewhere is never contacted and answers as unreachable.
+		internal static bool IsThisMachine(string url)
+		{
+			Uri u;
+			return !Uri.TryCreate(url, UriKind.Absolute, out u) || u.IsLoopback;
+		}
+
 		internal static async Task<Result> Send(string method, string url, byte[] body, Dictionary<string, string> headers)
 		{
 			Result r = new Result();
@@ -29,6 +36,11 @@ namespace UnityEngine
 				{
 					r.Bytes = await System.IO.File.ReadAllBytesAsync(new Uri(url).LocalPath).ConfigureAwait(false);
 					r.Code = 200;
+					return r;
+				}
+				if (!IsThisMachine(url))
+				{
+					r.Error = "Cannot resolve destination host";
 					return r;
 				}
 				HttpRequestMessage req = new HttpRequestMessage(new HttpMethod(method), url);
@@ -148,7 +160,7 @@ namespace UnityEngine
 		public Ping(string address)
 		{
 			ip = address;
-			try { m_Task = m_Ping.SendPingAsync(address, 2000); }
+			try { m_Task = Http.IsThisMachine("http://" + address + "/") ? m_Ping.SendPingAsync(address, 2000) : null; }
 			catch (Exception) { m_Task = null; }
 		}
 

@@ -1,0 +1,486 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using GameMessages;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+// The lotteries and activities as the game joins them: the panels' own buttons and handlers, their requests
+// answered by the game server stand-in (an activity's items and state from --data-style JSON files), no ad to show.
+[Collection("UILobby.Current")]
+public class ActivityTests : IDisposable
+{
+	// The tests change some table rows in memory: the shipped tables come back for the tests after.
+	public void Dispose()
+	{
+		CommonRewardPopupUI.CanShowAdButton = false;
+		if (GameSettings.Inst != null)
+		{
+			GameSettings.Inst.ReLoadLocalResources();
+		}
+	}
+
+	// A fresh engine, the stand-in answering from files (name, json, name, json...), the shipped tables,
+	// the lobby's UI root, a tourist logged in.
+	static void StartGame(params string[] files)
+	{
+		PlayerLoopHost.Reset();
+		string dir = Path.Combine(Path.GetTempPath(), "activity-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		for (int i = 0; i + 1 < files.Length; i += 2)
+		{
+			File.WriteAllText(Path.Combine(dir, files[i] + ".json"), files[i + 1]);
+		}
+		s_DataDir = dir;
+		string url = GameServer.Server.Start(0, dir);
+		GameHttpManager.Inst = null;
+		GameMessageRoute.Inst = null;
+		GameSettings.Inst = null;
+		var ui = new GameObject("UILobby", typeof(RectTransform), typeof(Canvas));
+		ui.AddComponent<UITweenManager>();
+		ui.AddComponent<UILobby>();
+		new GameObject("Main Camera").AddComponent<Camera>();
+		new GameObject("ConfirmCtrl").AddComponent<ConfirmCtrl>();
+		GameSettings settings = new GameObject("GameSettings").AddComponent<GameSettings>();
+		foreach (FieldInfo f in typeof(GameSettings).GetFields())
+		{
+			if (f.FieldType != typeof(DynamicTextAsset)) continue;
+			DynamicTextAsset table = new DynamicTextAsset();
+			table.m_Initial = Resources.Load<TextAsset>("Tables/" + f.Name.Substring(2));
+			f.SetValue(settings, table);
+		}
+		settings.ReLoadLocalResources();
+		LocalResources.GuideTable = new IdBasedList<GuideInfo>();
+		LocalResources.DropItemTable.Add(new DropItem { Id = Gems, Type = DropItemType.Diamond, Name = "Diamonds", Icon = "Icon_Gems", Frame = "Frame_Gems" });
+		GameHttpManager http = new GameObject("GameHttpManager").AddComponent<GameHttpManager>();
+		http.URL = url;
+		GameHttpManager.m_Timeout = 600f;
+		bool done = false;
+		LocalPlayerDatabase.TouristLogin(() => done = true, null);
+		Run(() => done);
+		// the lobby's red-point keeper, without the lobby widgets it also names (not under test here)
+		var tips = new GameObject("ModuleStatusTip");
+		tips.SetActive(false);
+		ModuleStatusTip tip = tips.AddComponent<ModuleStatusTip>();
+		UnityEngine.Object.DestroyImmediate(tip.m_MoneyItem.gameObject);
+		UnityEngine.Object.DestroyImmediate(tip.m_TreasureBox.gameObject);
+		UnityEngine.Object.DestroyImmediate(tip.m_DailyMedalAwardButton.gameObject);
+		UnityEngine.Object.DestroyImmediate(tip.m_MonthCardAwardButton.gameObject);
+		UnityEngine.Object.DestroyImmediate(tip.m_FriendInvitePanel.gameObject);
+		tips.SetActive(true);
+	}
+
+	static string s_DataDir;
+
+	static void Run(Func<bool> until, float frame = 1f / 30f)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(20);
+		while (!until())
+		{
+			Assert.True(DateTime.UtcNow < end, "timed out");
+			PlayerLoopHost.Step(frame);
+			Thread.Sleep(2);
+		}
+	}
+
+	static GameObject Child(GameObject parent, string path)
+	{
+		GameObject go = parent;
+		foreach (string name in path.Split('/'))
+		{
+			Transform t = go.transform.Find(name);
+			if (t == null)
+			{
+				var child = new GameObject(name, typeof(RectTransform));
+				child.transform.SetParent(go.transform, false);
+				t = child.transform;
+			}
+			go = t.gameObject;
+		}
+		return go;
+	}
+
+	static T Page<T>(string name) where T : Component
+	{
+		var go = new GameObject(name, typeof(RectTransform));
+		go.SetActive(false);
+		go.AddComponent<UIPage>();
+		return go.AddComponent<T>();
+	}
+
+	// A panel field the prefab rule made a child: in the game it names another prefab, not a part of this page.
+	static void Detach(params Component[] others)
+	{
+		foreach (Component c in others)
+		{
+			c.gameObject.SetActive(false);
+			c.transform.SetParent(null, false);
+		}
+	}
+
+	// The prize item of these tests (an id the shipped tables leave free).
+	const int Gems = 1901;
+
+	static string Items(int count, int itemID)
+	{
+		string items = string.Empty;
+		for (int i = 0; i < count; i++)
+		{
+			items += (i > 0 ? "," : string.Empty) + "{\"itemID\":" + itemID + ",\"itemCount\":" + (i + 1) + ",\"skillID\":0}";
+		}
+		return "[" + items + "]";
+	}
+
+	// The prizes the open page shows: the active copies of its item template beside it.
+	static System.Collections.Generic.List<LuckyToyOpenItem> Prizes(LuckyToyOpenUI ui)
+	{
+		var shown = new System.Collections.Generic.List<LuckyToyOpenItem>();
+		foreach (Transform t in ui.m_ItemTemplate.transform.parent)
+		{
+			LuckyToyOpenItem item = t.GetComponent<LuckyToyOpenItem>();
+			if (item != null && t.gameObject.activeSelf)
+			{
+				shown.Add(item);
+			}
+		}
+		return shown;
+	}
+
+	[Fact]
+	public void LuckyToyTenDrawShowsTheAnsweredPrizesAndTheButtonLightsForATicket()
+	{
+		StartGame("HttpRequestLuckyToyInfo",
+			"{\"errorCode\":0,\"infos\":[{\"id\":1,\"singlePrice\":10,\"multiplePrice\":90,\"coinPrice\":100,\"ticketCount\":2,\"buyMore\":1}]}",
+			"HttpRequestPlayLuckyToy", "{\"errorCode\":0,\"awards\":[],\"items\":" + Items(10, Gems) + "}",
+			"HttpRequestAssetsInfo", "{\"errorCode\":0,\"diamonds\":1000,\"skinsOwned\":[],\"skinsOwnedPiece\":[],\"ornaments\":[],\"pendants\":[]," +
+				"\"wings\":[],\"tailPipes\":[],\"clothMaterialOwned\":[],\"clothOwned\":[],\"headBoxesOwned\":[],\"bubbleBoxesOwned\":[],\"renewTicketOwned\":[]}");
+		var button = new GameObject("LuckyToyButton").AddComponent<LuckyToyButton>();
+		PlayerLoopHost.Step(1f / 30f);
+
+		LocalPlayerDatabase.RefreshLuckyToyInfo();
+		Run(() => LocalPlayerDatabase.LuckyToyInfo != null);
+		Assert.True(button.m_RedPoint.activeSelf);
+
+		LuckyToyOpenUI prefab = Page<LuckyToyOpenUI>("LuckyToyOpenUI");
+		Detach(prefab.m_GainNewRoleUI, prefab.m_HangWidgetPopup, prefab.m_StoreUI);
+		Child(prefab.m_Buttons, "Layout");
+		// the buy-more tip sits two levels down the page (AddItems hides its grandparent)
+		prefab.m_BuyMoreText.transform.SetParent(Child(prefab.gameObject, "BuyMore/Tip").transform, false);
+		Child(prefab.m_SingleBtn.gameObject, "Price/Price1/SinglePrice").AddComponent<Text>();
+		Child(prefab.m_MultipleBtn.gameObject, "Price/Price1/MultiplePrice").AddComponent<Text>();
+		prefab.m_ItemTemplate.gameObject.AddComponent<DropItemUI>();
+		prefab.m_ItemTemplate.gameObject.AddComponent<CanvasGroup>();
+		prefab.m_ItemTemplate.gameObject.AddComponent<Animator>();
+		prefab.m_ItemTemplate.m_Tips.gameObject.AddComponent<TweenAlpha>();
+		prefab.m_ItemTemplate.m_Tips.gameObject.AddComponent<CanvasGroup>();
+		prefab.m_ItemTemplate.m_DropItemTips.gameObject.AddComponent<UITipsDialogController>();
+		// the machine's page: a first draw, its prizes handed to the open page
+		LuckyToyOpenUI ui = null;
+		LocalPlayerDatabase.PlayLuckToy(1, DrawType.Multiple, delegate(HttpResponsePlayLuckyToy r)
+		{
+			ui = LuckyToyOpenUI.Show(prefab);
+			ui.AddItems(r.items, r.awards, LocalPlayerDatabase.LuckyToyInfo.infos[0], LuckyToyOpenUI.OpenType.Multiple);
+		});
+		Run(() => ui != null && ui.m_Buttons.activeSelf && Prizes(ui).Count == 10, 0.1f);
+		LuckyToyOpenItem first = Prizes(ui)[0];
+
+		UIInput.Click(ui.m_MultipleBtn.gameObject);
+		Run(() => first == null && Prizes(ui).Count == 10, 0.1f);
+
+		var shown = Prizes(ui);
+		Assert.Equal(10, shown.Count);
+		Assert.Contains("Diamonds", shown[0].GetComponent<DropItemUI>().m_ItemName.text);
+	}
+
+	// A popup prefab of its own (not a child of the page that names it), as the game keeps them.
+	static T Popup<T>(string name) where T : Component
+	{
+		var go = new GameObject(name, typeof(RectTransform));
+		go.SetActive(false);
+		go.AddComponent<UIPopup>();
+		return go.AddComponent<T>();
+	}
+
+	static CommonRewardPopupUI RewardPopup()
+	{
+		CommonRewardPopupUI popup = Popup<CommonRewardPopupUI>("CommonRewardPopupUI");
+		popup.m_ItemTemplate.gameObject.AddComponent<CommonRewardDropItem>();
+		popup.m_ItemTemplate.gameObject.AddComponent<TweenScale>();
+		return popup;
+	}
+
+	static string Shown(CommonRewardPopupUI popup)
+	{
+		string names = string.Empty;
+		foreach (CommonRewardItem item in popup.AllItems)
+		{
+			names += item.GetComponent<DropItemUI>().m_ItemName.text + ";";
+		}
+		return names;
+	}
+
+	const string Forever = "{\"beginDate\":0,\"endDate\":2000000000}";
+
+	[Fact]
+	public void TurnTableSpinSentStopsOnTheAnsweredGridAndShowsItsPrize()
+	{
+		StartGame("HttpRequestSettings", "{\"errorCode\":0,\"turnTableTime\":" + Forever + ",\"turnTableAwardTime\":" + Forever + "}",
+			"HttpRequestWheelInfo", "{\"errorCode\":0,\"luckyCoin\":5,\"type\":1,\"remainTimes\":1}",
+			"HttpRequestWheelTurn", "{\"errorCode\":0,\"gridID\":2,\"type\":1,\"rewardInfo\":[{\"itemID\":" + Gems + ",\"itemCount\":50}]}");
+		LocalResources.LotteryTable = new System.Collections.Generic.List<LotteryItem>();
+		for (int grid = 0; grid < 3; grid++)
+		{
+			LocalResources.LotteryTable.Add(new LotteryItem { ItemID = grid == 2 ? Gems : 1, ItemCount = 1, Grid = grid, Type = (int)TurnTable.TableType.Activity });
+		}
+
+		TurnTableActivityUI prefab = Page<TurnTableActivityUI>("TurnTableActivityUI");
+		prefab.m_RewardPopupUI = RewardPopup();
+		Detach(prefab.m_MultiRewardPopupUI, prefab.m_MultiLotteryConfirmUI, prefab.m_DiamondsNoEnoughUI, prefab.m_DiamondsStore, prefab.m_LuckyStore);
+		WheelItem wheelItem = prefab.m_TurnTable.m_WheelItemPrefab;
+		Child(wheelItem.gameObject, "Name").AddComponent<Text>();
+		Child(wheelItem.gameObject, "Frame/Icon").AddComponent<Image>();
+		Child(wheelItem.gameObject, "Selected");
+		for (int grid = 0; grid < 3; grid++)
+		{
+			Child(prefab.m_TurnTable.m_Wheel.gameObject, "Grids/Grid" + grid);
+		}
+		UILobby.Current.GoToPage(prefab.GetComponent<UIPage>());
+		TurnTableActivityUI ui = UILobby.Current.CurrentPage().GetComponent<TurnTableActivityUI>();
+		Run(() => LocalPlayerDatabase.CarnivalInfo != null);
+
+		ui.OnClickSingleLotteryForFreeBtn();
+		Run(() => UILobby.Current.CurrentPopup() != null);
+
+		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+		Assert.True(ui.m_TurnTable.m_WheelItemDict[2].transform.Find("Selected").gameObject.activeSelf);
+		Assert.False(ui.m_TurnTable.m_WheelItemDict[1].transform.Find("Selected").gameObject.activeSelf);
+		float angle = ui.m_TurnTable.m_Wheel.rotation.eulerAngles.z;
+		Assert.InRange(angle, 100f, 116f);
+	}
+
+	[Fact]
+	public void WeekendGiftAdAndDoubleGoldOfferTakeTheNoAdAnswer()
+	{
+		StartGame("HttpRequestBoxList", "{\"errorCode\":0,\"boxList\":[],\"adDataInfos\":[" +
+			"{\"type\":" + (int)ADawardType.AD_WEEKEND_GOLD + ",\"adCntTdy\":2,\"awardValue\":300}," +
+			"{\"type\":" + (int)ADawardType.AD_BATTLE_BUFF_BY_GOLD + ",\"adCntTdy\":1,\"awardValue\":50}," +
+			"{\"type\":" + (int)ADawardType.AD_DOUBLE_GOLD + ",\"adCntTdy\":3,\"awardMultiple\":2}]}");
+		LocalPlayerDatabase.RefreshBoxList();
+		Run(() => LocalPlayerDatabase.BoxListInfo != null);
+
+		// the weekend gift offer: watching the ad gives 300 gold; with no ad to show it closes and gives nothing
+		AdWeekendGiftsUI gifts = Popup<AdWeekendGiftsUI>("AdWeekendGiftsUI");
+		gifts.m_CommonRewardPopupUI = RewardPopup();
+		ConfirmCtrl.Inst.m_AdWeekendGiftsUI = gifts.GetComponent<UIPopup>();
+		bool cancelled = false;
+		ConfirmCtrl.Inst.ShowConfirmUI(ConfirmType.AdWeekendGifts, null, null, delegate { cancelled = true; });
+		AdWeekendGiftsUI shown = UILobby.Current.CurrentPopup().GetComponent<AdWeekendGiftsUI>();
+		Assert.Equal("300", shown.m_AdText.text);
+		Assert.Equal("50", shown.m_Text.text);
+
+		shown.OnConfirmAD();
+		PlayerLoopHost.Advance(AndroidSDKAdapter.Instance.m_AnswerTimeout + 1f);
+		Assert.Null(UILobby.Current.CurrentPopup());
+		Assert.False(cancelled);
+		Assert.Equal(2, LocalPlayerDatabase.GetADdataInfo(ADawardType.AD_WEEKEND_GOLD).adCntTdy);
+
+		// the double-gold button on a reward: offered while the ad is asked for, hidden on the no-ad answer
+		CommonRewardPopupUI.CanShowAdButton = true;
+		CommonRewardPopupUI reward = CommonRewardPopupUI.Show(RewardPopup());
+		reward.AddDropItem(Gems, 100);
+		Assert.True(reward.m_AdButton.gameObject.activeSelf);
+		PlayerLoopHost.Advance(AndroidSDKAdapter.Instance.m_QueryTimeout + 1f);
+		Assert.False(reward.m_AdButton.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void LoginAwardShowsTheDayAndClaimsItsReward()
+	{
+		StartGame("HttpRequestGetLoginAward", "{\"errorCode\":0,\"loginCount\":2,\"isReceive\":false}");
+		LocalResources.LoginAwardTable.Get(2).ItemID = Gems;
+		LoginAwardUI prefab = Popup<LoginAwardUI>("LoginAwardUI");
+		prefab.gameObject.AddComponent<UIStateItem>();
+		prefab.m_RewardPopup = RewardPopup();
+
+		UILobby.Current.Popup(prefab.GetComponent<UIPopup>());
+		LoginAwardUI ui = UILobby.Current.CurrentPopup().GetComponent<LoginAwardUI>();
+		Run(() => LocalPlayerDatabase.LoginAwardInfo != null);
+		PlayerLoopHost.Step(1f / 30f);
+		Assert.Equal(0, ui.GetComponent<UIStateItem>().State);
+		Assert.Equal(LocalResources.LoginAwardTable.Count, ui.m_AwardContent.childCount);
+
+		ui.ReceiveAward(false);
+		Run(() => LocalPlayerDatabase.LoginAwardInfo.isReceive);
+
+		Assert.Equal("CommonRewardPopupUI", UILobby.Current.CurrentPopup().name.Replace("(Clone)", string.Empty));
+		Assert.Equal("Diamonds;",
+			Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+	}
+
+	[Fact]
+	public void ActivityLobbyListsTheOpenActivityAndItsGoldTreeTabRocksForGold()
+	{
+		const string Closed = "{\"beginDate\":0,\"endDate\":0}";
+		StartGame("HttpRequestSettings", "{\"errorCode\":0,\"goldTreeTime\":" + Forever + ",\"collectActivityTime\":" + Closed +
+				",\"cumulationRechargeTime\":" + Closed + ",\"microPaymentTime\":" + Closed + ",\"groupBuyTime\":" + Closed +
+				",\"weekMonthTime\":" + Closed + ",\"diamondShootTime\":" + Closed + ",\"timeLimitedTaskTime\":[],\"exchangeTaskTime\":[]}",
+			"HttpRequestGoldTreeActivityInfos", "{\"errorCode\":0,\"residueTimes\":3,\"totalTimes\":5,\"oncePrice\":0,\"multipleTimes\":10,\"multiplePrice\":100}",
+			"HttpRequestRockGoldTree", "{\"errorCode\":0,\"critTimes\":0,\"items\":[{\"itemID\":1,\"itemCount\":300},{\"itemID\":1,\"itemCount\":200}]}");
+		// the tree pays gold, item 1
+		LocalResources.DropItemTable.Get(1).Type = DropItemType.Special;
+		// the gold tree page's prefab, loaded by the path its ResourcePrefab row names
+		var tree = new GameObject("GoldTreeActvityUI", typeof(RectTransform));
+		tree.SetActive(false);
+		tree.AddComponent<GoldTreeActvityUI>().m_CommonRewardUI = RewardPopup();
+		PlayerLoopHost.RegisterResource("UI/Activity/GoldTreeActvityUI", delegate
+		{
+			var handle = new GameObject("GoldTreeActvityUI");
+			handle.AddComponent<ResourcePrefab>().m_Prefab = new DynamicPrefab { m_Initial = tree };
+			return handle;
+		});
+
+		// the activity lobby popup's prefab, with its inspector list of tab pages
+		ActivityLobby prefab = Popup<ActivityLobby>("ActivityLobby");
+		prefab.m_PagePrefabs = new System.Collections.Generic.List<ActivityLobby.PagePrefab>
+		{
+			new ActivityLobby.PagePrefab { type = ActivityLobby.ActivityType.GOLD_TREE, activity = OpenModuleType.GoldTree },
+		};
+		// a tab's content is empty in the prefab: the tab item instantiates its activity page there
+		UnityEngine.Object.DestroyImmediate(prefab.m_TabPrefab.gameObject.AddComponent<UITabButton>().m_TabContent);
+		prefab.m_PageContent.OnTabChanged = new UnityEngine.Events.UnityEvent();
+		Detach(prefab.m_TabPrefab);
+		PlayerLoopHost.RegisterResource("UI/ActivityLobby", delegate
+		{
+			var handle = new GameObject("ActivityLobby");
+			handle.AddComponent<ResourcePrefab>().m_Prefab = new DynamicPrefab { m_Initial = prefab.gameObject };
+			return handle;
+		});
+
+		// a jump to the gold tree (as a task's "go" button does) opens the lobby on its tab
+		new GameObject("JumpModuleManager").AddComponent<JumpModuleManager>();
+		JumpModuleManager.Inst.JumpModule(OpenModuleType.GoldTree);
+		ActivityLobby lobby = UILobby.Current.CurrentPopup().GetComponent<ActivityLobby>();
+		Run(() => LocalPlayerDatabase.GoldTreeInfo != null);
+		PlayerLoopHost.Step(1f / 30f);
+
+		GameObject tab = Assert.Single(lobby.m_BlockBatching.m_ActiveObjects);
+		Assert.Equal("Gold tree", tab.GetComponent<ActivityLobbyTabItem>().m_TabName.text);
+		Assert.Equal("Gold tree", lobby.m_Title.text);
+		GoldTreeActvityUI page = tab.GetComponent<UITabButton>().m_TabContent.GetComponent<GoldTreeActvityUI>();
+		Assert.True(page.gameObject.activeSelf);
+		Assert.Equal("3/5", page.m_ResidueTimes.text);
+		Assert.Equal("100", page.m_MultiCost_text.text);
+
+		// one free rock, confirmed in the message box: the gold of the answer shown
+		page.OnOnceBtnClick();
+		UIInput.Click(UILobby.Current.CurrentPopup().GetComponent<UIMessageBox>().m_ButtonYes.gameObject);
+		Run(() => UILobby.Current.CurrentPopup() != null && UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null);
+		Assert.Equal(string.Format(Localization.RockGoldTreeAwardNoCtri, StringUtility.FormatAmount(500)),
+			Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()).TrimEnd(';'));
+	}
+
+	[Fact]
+	public void UpdateRebateShowsTheRebateAndReceivesIt()
+	{
+		StartGame("HttpRequestGetUpdateRebateInfo", "{\"errorCode\":0,\"diamondsSkinNum\":2,\"rebateDiamondsNum\":60,\"goldSkinNum\":1,\"rebateGoldNum\":500}");
+		// the rebate pays gold as item 1 and diamonds as item 2
+		LocalResources.DropItemTable.Get(1).Type = DropItemType.Special;
+		LocalResources.DropItemTable.Get(2).Type = DropItemType.Diamond;
+		int diamonds = LocalPlayerDatabase.PlayerInfo.diamonds;
+		UpdateRebateUI prefab = Popup<UpdateRebateUI>("UpdateRebateUI");
+		prefab.m_RewardPopup = RewardPopup();
+
+		UILobby.Current.Popup(prefab.GetComponent<UIPopup>());
+		UpdateRebateUI ui = UILobby.Current.CurrentPopup().GetComponent<UpdateRebateUI>();
+		Run(() => ui.m_GoldText.text.Length > 0);
+		Assert.Equal("60", ui.m_DiamondsText.text);
+		Assert.Equal("2", ui.m_DiamondsSkinNumText.text);
+
+		ui.Receive();
+		Run(() => UILobby.Current.CurrentPopup() != null && UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null);
+		Assert.Equal(diamonds + 60, LocalPlayerDatabase.PlayerInfo.diamonds);
+		Assert.Equal("DropItem 1;DropItem 2;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+	}
+
+	[Fact]
+	public void BoxActivityShowsTheKeysOfTheAnsweredBox()
+	{
+		StartGame("HttpRequestBoxActivity", "{\"errorCode\":0,\"boxID\":" + Gems + ",\"selfKeys\":3,\"totalKeysTdy\":10,\"maxKeysTdy\":10}");
+		LocalResources.BoxTable.Add(new BoxInfo { Id = Gems, Name = "Key box", Icon = "box_key", BoxType = BoxType.Activity, NeedKeys = 5 });
+		LocalResources.BoxTable.Add(new BoxInfo { Id = Gems + 1, Name = "Top box", Icon = "box_top", BoxType = BoxType.Activity, NeedKeys = 9 });
+		BoxActivityUI prefab = Page<BoxActivityUI>("BoxActivityUI");
+		Detach(prefab.m_BoxOpenUI);
+		// as in the prefab: the day-limit tip in its own frame, the open button in its state group
+		prefab.m_TipText.transform.SetParent(Child(prefab.gameObject, "Tips/Frame").transform, false);
+		prefab.m_BoxOpenButton.transform.SetParent(Child(prefab.gameObject, "Open").transform, false);
+		prefab.m_BoxOpenButton.transform.parent.gameObject.AddComponent<UIStateItem>();
+
+		UILobby.Current.GoToPage(prefab.GetComponent<UIPage>());
+		BoxActivityUI ui = UILobby.Current.CurrentPage().GetComponent<BoxActivityUI>();
+		Run(() => ui.m_BoxOpenButton.interactable);
+
+		Assert.Equal("Key box", ui.m_BoxNameText.text);
+		Assert.Equal("3", ui.m_OwnedKeys.text);
+		Assert.Equal("5", ui.m_NeedKeys.text);
+		Assert.True(ui.m_MaxLimit.activeSelf);
+		Assert.Equal(0, ui.m_BoxOpenButton.transform.parent.GetComponent<UIStateItem>().State);
+	}
+
+	[Fact]
+	public void CarnivalSpinShowsTheAnsweredPrizeAndRefusesOnceTheTimesAreSpent()
+	{
+		StartGame("HttpRequestWheelInfo", "{\"errorCode\":0,\"luckyCoin\":0,\"type\":1,\"remainTimes\":1,\"startTime\":0,\"endTime\":2000000000}",
+			"HttpRequestWheelClick", "{\"errorCode\":0,\"gridID\":1,\"itemID\":" + Gems + ",\"itemCount\":50,\"remainTimes\":0}");
+		LocalResources.LotteryTable.Add(new LotteryItem { ItemID = Gems, ItemCount = 50, Grid = 1, Type = (int)TurnTable.TableType.Carnival });
+		LocalPlayerDatabase.RefreshCarnivalInfo();
+		Run(() => LocalPlayerDatabase.CarnivalInfo != null);
+		CarnivalUI prefab = Page<CarnivalUI>("CarnivalUI");
+		prefab.m_RewardPopupUI = RewardPopup();
+		Detach(prefab.m_RewardAddressUI, prefab.m_WitnessPrefab, prefab.m_MatchPrefab);
+
+		UILobby.Current.GoToPage(prefab.GetComponent<UIPage>());
+		CarnivalUI ui = UILobby.Current.CurrentPage().GetComponent<CarnivalUI>();
+		Assert.Equal("1", ui.m_LotteryTimesText.text);
+
+		ui.OnLottery();
+		Run(() => UILobby.Current.CurrentPopup() != null);
+		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+
+		// the times left come back with the refreshed wheel info: none left, the next spin is refused
+		File.WriteAllText(Path.Combine(s_DataDir, "HttpRequestWheelInfo.json"),
+			"{\"errorCode\":0,\"type\":1,\"remainTimes\":0,\"startTime\":0,\"endTime\":2000000000}");
+		UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>().OnOKClicked();
+		LocalPlayerDatabase.RefreshCarnivalInfo();
+		Run(() => ui.m_LotteryTimesText.text == "0");
+		Child(UILobby.Current.m_TipsBox.m_TipsItemTemplate, "Text").AddComponent<Text>();
+		ui.OnLottery();
+		PlayerLoopHost.Advance(1f);
+		Assert.Null(UILobby.Current.CurrentPopup());
+		Text tip = UILobby.Current.m_TipsBox.transform.GetChild(UILobby.Current.m_TipsBox.transform.childCount - 1).GetComponentInChildren<Text>();
+		Assert.Equal(Localization.LotteryTimesEmptyTips, tip.text);
+	}
+
+	[Fact]
+	public void LuckyToyNoticeListsTheAnsweredWinnings()
+	{
+		StartGame("HttpRequestLuckyToyNotice", "{\"errorCode\":0,\"datas\":[{\"roleID\":5,\"roleName\":\"Ann\",\"itemID\":" + (Gems + 1) +
+			",\"itemCount\":1,\"time\":100,\"isSuperReward\":false,\"type\":1}]}");
+		LocalResources.DropItemTable.Add(new DropItem { Id = Gems + 1, Type = DropItemType.Decoration, Name = "Crown", Icon = "Icon_Crown", Frame = "GreenFrame" });
+		LuckyToyNoticeUI prefab = Page<LuckyToyNoticeUI>("LuckyToyNoticeUI");
+		prefab.m_ColorList = new System.Collections.Generic.List<string> { "ffffff", "00ff00", "0000ff", "ff00ff", "ffff00" };
+		Child(prefab.m_ItemTemplate, "Item").AddComponent<LuckyToyNoticeItemUI>();
+		prefab.m_Txt.font = new Font("Arial");
+		Detach(prefab.m_RandomStorePreviewUI);
+
+		UILobby.Current.GoToPage(prefab.GetComponent<UIPage>());
+		LuckyToyNoticeUI ui = UILobby.Current.CurrentPage().GetComponent<LuckyToyNoticeUI>();
+		Run(() => ui.m_Content.childCount > 0);
+
+		Assert.Equal("Ann", ui.m_Content.GetChild(0).GetComponentInChildren<LuckyToyNoticeItemUI>().m_Data.roleName);
+		// a short line takes its type on a line of its own
+		Assert.Equal(string.Format(Localization.LuckyToyNoticeStr, "Ann", Localization.LuckyToyNoticeStr2 + "\n", "00ff00", "Crown"), ui.m_Txt.text);
+	}
+}
