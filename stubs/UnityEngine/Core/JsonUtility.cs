@@ -12,6 +12,8 @@ namespace UnityEngine
 	{
 		sealed class UnityContractResolver : DefaultContractResolver
 		{
+			internal List<MemberInfo> Members(Type objectType) { return GetSerializableMembers(objectType); }
+
 			protected override List<MemberInfo> GetSerializableMembers(Type objectType)
 			{
 				List<MemberInfo> list = new List<MemberInfo>();
@@ -97,9 +99,39 @@ namespace UnityEngine
 			if (string.IsNullOrEmpty(json)) return null;
 			if (type == null) throw new ArgumentNullException("type");
 			// Malformed JSON fails as in Unity; a value of the wrong type (false for an int) is skipped, as in Unity.
-			try { return Newtonsoft.Json.Linq.JToken.Parse(json).ToObject(type, JsonSerializer.Create(s_Settings)); }
+			try { return NoNullFields(Newtonsoft.Json.Linq.JToken.Parse(json).ToObject(type, JsonSerializer.Create(s_Settings)), 0); }
 			catch (JsonReaderException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
 			catch (JsonSerializationException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
+		}
+
+		// As the engine reads them: a field the JSON leaves out is "", an empty array or list, a new object
+		// (to the engine's depth limit), never null.
+		static object NoNullFields(object obj, int depth)
+		{
+			if (obj == null || depth > 7 || obj is string || obj.GetType().IsPrimitive || obj.GetType().IsEnum) return obj;
+			System.Collections.IList list = obj as System.Collections.IList;
+			if (list != null)
+			{
+				foreach (object item in list) NoNullFields(item, depth + 1);
+				return obj;
+			}
+			foreach (MemberInfo m in ((UnityContractResolver)s_Settings.ContractResolver).Members(obj.GetType()))
+			{
+				FieldInfo f = (FieldInfo)m;
+				Type t = f.FieldType;
+				object v = f.GetValue(obj);
+				if (v == null)
+				{
+					if (t == typeof(string)) v = "";
+					else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
+					else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(t);
+					else if (Prefab.IsSerializableType(t) && !t.IsAbstract && !t.IsInterface && t.GetConstructor(Type.EmptyTypes) != null) v = Activator.CreateInstance(t);
+					if (v == null) continue;
+					f.SetValue(obj, v);
+				}
+				if (!t.IsValueType || !t.IsPrimitive) NoNullFields(v, depth + 1);
+			}
+			return obj;
 		}
 
 		public static void FromJsonOverwrite(string json, object objectToOverwrite)
