@@ -31,6 +31,9 @@ namespace UnityPlayer
 				settings.m_SceneParams.scoreLength = new AnimationCurve();
 				settings.m_SceneParams.widthRotateNormal = new AnimationCurve();
 				settings.m_SceneParams.widthRotateFast = new AnimationCurve();
+				LocalServerSP.AIRatio ratio = new LocalServerSP.AIRatio();
+				ratio.configs = new float[] { 1f, 1f };
+				settings.m_ServerParams.aiRatio = new LocalServerSP.AIRatio[] { ratio };
 				return settings.gameObject;
 			});
 			PlayerLoopHost.RegisterResource("InGameSP/BeanManager", delegate { return new GameObject("BeanManager", typeof(BeanManager)); });
@@ -86,6 +89,7 @@ namespace UnityPlayer
 			Tips(loading.GetComponent<UILobby>());
 			loading.m_LoadingScene = Loading;
 			loading.m_LobbyScene = Lobby;
+			loading.GetComponent<AssetBundleUpdater>().m_UpdateURL = serverUrl;
 			loading.m_ReleaseURL = serverUrl;
 			loading.m_AndroidDevelopURL = serverUrl;
 			loading.m_IOSDevelopURL = serverUrl;
