@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 namespace UnityPlayer
 {
-	public static class Scenes
+	public static partial class Scenes
 	{
 		public const string Intro = "Intro";
 		public const string Loading = "Loading";
