@@ -81,6 +81,7 @@ namespace UnityPlayer
 			scene.m_PlayerPrefab.m_Path = "InGameSP/Slither";
 			scene.m_OtherPrefab.m_Path = "InGameSP/Slither";
 			scene.m_WidthToView = new AnimationCurve();
+			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "InGameSP") InGameSPParts(scene);
 		}
 
 		static void BuildLoading(string serverUrl)
@@ -113,6 +114,7 @@ namespace UnityPlayer
 				if (v is GameObject) ((GameObject)v).SetActive(false);
 			}
 			GameSettings settings = new GameObject("GameSettings").AddComponent<GameSettings>();
+			settings.m_SkinTexSize = settings.m_GlowTexSize = settings.m_RopeTexSize = 1024;
 			foreach (FieldInfo f in typeof(GameSettings).GetFields())
 			{
 				if (f.FieldType != typeof(DynamicTextAsset)) continue;
@@ -146,6 +148,7 @@ namespace UnityPlayer
 			}
 			lobby.m_FreeModeButton.GetComponent<Button>().onClick.AddListener(lobby.OnStartGameClicked);
 			lobby.m_InfiniteButton.GetComponent<Button>().onClick.AddListener(lobby.OnStartInfiniteClicked);
+			LobbyParts(lobby);
 		}
 	}
 }
