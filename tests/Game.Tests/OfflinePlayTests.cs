@@ -76,7 +76,7 @@ public class OfflinePlayTests
 	}
 
 	// The game's tables as the loading scene's GameSettings loads them from Resources/Tables.
-	static void LoadTables()
+	internal static void LoadTables()
 	{
 		GameSettings.Inst = null;
 		var go = new GameObject("GameSettings");

@@ -13,24 +13,6 @@ using Xunit;
 [Collection("UILobby.Current")]
 public class WardrobeTests
 {
-	// The game settings as the loading scene sets them, each table from Resources/Tables, loaded.
-	static void LoadTables()
-	{
-		GameSettings.Inst = null;
-		var go = new GameObject("GameSettings");
-		go.SetActive(false);
-		var settings = go.AddComponent<GameSettings>();
-		foreach (FieldInfo field in typeof(GameSettings).GetFields())
-		{
-			if (field.FieldType == typeof(DynamicTextAsset))
-				field.SetValue(settings, new DynamicTextAsset { m_Path = "Tables/" + field.Name.Substring(2) });
-		}
-		// the atlases' sizes, as the inspector sets them
-		settings.m_SkinTexSize = settings.m_GlowTexSize = settings.m_RopeTexSize = 1024;
-		go.SetActive(true);
-		settings.ReLoadLocalResources();
-	}
-
 	static void Run(Func<bool> until)
 	{
 		DateTime end = DateTime.UtcNow.AddSeconds(20);
@@ -65,7 +47,7 @@ public class WardrobeTests
 			File.WriteAllText(Path.Combine(dir, files[i] + ".json"), files[i + 1]);
 		string url = GameServer.Server.Start(0, dir);
 		PlayerLoopHost.Reset();
-		LoadTables();
+		OfflinePlayTests.LoadTables();
 		LocalResources.GuideTable = new IdBasedList<GuideInfo>(); // no guide steps stored: the stand-in keeps none
 		GameHttpManager.Inst = null;
 		GameMessageRoute.Inst = null;
@@ -392,7 +374,7 @@ public class WardrobeTests
 	public void PendantRopeSwingsWithTheHeadAndSettles()
 	{
 		PlayerLoopHost.Reset();
-		LoadTables();
+		OfflinePlayTests.LoadTables();
 		var widget = new GameObject("HangWidget");
 		widget.AddComponent<MeshFilter>();
 		widget.AddComponent<MeshRenderer>();
