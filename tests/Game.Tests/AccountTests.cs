@@ -48,7 +48,8 @@ public class AccountTests : IDisposable
 	}
 
 	// What a new start of the program begins without: the game's static state (PlayerPrefs stay).
-	static void NewStart()
+	// Tests that log in begin with it too: an earlier test may have left the game offline (IsCloseNetWork).
+	internal static void NewStart()
 	{
 		typeof(OfflineManager).GetField("m_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(LocalPlayerDatabase).GetField("m_GuideValues", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

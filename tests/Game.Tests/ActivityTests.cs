@@ -28,6 +28,7 @@ public class ActivityTests : IDisposable
 	static void StartGame(params string[] files)
 	{
 		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
 		string dir = Path.Combine(Path.GetTempPath(), "activity-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		for (int i = 0; i + 1 < files.Length; i += 2)

@@ -27,6 +27,7 @@ public class LobbyTests : IDisposable
 	static void StartLobby(params string[] files)
 	{
 		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
 		// a reset drops objects without their OnDestroy: forget what the last test's lobby listened to
 		LocalPlayerDatabase.OnPlayerInfoChanged = null;
 		LocalPlayerDatabase.OnLoginInfoChanged = null;

@@ -20,6 +20,7 @@ public class ServerTests
 	static bool TouristLogin(string url)
 	{
 		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
 		GameHttpManager.Inst = null;
 		GameMessageRoute.Inst = null;
 		new GameObject("UILobby").AddComponent<UILobby>();

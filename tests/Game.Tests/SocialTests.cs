@@ -46,6 +46,7 @@ public class SocialTests : IDisposable
 	void StartLobby()
 	{
 		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
 		string url = GameServer.Server.Start(0, m_Data);
 		var login = new HttpResponseLogin();
 		login.roleID = 7;

@@ -34,6 +34,7 @@ public class StoreTests : IDisposable
 	void StartGame(params string[] files)
 	{
 		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
 		// the panels of an earlier test are gone with the engine's reset: so are their listeners
 		LocalPlayerDatabase.OnPlayerInfoChanged = null;
 		LocalPlayerDatabase.OnSugarBeanRecharged = null;

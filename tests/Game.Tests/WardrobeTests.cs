@@ -47,6 +47,7 @@ public class WardrobeTests
 			File.WriteAllText(Path.Combine(dir, files[i] + ".json"), files[i + 1]);
 		string url = GameServer.Server.Start(0, dir);
 		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
 		OfflinePlayTests.LoadTables();
 		LocalResources.GuideTable = new IdBasedList<GuideInfo>(); // no guide steps stored: the stand-in keeps none
 		GameHttpManager.Inst = null;
