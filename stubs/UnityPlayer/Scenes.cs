@@ -149,6 +149,22 @@ namespace UnityPlayer
 			lobby.m_FreeModeButton.GetComponent<Button>().onClick.AddListener(lobby.OnStartGameClicked);
 			lobby.m_InfiniteButton.GetComponent<Button>().onClick.AddListener(lobby.OnStartInfiniteClicked);
 			LobbyParts(lobby);
+			SettingsParts(lobby);
+			WardrobeParts(lobby);
+			StoreParts(lobby);
+			ActivityParts(lobby);
+			SocialParts(lobby);
+			UnionParts(lobby);
+			RankParts(lobby);
 		}
+
+		// Each page group's prefabs and lobby buttons, in its own Scenes.<Part>.cs.
+		static partial void SettingsParts(GameLobbyUI lobby);
+		static partial void WardrobeParts(GameLobbyUI lobby);
+		static partial void StoreParts(GameLobbyUI lobby);
+		static partial void ActivityParts(GameLobbyUI lobby);
+		static partial void SocialParts(GameLobbyUI lobby);
+		static partial void UnionParts(GameLobbyUI lobby);
+		static partial void RankParts(GameLobbyUI lobby);
 	}
 }
