@@ -78,6 +78,10 @@ namespace GameServer
 			string contentType = "application/json; charset=utf-8";
 			try
 			{
+				if (SocialPhotos.Handle(m_Server, context))
+				{
+					return;
+				}
 				if (context.Request.HttpMethod == "POST")
 				{
 					Dictionary<string, string> form = ReadForm(context.Request);
@@ -137,6 +141,10 @@ namespace GameServer
 
 			Type requestType = GameTypes.ByID(id);
 			Type responseType = requestType == null ? null : GameTypes.ResponseOf(requestType);
+			if (requestType != null)
+			{
+				ReceivedMessages.Add(requestType.Name, msg);
+			}
 			if (responseType == null)
 			{
 				return "{\"errorCode\":0,\"errorMsg\":\"\"}";
@@ -146,10 +154,30 @@ namespace GameServer
 			{
 				return "{\"errorCode\":1,\"errorMsg\":\"receipt not valid\"}";
 			}
+			string assets = StoreAssets.Answer(m_Server, requestType.Name);
+			if (assets != null)
+			{
+				return assets;
+			}
+			string draw = LuckyToyDraws.Answer(m_Server, requestType.Name, request);
+			if (draw != null)
+			{
+				return draw;
+			}
 			string file = DataFile(requestType.Name) ?? DataFile(responseType.Name);
 			if (file != null)
 			{
 				return File.ReadAllText(file);
+			}
+			string photos = SocialPhotos.Answer(m_Server, requestType.Name, request);
+			if (photos != null)
+			{
+				return photos;
+			}
+			string match = MatchAnswers.Answer(m_Server, requestType.Name, responseType);
+			if (match != null)
+			{
+				return match;
 			}
 
 			uint roleID;
@@ -165,6 +193,7 @@ namespace GameServer
 			}
 			object response = GameTypes.New(responseType, 0);
 			Apply(response, roleID, account, 0);
+			UnionChat.Apply(requestType.Name, response);
 			return GameTypes.ToJson(response);
 		}
 

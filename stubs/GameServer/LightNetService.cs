@@ -29,6 +29,7 @@ namespace GameServer
 			public int TeamID;
 			public int TeamState;
 			public bool PeerChat;
+			public GameRoom Game;
 		}
 
 		readonly Server m_Server;
@@ -122,6 +123,10 @@ namespace GameServer
 			{
 			}
 			peer.Tcp.Close();
+			if (peer.Game != null)
+			{
+				peer.Game.Stop();
+			}
 			lock (m_Peers)
 			{
 				m_Peers.Remove(peer);
@@ -378,10 +383,14 @@ namespace GameServer
 
 				// game and UDP service: logins, pings
 				case "CmdLogin":
+					peer.RoleID = Get<uint>(msg, "roleID");
+					peer.Game = GameRoom.Enter(m_Server, peer.RoleID, msg, m => Send(peer, m));
+					break;
 				case "CmdHeartBeat":
 					peer.RoleID = Get<uint>(msg, "roleID");
 					break;
 				case "CmdLoginUdp":
+					peer.Game = GameRoom.LinkUdp();
 					Send(peer, GameTypes.Make("RpcLoginUdpConfirmed"));
 					break;
 				case "CmdPing":
@@ -389,6 +398,12 @@ namespace GameServer
 					break;
 				case "Ping":
 					Send(peer, msg);
+					break;
+				default:
+					if (peer.Game != null)
+					{
+						peer.Game.Handle(name, msg);
+					}
 					break;
 			}
 		}

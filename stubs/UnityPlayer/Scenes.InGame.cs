@@ -2,6 +2,10 @@
 // the UI root the pages go to, the screen fade, the infinite mode's score and time, its result page, the player's
 // snake prefab with its controller, and the scene's PlayMaker machine starting the player's snake and, on its death,
 // calling InGameSceneSP.OnDie.
+// The online in-game scene "InGameMP" likewise: InGameSceneMP with its snakes' prefabs and camera, the UI root with the
+// respawn panel, the rank list, the mini map, the kill counts, the custom and quick bullet-screen words, the result entry
+// (InGameOverEntry going to the free mode's InGameOverEntryUI page: InGameSummaryUI with its length-rank page and its
+// back-to-lobby button), and the scene machine's game-over state: the game's rewards asked for, then the result entry.
 using GameActions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -71,6 +75,150 @@ namespace UnityPlayer
 		static void OnPlayerDeadSP()
 		{
 			if (InGameSceneSP.Inst != null && InGameScene.Inst == InGameSceneSP.Inst) InGameSceneSP.Inst.OnDie();
+		}
+
+		// A button as its prefab wires it to the summary's back-to-lobby (the engine copies no persistent listeners).
+		public class SummaryBackButton : MonoBehaviour
+		{
+			void Awake()
+			{
+				GetComponent<Button>().onClick.AddListener(GetComponentInParent<InGameSummaryUI>().BackToLobdy);
+			}
+		}
+
+		// The words confirm popup's button as its prefab wires it.
+		public class CustomWordsConfirmButton : MonoBehaviour
+		{
+			void Awake()
+			{
+				GetComponentInChildren<Button>(true).onClick.AddListener(GetComponent<CustomWordsConfirmUI>().OnConfirmedClicked);
+			}
+		}
+
+		static void BuildInGameMP()
+		{
+			InGameSceneMP scene = UI("InGameSceneMP", typeof(InGameSceneMP), typeof(InGameBackToLobbyUI)).GetComponent<InGameSceneMP>();
+			PlayerLoopHost.RegisterResource("InGameMP/Player", delegate { return SnakePrefab("Player", typeof(PlayerController)); });
+			PlayerLoopHost.RegisterResource("InGameMP/Other", delegate { return SnakePrefab("Other"); });
+			scene.m_BeanManager.m_Path = "InGameSP/BeanManager";
+			scene.m_PlayerPrefab.m_Path = "InGameMP/Player";
+			scene.m_OtherPrefab.m_Path = "InGameMP/Other";
+			scene.m_WidthToView = new AnimationCurve();
+			scene.m_Camera = new GameObject("Main Camera", typeof(Camera)).GetComponent<Camera>();
+			scene.m_Camera.tag = "MainCamera";
+			scene.m_Camera.orthographic = true;
+
+			GameObject root = UI("InGameUI", typeof(UILobby), typeof(InGameUI));
+			Tips(root.GetComponent<UILobby>());
+			Add(root.GetComponent<UILobby>().m_Dimmer, typeof(Button));
+			InGameReSpawnUI respawn = Child(root, "InGameReSpawnUI", typeof(InGameReSpawnUI)).GetComponent<InGameReSpawnUI>();
+			respawn.m_Container.AddComponent<CanvasGroup>();
+			respawn.m_ReSpawnButton.transform.SetParent(respawn.m_Container.transform, false);
+			respawn.m_Container.SetActive(false);
+			InGameRankUI rank = Child(root, "InGameRankUI", typeof(InGameRankUI)).GetComponent<InGameRankUI>();
+			rank.m_RankColorConfigs = new System.Collections.Generic.List<Color>();
+			for (int i = 0; i < 10; i++) rank.m_RankColorConfigs.Add(Color.white);
+			// A row's rank text, deeper than the fill rule goes.
+			InGameRankText rankText = rank.m_RankItemPrefab.m_Rank;
+			rankText.m_Text = Child(rankText.gameObject, "m_Text", typeof(Text)).GetComponent<Text>();
+			rankText.m_Image = Child(rankText.gameObject, "m_Image", typeof(Image)).GetComponent<Image>();
+			rankText.m_MyImage = Child(rankText.gameObject, "m_MyImage", typeof(Image)).GetComponent<Image>();
+			// The medal sprites of the first three ranks (blank art).
+			rankText.m_RankSprites = new System.Collections.Generic.List<Sprite> { new Sprite(), new Sprite(), new Sprite() };
+			rank.m_RankSpriteConfigs = new System.Collections.Generic.List<int> { 0, 1, 2 };
+
+			Child(root, "InGameMiniMap", typeof(InGameMiniMap));
+			// The kill counts and their effects: the combo, revenge and reversal fades, four combo effects, their frame counts.
+			InGameKillUI kill = Child(root, "InGameKillUI", typeof(InGameKillUI)).GetComponent<InGameKillUI>();
+			foreach (GameObject fx in new GameObject[] { kill.m_ComboPrefab, kill.m_RevengePrefab, kill.m_ReversalPrefab })
+			{
+				fx.AddComponent<CanvasGroup>();
+				fx.SetActive(false);
+			}
+			UIStateItem comboFx = kill.m_ComboFxPos.AddComponent<UIStateItem>();
+			comboFx.m_Items = new System.Collections.Generic.List<GameObject>();
+			for (int i = 0; i < 4; i++) comboFx.m_Items.Add(Child(kill.m_ComboFxPos, "Fx" + i));
+			kill.m_ComboFrameCount = kill.m_SerialKillFrameCount = 100;
+
+			// The custom bullet-screen words: the input field, its send button, the coin cost's fly-up, the confirm popup.
+			InGameCustomWordsPanel words = Child(root, "InGameCustomWordsPanel", typeof(InGameCustomWordsPanel)).GetComponent<InGameCustomWordsPanel>();
+			Child(words.gameObject, "SendButton", typeof(Button)).GetComponent<Button>().onClick.AddListener(words.OnClickSendWords);
+			words.m_CoinCost.AddComponent<Text>();
+			words.m_CustomWordsConfirmUI.gameObject.SetActive(false);
+			Add(words.m_CustomWordsConfirmUI, typeof(CustomWordsConfirmUI), typeof(CustomWordsConfirmButton));
+			Child(words.m_CustomWordsConfirmUI.gameObject, "ConfirmButton", typeof(Button));
+
+			// The quick words: the button that opens them and the click-away panel sit outside the panel (it hides itself),
+			// a word row has its text; no flower button here.
+			InGameWordsPanel quick = Child(root, "InGameWordsPanel", typeof(InGameWordsPanel)).GetComponent<InGameWordsPanel>();
+			quick.m_BulletScreen.transform.SetParent(root.transform, false);
+			quick.m_BulletScreen.name = "BulletScreenButton";
+			quick.m_BulletScreen.AddComponent<Button>();
+			quick.m_ClickPanel.transform.SetParent(root.transform, false);
+			quick.m_InGameWordItem.AddComponent<InGameWordsItem>();
+			Child(quick.m_InGameWordItem, "Text", typeof(Text));
+			UnityEngine.Object.DestroyImmediate(quick.m_SendFlowers);
+			quick.m_SendFlowers = null;
+
+			InGameOverEntry entry = Child(root, "InGameOverEntry", typeof(InGameOverEntry)).GetComponent<InGameOverEntry>();
+			entry.m_Entrys = new InGameOverEntryUI[] { ResultPage(root), MatchResultPage(root) };
+			entry.gameObject.SetActive(false);
+			scene.OnGameEnd.AddListener(delegate
+			{
+				GameRuntimeMP.RequestGameRewards(GameRuntimeMP.PlayMode, delegate { entry.gameObject.SetActive(true); });
+			});
+		}
+
+		// The free mode's result page (a prefab, hidden): the summary with one page, the length ranks.
+		static InGameOverEntryUI ResultPage(GameObject parent)
+		{
+			GameObject page = Child(parent, "InGameOverSingle", typeof(UIPage), typeof(InGameOverEntryUI));
+			page.SetActive(false);
+			page.GetComponent<InGameOverEntryUI>().m_PlayMode = GameMessages.GamePlayMode.SINGLE;
+			GameObject ranks = Child(page, "LengthRank", typeof(InGameSummaryPageUI), typeof(InGameSummaryRankUI));
+			InGameSummaryRankUI rankUI = ranks.GetComponent<InGameSummaryRankUI>();
+			rankUI.m_RankType = InGameSummaryRankUI.RankType.LengthRank;
+			ResultRow(rankUI.m_ResultItemTemplate);
+			ResultRow(rankUI.m_SelfRank);
+			rankUI.m_ResultItemTemplate.gameObject.SetActive(false);
+			InGameSummaryUI summary = page.AddComponent<InGameSummaryUI>();
+			summary.m_StartState = summary.m_EndState = InGameSummaryUI.State.ShowGrade;
+			summary.m_Pages = new InGameSummaryPageUI[] { ranks.GetComponent<InGameSummaryPageUI>() };
+			summary.m_GoBackLobbyButton.AddComponent<Button>();
+			summary.m_GoBackLobbyButton.AddComponent<SummaryBackButton>();
+			return page.GetComponent<InGameOverEntryUI>();
+		}
+
+		// The match game's result page (a prefab, hidden): the player's rank; its continue button goes back to the lobby.
+		static InGameOverEntryUI MatchResultPage(GameObject parent)
+		{
+			GameObject page = Child(parent, "InGameOverMatch", typeof(UIPage), typeof(InGameOverEntryUI));
+			page.SetActive(false);
+			page.GetComponent<InGameOverEntryUI>().m_PlayMode = GameMessages.GamePlayMode.MATCH;
+			InGameMatchOver over = page.AddComponent<InGameMatchOver>();
+			over.m_ContinueButton.gameObject.AddComponent<MatchContinueButton>();
+			return page.GetComponent<InGameOverEntryUI>();
+		}
+
+		public class MatchContinueButton : MonoBehaviour
+		{
+			void Awake()
+			{
+				GetComponent<Button>().onClick.AddListener(delegate { InGameScene.Inst.BackToLobby(); });
+			}
+		}
+
+		// A rank row: its cup's states (none, gold, silver, bronze), its flower button's button, no team flag in free mode.
+		static void ResultRow(InGameOtherResultItem row)
+		{
+			// (deeper than the fill rule goes)
+			UIStateItem cups = Child(row.m_MedalItem.gameObject, "m_CupItem", typeof(UIStateItem)).GetComponent<UIStateItem>();
+			row.m_MedalItem.m_CupItem = cups;
+			cups.m_Items = new System.Collections.Generic.List<GameObject>();
+			for (int i = 0; i < 4; i++) cups.m_Items.Add(Child(cups.gameObject, "Cup" + i));
+			Child(row.m_FlowerButton.gameObject, "Button", typeof(Button));
+			UnityEngine.Object.DestroyImmediate(row.m_TeamFlag.gameObject);
+			row.m_TeamFlag = null;
 		}
 	}
 }

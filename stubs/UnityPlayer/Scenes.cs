@@ -20,7 +20,7 @@ namespace UnityPlayer
 			PlayerLoopHost.RegisterScene(Intro, BuildIntro);
 			PlayerLoopHost.RegisterScene(Loading, delegate { BuildLoading(serverUrl); });
 			PlayerLoopHost.RegisterScene(Lobby, BuildLobby);
-			PlayerLoopHost.RegisterScene("InGameMP", delegate { UI("InGameSceneMP", typeof(InGameSceneMP), typeof(InGameBackToLobbyUI)); });
+			PlayerLoopHost.RegisterScene("InGameMP", BuildInGameMP);
 			PlayerLoopHost.RegisterScene("InGameSP", BuildInGameSP);
 			PlayerLoopHost.RegisterScene("Guide", BuildInGameSP);
 			// The offline game's prefabs: its settings and the snakes' and beans' objects.
@@ -156,6 +156,7 @@ namespace UnityPlayer
 			SocialParts(lobby);
 			UnionParts(lobby);
 			RankParts(lobby);
+			ScreenParts(lobby);
 		}
 
 		// Each page group's prefabs and lobby buttons, in its own Scenes.<Part>.cs.
@@ -166,5 +167,6 @@ namespace UnityPlayer
 		static partial void SocialParts(GameLobbyUI lobby);
 		static partial void UnionParts(GameLobbyUI lobby);
 		static partial void RankParts(GameLobbyUI lobby);
+		static partial void ScreenParts(GameLobbyUI lobby);
 	}
 }

@@ -59,6 +59,7 @@ public class AccountTests : IDisposable
 		LocalPlayerDatabase.LoginInfo = null;
 		LocalPlayerDatabase.PlayerInfo = null;
 		LocalPlayerDatabase.Settings = null;
+		LocalPlayerDatabase.FbLogined = false;
 	}
 
 	void Answer(string file, string text)
@@ -177,14 +178,25 @@ public class AccountTests : IDisposable
 		return tips;
 	}
 
-	static T Popup<T>(string name) where T : Component
+	// The player's settings popup (its lobby's settings button pops it up), shown in this lobby.
+	static GameObject Settings()
 	{
-		GameObject prefab = UiClassesTests.UIObject(name);
-		prefab.SetActive(false);
-		prefab.AddComponent<UIPopup>();
-		prefab.AddComponent<T>();
-		UILobby.Current.Popup(prefab.GetComponent<UIPopup>());
-		return UILobby.Current.CurrentPopup().GetComponent<T>();
+		UILobby.Current.Popup(UnityPlayer.Scenes.SettingsPrefab());
+		return UILobby.Current.CurrentPopup().gameObject;
+	}
+
+	// Clicks the active button of that name under root, as the player's click does.
+	static void Click(GameObject root, string name)
+	{
+		foreach (Transform t in root.GetComponentsInChildren<Transform>(false))
+		{
+			if (t.name == name)
+			{
+				Assert.True(UIInput.Click(t.gameObject), name);
+				return;
+			}
+		}
+		Assert.Fail("no active " + name);
 	}
 
 	// 0. Update on loading: a new bundle in the stand-in's list is confirmed by its size, downloaded with
@@ -288,8 +300,8 @@ public class AccountTests : IDisposable
 		Assert.NotEqual("Guest", LocalPlayerDatabase.PlayerInfo.publicInfo.name);
 	}
 
-	// 3. The Facebook button: its login is cancelled by the sign-in stand-in (nothing changes); its logout
-	// drops the Facebook state and logs in again through the loading scene.
+	// 3. The settings' Facebook button: its login is cancelled by the sign-in stand-in (nothing changes); once
+	// logged in by Facebook, its logout drops the Facebook state and logs in again through the loading scene.
 	[Fact]
 	public void FacebookButtonLoginIsCancelledAndLogoutLogsInAgain()
 	{
@@ -297,113 +309,113 @@ public class AccountTests : IDisposable
 		PlayerLoopHost.RegisterScene("Loading", delegate { m_LoadingStarts++; });
 		GameHttpManager.Inst.m_ReloginScene = "Loading";
 		OfflineManager.Inst.SetLastLoginFBstate(true);
-		var button = UiClassesTests.Child<FacebookLoginButton>(UILobby.Current.gameObject, "FacebookLoginButton");
+		GameObject settings = Settings();
 
-		button.OnFacebookLogin();
+		Click(settings, "m_LoginTxt");
 		PlayerLoopHost.Step(0.05f);
 		Assert.Equal(0, m_LoadingStarts);
 		Assert.True(OfflineManager.Inst.LastLoginIsFB);
 
-		button.OnFacebookLogout();
+		UILobby.Current.GoBack();
+		LocalPlayerDatabase.FbLogined = true;
+		settings = Settings();
+		Assert.False(settings.transform.Find("FacebookLoginButton/m_LoginTxt").gameObject.activeSelf);
+		Click(settings, "m_LoginOutTxt");
 		PlayerLoopHost.Step(0.05f);
 		Assert.Equal(1, m_LoadingStarts);
 		Assert.False(OfflineManager.Inst.LastLoginIsFB);
 		Assert.True(OfflineManager.Inst.IsHistoryLogined);
 	}
 
-	// 3. Change password: the phone's auth code is asked for, a short password or a code of the wrong length
-	// is refused, then the new password is sent and the popup closes.
+	// 3. Change password (settings → account → change password): the phone's auth code is asked for, a short
+	// password or a code of the wrong length is refused, then the new password is sent and the popup closes.
 	[Fact]
 	public void ChangePasswordSendsTheAuthCodeRefusesBadFieldsThenChangesIt()
 	{
 		StartLobby();
 		LocalPlayerDatabase.PlayerInfo.phone = "13800000000";
-		ChangePasswordUI ui = Popup<ChangePasswordUI>("ChangePasswordUI");
+		Click(Settings(), "AccountButton");
+		Click(UILobby.Current.CurrentPage().gameObject, "ChangePasswordButton");
+		GameObject popup = UILobby.Current.CurrentPopup().gameObject;
+		ChangePasswordUI ui = popup.GetComponent<ChangePasswordUI>();
 
-		ui.OnPhoneAuthCodelicked();
+		Click(popup, "m_AuthCodeButton");
 		RunUntil(() => Tips().Contains(Localization.TipsPhoneAuthCodeSent));
 		Assert.False(ui.m_AuthCodeButton.interactable);
 
-		ui.m_NewPassword.text = "";
-		ui.m_PhoneAuthCode.text = "1234";
-		ui.OnConfirmClicked();
+		UIInput.Type(ui.m_NewPassword.gameObject, "");
+		UIInput.Type(ui.m_PhoneAuthCode.gameObject, "1234");
+		Click(popup, "ConfirmButton");
 		Assert.Contains(Localization.TipsInvalidPassword, Tips());
-		ui.m_NewPassword.text = "secret1";
-		ui.m_PhoneAuthCode.text = "12";
-		ui.OnConfirmClicked();
+		UIInput.Type(ui.m_NewPassword.gameObject, "secret1");
+		UIInput.Type(ui.m_PhoneAuthCode.gameObject, "12");
+		Click(popup, "ConfirmButton");
 		Assert.Contains(Localization.TipsInvalidPhoneAuthCode, Tips());
 
-		ui.m_PhoneAuthCode.text = "1234";
-		ui.OnConfirmClicked();
+		UIInput.Type(ui.m_PhoneAuthCode.gameObject, "1234");
+		Click(popup, "ConfirmButton");
 		RunUntil(() => Tips().Contains(Localization.TipsPasswordChanged));
 		Assert.Null(UILobby.Current.CurrentPopup());
 	}
 
-	// 3. The account-safety button: shown when the settings say so, it goes to the account page's safety tab.
+	// 3. The settings' account-safety button: shown when the settings say so, it goes to the account page's
+	// safety tab.
 	[Fact]
 	public void AccountSafeButtonOpensTheAccountSafetyTab()
 	{
 		StartLobby();
 		LocalPlayerDatabase.Settings = new HttpResponseSettings();
 		LocalPlayerDatabase.Settings.isShowAccountSafeBtn = true;
-		GameObject page = UiClassesTests.UIObject("AccountManageUI");
-		page.SetActive(false);
-		page.AddComponent<UIPage>();
-		AccountManageUI account = page.AddComponent<AccountManageUI>();
-		account.m_TabPage.OnTabChanged = new UnityEngine.Events.UnityEvent();
-		account.m_TabPage.m_Buttons = new List<UITabButton> { UiClassesTests.Child<UITabButton>(page, "Tab0"), UiClassesTests.Child<UITabButton>(page, "Tab1") };
-		GameObject go = UiClassesTests.UIObject("AccountSafeBtn");
-		go.SetActive(false);
-		AccountSafeBtn button = go.AddComponent<AccountSafeBtn>();
-		button.m_preAccountManager = account;
-		go.SetActive(true);
-		Assert.True(go.activeSelf);
+		GameObject settings = Settings();
+		Assert.True(settings.transform.Find("AccountSafeBtn").gameObject.activeSelf);
 
-		button.OnClickAccountSafeBtn();
+		Click(settings, "AccountSafeBtn");
 		PlayerLoopHost.Step(0.05f);
 		AccountManageUI shown = UILobby.Current.CurrentPage().GetComponent<AccountManageUI>();
 		Assert.NotNull(shown);
 		Assert.Equal(1, shown.m_TabPage.GetSelectedTabIndex());
 	}
 
-	// 3. The testing-phase panel: an empty tourist id is refused; another id is kept and the game reloads
-	// to log in with it.
+	// 3. The settings' testing-phase panel: an empty tourist id is refused; another id is kept and the game
+	// reloads to log in with it.
 	[Fact]
 	public void TestingPhasePanelKeepsTheTouristIdAndReloads()
 	{
 		StartLobby();
-		PlayerLoopHost.RegisterScene("Loading", delegate { m_LoadingStarts++; });
-		GameObject go = UiClassesTests.UIObject("TestingPhasePanel");
-		TestingPhasePanel panel = go.AddComponent<TestingPhasePanel>();
-		panel.m_LoadingScene = "Loading";
+		PlayerLoopHost.RegisterScene(UnityPlayer.Scenes.Loading, delegate { m_LoadingStarts++; });
+		GameObject settings = Settings();
+		TestingPhasePanel panel = settings.GetComponentInChildren<TestingPhasePanel>();
 
-		panel.m_InputField.text = " ";
-		panel.OnChangeTouristID();
+		UIInput.Type(panel.m_InputField.gameObject, " ");
+		Click(settings, "ChangeButton");
 		Assert.Contains(Localization.InvalidInputTips, Tips());
 
-		panel.m_InputField.text = "tester-2";
-		panel.OnChangeTouristID();
+		UIInput.Type(panel.m_InputField.gameObject, "tester-2");
+		Click(settings, "ChangeButton");
 		PlayerLoopHost.Advance(1f, 0.05f);
 		Assert.Equal(1, m_LoadingStarts);
 		Assert.Equal("tester-2", PlayerPrefs.GetString("TestingPhase"));
 		Assert.Equal("tester-2", LocalPlayerDatabase.TestingPhaseTouristID);
 	}
 
-	// 3. The advice form: an empty advice is refused; an advice is sent, the field cleared and a tip shown.
+	// 3. The advice form (settings → advice): an empty advice is refused; an advice is sent, the field cleared,
+	// a tip shown and the form closed.
 	[Fact]
 	public void AdviceIsSentAndAnEmptyOneRefused()
 	{
 		StartLobby();
-		AdviceUI advice = Popup<AdviceUI>("AdviceUI");
+		Click(Settings(), "AdviceButton");
+		AdviceUI advice = UILobby.Current.CurrentPopup().GetComponent<AdviceUI>();
 
-		advice.m_Advice.text = "  ";
-		advice.SubmitAdvice();
+		UIInput.Type(advice.m_Advice.gameObject, "  ");
+		Click(advice.gameObject, "m_AdviceButton");
 		Assert.Contains(Localization.TipsAdviceEmpty, Tips());
 
-		advice.m_Advice.text = "more snakes";
-		advice.SubmitAdvice();
+		UIInput.Type(advice.m_Advice.gameObject, "more snakes");
+		Click(advice.gameObject, "m_AdviceButton");
 		RunUntil(() => Tips().Contains(Localization.TipsAdviceSent));
 		Assert.Equal(string.Empty, advice.m_Advice.text);
+		Assert.StartsWith("SettingsUI", UILobby.Current.CurrentPopup().name);
 	}
 
 	// 3. Reset sex and age, and rename: each request's answer (from --data) reaches the player's info.

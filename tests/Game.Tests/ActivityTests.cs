@@ -104,24 +104,6 @@ public class ActivityTests : IDisposable
 		return go;
 	}
 
-	static T Page<T>(string name) where T : Component
-	{
-		var go = new GameObject(name, typeof(RectTransform));
-		go.SetActive(false);
-		go.AddComponent<UIPage>();
-		return go.AddComponent<T>();
-	}
-
-	// A panel field the prefab rule made a child: in the game it names another prefab, not a part of this page.
-	static void Detach(params Component[] others)
-	{
-		foreach (Component c in others)
-		{
-			c.gameObject.SetActive(false);
-			c.transform.SetParent(null, false);
-		}
-	}
-
 	// The prize item of these tests (an id the shipped tables leave free).
 	const int Gems = 1901;
 
@@ -151,7 +133,7 @@ public class ActivityTests : IDisposable
 	}
 
 	[Fact]
-	public void LuckyToyTenDrawShowsTheAnsweredPrizesAndTheButtonLightsForATicket()
+	public void LuckyToyDrawsTenAndOnceFromTheMachineAndShowsThePrizes()
 	{
 		StartGame("HttpRequestLuckyToyInfo",
 			"{\"errorCode\":0,\"infos\":[{\"id\":1,\"singlePrice\":10,\"multiplePrice\":90,\"coinPrice\":100,\"ticketCount\":2,\"buyMore\":1}]}",
@@ -165,52 +147,25 @@ public class ActivityTests : IDisposable
 		Run(() => LocalPlayerDatabase.LuckyToyInfo != null);
 		Assert.True(button.m_RedPoint.activeSelf);
 
-		LuckyToyOpenUI prefab = Page<LuckyToyOpenUI>("LuckyToyOpenUI");
-		Detach(prefab.m_GainNewRoleUI, prefab.m_HangWidgetPopup, prefab.m_StoreUI);
-		Child(prefab.m_Buttons, "Layout");
-		// the buy-more tip sits two levels down the page (AddItems hides its grandparent)
-		prefab.m_BuyMoreText.transform.SetParent(Child(prefab.gameObject, "BuyMore/Tip").transform, false);
-		Child(prefab.m_SingleBtn.gameObject, "Price/Price1/SinglePrice").AddComponent<Text>();
-		Child(prefab.m_MultipleBtn.gameObject, "Price/Price1/MultiplePrice").AddComponent<Text>();
-		prefab.m_ItemTemplate.gameObject.AddComponent<DropItemUI>();
-		prefab.m_ItemTemplate.gameObject.AddComponent<CanvasGroup>();
-		prefab.m_ItemTemplate.gameObject.AddComponent<Animator>();
-		prefab.m_ItemTemplate.m_Tips.gameObject.AddComponent<TweenAlpha>();
-		prefab.m_ItemTemplate.m_Tips.gameObject.AddComponent<CanvasGroup>();
-		prefab.m_ItemTemplate.m_DropItemTips.gameObject.AddComponent<UITipsDialogController>();
-		// the machine's page: a first draw, its prizes handed to the open page
+		LocalPlayerDatabase.PlayerInfo.diamonds = 1000;
+		// the machine's page: a ten-draw, its prizes shown on the open page, whose own button draws ten again
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.LuckyToyPage(UnityPlayer.Scenes.LuckyToyOpenPrefab()));
+		UnityPlayer.Scenes.LuckyToyMachine machine = UILobby.Current.CurrentPage().GetComponent<UnityPlayer.Scenes.LuckyToyMachine>();
+		UIInput.Click(machine.m_TenButton.gameObject);
 		LuckyToyOpenUI ui = null;
-		LocalPlayerDatabase.PlayLuckToy(1, DrawType.Multiple, delegate(HttpResponsePlayLuckyToy r)
-		{
-			ui = LuckyToyOpenUI.Show(prefab);
-			ui.AddItems(r.items, r.awards, LocalPlayerDatabase.LuckyToyInfo.infos[0], LuckyToyOpenUI.OpenType.Multiple);
-		});
-		Run(() => ui != null && ui.m_Buttons.activeSelf && Prizes(ui).Count == 10, 0.1f);
+		Run(() => (ui = UILobby.Current.CurrentPage().GetComponent<LuckyToyOpenUI>()) != null && ui.m_Buttons.activeSelf && Prizes(ui).Count == 10, 0.1f);
 		LuckyToyOpenItem first = Prizes(ui)[0];
 
 		UIInput.Click(ui.m_MultipleBtn.gameObject);
-		Run(() => first == null && Prizes(ui).Count == 10, 0.1f);
+		Run(() => first == null && ui.m_Buttons.activeSelf && Prizes(ui).Count == 10, 0.1f);
+		Assert.Contains("Diamonds", Prizes(ui)[0].GetComponent<DropItemUI>().m_ItemName.text);
 
-		var shown = Prizes(ui);
-		Assert.Equal(10, shown.Count);
-		Assert.Contains("Diamonds", shown[0].GetComponent<DropItemUI>().m_ItemName.text);
-	}
-
-	// A popup prefab of its own (not a child of the page that names it), as the game keeps them.
-	static T Popup<T>(string name) where T : Component
-	{
-		var go = new GameObject(name, typeof(RectTransform));
-		go.SetActive(false);
-		go.AddComponent<UIPopup>();
-		return go.AddComponent<T>();
-	}
-
-	static CommonRewardPopupUI RewardPopup()
-	{
-		CommonRewardPopupUI popup = Popup<CommonRewardPopupUI>("CommonRewardPopupUI");
-		popup.m_ItemTemplate.gameObject.AddComponent<CommonRewardDropItem>();
-		popup.m_ItemTemplate.gameObject.AddComponent<TweenScale>();
-		return popup;
+		// back on the machine, one draw (a ticket's): one prize
+		UIInput.Click(ui.transform.Find("Back").gameObject);
+		UIInput.Click(machine.m_OnceButton.gameObject);
+		Run(() => UILobby.Current.CurrentPage() == ui.GetComponent<UIPage>() && ui.m_Buttons.activeSelf && Prizes(ui).Count == 1, 0.1f);
+		Assert.True(ui.m_SingleBtn.gameObject.activeSelf);
+		Assert.False(ui.m_MultipleBtn.gameObject.activeSelf);
 	}
 
 	static string Shown(CommonRewardPopupUI popup)
@@ -237,22 +192,11 @@ public class ActivityTests : IDisposable
 			LocalResources.LotteryTable.Add(new LotteryItem { ItemID = grid == 2 ? Gems : 1, ItemCount = 1, Grid = grid, Type = (int)TurnTable.TableType.Activity });
 		}
 
-		TurnTableActivityUI prefab = Page<TurnTableActivityUI>("TurnTableActivityUI");
-		prefab.m_RewardPopupUI = RewardPopup();
-		Detach(prefab.m_MultiRewardPopupUI, prefab.m_MultiLotteryConfirmUI, prefab.m_DiamondsNoEnoughUI, prefab.m_DiamondsStore, prefab.m_LuckyStore);
-		WheelItem wheelItem = prefab.m_TurnTable.m_WheelItemPrefab;
-		Child(wheelItem.gameObject, "Name").AddComponent<Text>();
-		Child(wheelItem.gameObject, "Frame/Icon").AddComponent<Image>();
-		Child(wheelItem.gameObject, "Selected");
-		for (int grid = 0; grid < 3; grid++)
-		{
-			Child(prefab.m_TurnTable.m_Wheel.gameObject, "Grids/Grid" + grid);
-		}
-		UILobby.Current.GoToPage(prefab.GetComponent<UIPage>());
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.TurnTablePrefab().GetComponent<UIPage>());
 		TurnTableActivityUI ui = UILobby.Current.CurrentPage().GetComponent<TurnTableActivityUI>();
 		Run(() => LocalPlayerDatabase.CarnivalInfo != null);
 
-		ui.OnClickSingleLotteryForFreeBtn();
+		UIInput.Click(ui.m_SingleLotteryBtn.transform.Find("Free").gameObject);
 		Run(() => UILobby.Current.CurrentPopup() != null);
 
 		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
@@ -273,9 +217,7 @@ public class ActivityTests : IDisposable
 		Run(() => LocalPlayerDatabase.BoxListInfo != null);
 
 		// the weekend gift offer: watching the ad gives 300 gold; with no ad to show it closes and gives nothing
-		AdWeekendGiftsUI gifts = Popup<AdWeekendGiftsUI>("AdWeekendGiftsUI");
-		gifts.m_CommonRewardPopupUI = RewardPopup();
-		ConfirmCtrl.Inst.m_AdWeekendGiftsUI = gifts.GetComponent<UIPopup>();
+		ConfirmCtrl.Inst.m_AdWeekendGiftsUI = UnityPlayer.Scenes.AdWeekendGiftsPrefab().GetComponent<UIPopup>();
 		bool cancelled = false;
 		ConfirmCtrl.Inst.ShowConfirmUI(ConfirmType.AdWeekendGifts, null, null, delegate { cancelled = true; });
 		AdWeekendGiftsUI shown = UILobby.Current.CurrentPopup().GetComponent<AdWeekendGiftsUI>();
@@ -290,7 +232,7 @@ public class ActivityTests : IDisposable
 
 		// the double-gold button on a reward: offered while the ad is asked for, hidden on the no-ad answer
 		CommonRewardPopupUI.CanShowAdButton = true;
-		CommonRewardPopupUI reward = CommonRewardPopupUI.Show(RewardPopup());
+		CommonRewardPopupUI reward = CommonRewardPopupUI.Show(UnityPlayer.Scenes.ActivityRewardPopup());
 		reward.AddDropItem(Gems, 100);
 		Assert.True(reward.m_AdButton.gameObject.activeSelf);
 		PlayerLoopHost.Advance(AndroidSDKAdapter.Instance.m_QueryTimeout + 1f);
@@ -302,18 +244,14 @@ public class ActivityTests : IDisposable
 	{
 		StartGame("HttpRequestGetLoginAward", "{\"errorCode\":0,\"loginCount\":2,\"isReceive\":false}");
 		LocalResources.LoginAwardTable.Get(2).ItemID = Gems;
-		LoginAwardUI prefab = Popup<LoginAwardUI>("LoginAwardUI");
-		prefab.gameObject.AddComponent<UIStateItem>();
-		prefab.m_RewardPopup = RewardPopup();
-
-		UILobby.Current.Popup(prefab.GetComponent<UIPopup>());
+		UILobby.Current.Popup(UnityPlayer.Scenes.LoginAwardPrefab().GetComponent<UIPopup>());
 		LoginAwardUI ui = UILobby.Current.CurrentPopup().GetComponent<LoginAwardUI>();
 		Run(() => LocalPlayerDatabase.LoginAwardInfo != null);
 		PlayerLoopHost.Step(1f / 30f);
 		Assert.Equal(0, ui.GetComponent<UIStateItem>().State);
 		Assert.Equal(LocalResources.LoginAwardTable.Count, ui.m_AwardContent.childCount);
 
-		ui.ReceiveAward(false);
+		UIInput.Click(ui.transform.Find("Receive").gameObject);
 		Run(() => LocalPlayerDatabase.LoginAwardInfo.isReceive);
 
 		Assert.Equal("CommonRewardPopupUI", UILobby.Current.CurrentPopup().name.Replace("(Clone)", string.Empty));
@@ -333,32 +271,9 @@ public class ActivityTests : IDisposable
 		// the tree pays gold, item 1
 		LocalResources.DropItemTable.Get(1).Type = DropItemType.Special;
 		// the gold tree page's prefab, loaded by the path its ResourcePrefab row names
-		var tree = new GameObject("GoldTreeActvityUI", typeof(RectTransform));
-		tree.SetActive(false);
-		tree.AddComponent<GoldTreeActvityUI>().m_CommonRewardUI = RewardPopup();
-		PlayerLoopHost.RegisterResource("UI/Activity/GoldTreeActvityUI", delegate
-		{
-			var handle = new GameObject("GoldTreeActvityUI");
-			handle.AddComponent<ResourcePrefab>().m_Prefab = new DynamicPrefab { m_Initial = tree };
-			return handle;
-		});
-
+		UnityPlayer.Scenes.ActivityModule(OpenModuleType.GoldTree, UnityPlayer.Scenes.GoldTreePrefab().gameObject);
 		// the activity lobby popup's prefab, with its inspector list of tab pages
-		ActivityLobby prefab = Popup<ActivityLobby>("ActivityLobby");
-		prefab.m_PagePrefabs = new System.Collections.Generic.List<ActivityLobby.PagePrefab>
-		{
-			new ActivityLobby.PagePrefab { type = ActivityLobby.ActivityType.GOLD_TREE, activity = OpenModuleType.GoldTree },
-		};
-		// a tab's content is empty in the prefab: the tab item instantiates its activity page there
-		UnityEngine.Object.DestroyImmediate(prefab.m_TabPrefab.gameObject.AddComponent<UITabButton>().m_TabContent);
-		prefab.m_PageContent.OnTabChanged = new UnityEngine.Events.UnityEvent();
-		Detach(prefab.m_TabPrefab);
-		PlayerLoopHost.RegisterResource("UI/ActivityLobby", delegate
-		{
-			var handle = new GameObject("ActivityLobby");
-			handle.AddComponent<ResourcePrefab>().m_Prefab = new DynamicPrefab { m_Initial = prefab.gameObject };
-			return handle;
-		});
+		UnityPlayer.Scenes.ActivityModule(OpenModuleType.ActivityLobby, UnityPlayer.Scenes.ActivityLobbyPrefab(OpenModuleType.GoldTree).gameObject);
 
 		// a jump to the gold tree (as a task's "go" button does) opens the lobby on its tab
 		new GameObject("JumpModuleManager").AddComponent<JumpModuleManager>();
@@ -376,11 +291,61 @@ public class ActivityTests : IDisposable
 		Assert.Equal("100", page.m_MultiCost_text.text);
 
 		// one free rock, confirmed in the message box: the gold of the answer shown
-		page.OnOnceBtnClick();
+		UIInput.Click(page.transform.Find("Once").gameObject);
 		UIInput.Click(UILobby.Current.CurrentPopup().GetComponent<UIMessageBox>().m_ButtonYes.gameObject);
 		Run(() => UILobby.Current.CurrentPopup() != null && UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null);
 		Assert.Equal(string.Format(Localization.RockGoldTreeAwardNoCtri, StringUtility.FormatAmount(500)),
 			Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()).TrimEnd(';'));
+	}
+
+	[Fact]
+	public void TimeLimitedTaskTabListsTheTaskAndClaimsItsAward()
+	{
+		StartGame("HttpRequestSettings", "{\"errorCode\":0,\"timeLimitedTaskTime\":[{\"beginDate\":0,\"endDate\":2000000000,\"moduleID\":1}],\"exchangeTaskTime\":[]}",
+			"HttpRequestTimeLimitedTaskActivityInfos", "{\"errorCode\":0,\"infoList\":[{\"taskID\":7,\"taskType\":1,\"awardItems\":" + Items(1, Gems) +
+				",\"completedTimes\":3,\"targetTimes\":3,\"receiveStatus\":1}]}",
+			"HttpRequestTimeLimitedTaskActivityReceive", "{\"errorCode\":0,\"success\":0,\"items\":[{\"itemID\":" + Gems + ",\"itemCount\":30}]}");
+		UnityPlayer.Scenes.ActivityModule(OpenModuleType.TimeLimitedTask, UnityPlayer.Scenes.TimeLimitedTaskPrefab().gameObject);
+		UnityPlayer.Scenes.ActivityModule(OpenModuleType.ActivityLobby, UnityPlayer.Scenes.ActivityLobbyPrefab(OpenModuleType.TimeLimitedTask).gameObject);
+
+		// the activity lobby's button: the open task list's tab, its task and award
+		new GameObject("JumpModuleManager").AddComponent<JumpModuleManager>();
+		JumpModuleManager.Inst.JumpModule(OpenModuleType.ActivityLobby);
+		GameObject tab = Assert.Single(UILobby.Current.CurrentPopup().GetComponent<ActivityLobby>().m_BlockBatching.m_ActiveObjects);
+		Transform row = null;
+		Run(() => (row = tab.GetComponent<UITabButton>().m_TabContent.transform.Find("m_RewardItem(Clone)")) != null);
+		Assert.Equal("Task 1", row.GetComponent<TimeLimitedTaskItem>().m_Target.text);
+		Assert.Equal("Diamonds", row.Find("Award").GetComponent<DropItemUI>().m_ItemName.text);
+
+		UIInput.Click(row.Find("Get").gameObject);
+		Run(() => UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null);
+		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+	}
+
+	[Fact]
+	public void GradeActivityOpensTheDailyBoxAndAnAccumulatedStarBox()
+	{
+		StartGame("HttpRequestGradeActivity", "{\"errorCode\":0,\"recivedRewards\":[],\"canRecivedRewards\":[1],\"count\":1,\"isRecive\":1}",
+			"HttpRequestGradeDailyRewards", "{\"errorCode\":0,\"awards\":[{\"itemID\":" + Gems + ",\"itemCount\":8}]}",
+			"HttpRequestReceiveAward", "{\"errorCode\":0,\"awards\":[{\"itemID\":" + Gems + ",\"itemCount\":3}]}");
+		LocalPlayerDatabase.RefreshGradeActivityInfo();
+		Run(() => LocalPlayerDatabase.GradeActivityInfo != null);
+
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.GradeActivityPrefab().GetComponent<UIPage>());
+		GradeActivityUI ui = UILobby.Current.CurrentPage().GetComponent<GradeActivityUI>();
+		PlayerLoopHost.Step(1f / 30f);
+		Assert.Equal("1", ui.m_StarCount.text);
+		Assert.True(ui.m_OpenBoxBtn.activeSelf);
+
+		// the day's box (the table's row 0), then the first accumulated-star box the answer lets open
+		UIInput.Click(ui.m_OpenBoxBtn);
+		Run(() => UILobby.Current.CurrentPopup() != null);
+		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+		UIInput.Click(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>().m_OK.gameObject);
+		Run(() => UILobby.Current.CurrentPopup() == null);
+		UIInput.Click(ui.m_List[0].m_Box.gameObject);
+		Run(() => UILobby.Current.CurrentPopup() != null);
+		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
 	}
 
 	[Fact]
@@ -391,16 +356,13 @@ public class ActivityTests : IDisposable
 		LocalResources.DropItemTable.Get(1).Type = DropItemType.Special;
 		LocalResources.DropItemTable.Get(2).Type = DropItemType.Diamond;
 		int diamonds = LocalPlayerDatabase.PlayerInfo.diamonds;
-		UpdateRebateUI prefab = Popup<UpdateRebateUI>("UpdateRebateUI");
-		prefab.m_RewardPopup = RewardPopup();
-
-		UILobby.Current.Popup(prefab.GetComponent<UIPopup>());
+		UILobby.Current.Popup(UnityPlayer.Scenes.UpdateRebatePrefab().GetComponent<UIPopup>());
 		UpdateRebateUI ui = UILobby.Current.CurrentPopup().GetComponent<UpdateRebateUI>();
 		Run(() => ui.m_GoldText.text.Length > 0);
 		Assert.Equal("60", ui.m_DiamondsText.text);
 		Assert.Equal("2", ui.m_DiamondsSkinNumText.text);
 
-		ui.Receive();
+		UIInput.Click(ui.transform.Find("Receive").gameObject);
 		Run(() => UILobby.Current.CurrentPopup() != null && UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null);
 		Assert.Equal(diamonds + 60, LocalPlayerDatabase.PlayerInfo.diamonds);
 		Assert.Equal("DropItem 1;DropItem 2;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
@@ -412,14 +374,7 @@ public class ActivityTests : IDisposable
 		StartGame("HttpRequestBoxActivity", "{\"errorCode\":0,\"boxID\":" + Gems + ",\"selfKeys\":3,\"totalKeysTdy\":10,\"maxKeysTdy\":10}");
 		LocalResources.BoxTable.Add(new BoxInfo { Id = Gems, Name = "Key box", Icon = "box_key", BoxType = BoxType.Activity, NeedKeys = 5 });
 		LocalResources.BoxTable.Add(new BoxInfo { Id = Gems + 1, Name = "Top box", Icon = "box_top", BoxType = BoxType.Activity, NeedKeys = 9 });
-		BoxActivityUI prefab = Page<BoxActivityUI>("BoxActivityUI");
-		Detach(prefab.m_BoxOpenUI);
-		// as in the prefab: the day-limit tip in its own frame, the open button in its state group
-		prefab.m_TipText.transform.SetParent(Child(prefab.gameObject, "Tips/Frame").transform, false);
-		prefab.m_BoxOpenButton.transform.SetParent(Child(prefab.gameObject, "Open").transform, false);
-		prefab.m_BoxOpenButton.transform.parent.gameObject.AddComponent<UIStateItem>();
-
-		UILobby.Current.GoToPage(prefab.GetComponent<UIPage>());
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.BoxActivityPrefab().GetComponent<UIPage>());
 		BoxActivityUI ui = UILobby.Current.CurrentPage().GetComponent<BoxActivityUI>();
 		Run(() => ui.m_BoxOpenButton.interactable);
 
@@ -438,22 +393,18 @@ public class ActivityTests : IDisposable
 		LocalResources.LotteryTable.Add(new LotteryItem { ItemID = Gems, ItemCount = 50, Grid = 1, Type = (int)TurnTable.TableType.Carnival });
 		LocalPlayerDatabase.RefreshCarnivalInfo();
 		Run(() => LocalPlayerDatabase.CarnivalInfo != null);
-		CarnivalUI prefab = Page<CarnivalUI>("CarnivalUI");
-		prefab.m_RewardPopupUI = RewardPopup();
-		Detach(prefab.m_RewardAddressUI, prefab.m_WitnessPrefab, prefab.m_MatchPrefab);
-
-		UILobby.Current.GoToPage(prefab.GetComponent<UIPage>());
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.CarnivalPrefab().GetComponent<UIPage>());
 		CarnivalUI ui = UILobby.Current.CurrentPage().GetComponent<CarnivalUI>();
 		Assert.Equal("1", ui.m_LotteryTimesText.text);
 
-		ui.OnLottery();
+		UIInput.Click(ui.transform.Find("Lottery").gameObject);
 		Run(() => UILobby.Current.CurrentPopup() != null);
 		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
 
 		// the times left come back with the refreshed wheel info: none left, the next spin is refused
 		File.WriteAllText(Path.Combine(s_DataDir, "HttpRequestWheelInfo.json"),
 			"{\"errorCode\":0,\"type\":1,\"remainTimes\":0,\"startTime\":0,\"endTime\":2000000000}");
-		UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>().OnOKClicked();
+		UIInput.Click(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>().m_OK.gameObject);
 		LocalPlayerDatabase.RefreshCarnivalInfo();
 		Run(() => ui.m_LotteryTimesText.text == "0");
 		Child(UILobby.Current.m_TipsBox.m_TipsItemTemplate, "Text").AddComponent<Text>();
@@ -470,13 +421,7 @@ public class ActivityTests : IDisposable
 		StartGame("HttpRequestLuckyToyNotice", "{\"errorCode\":0,\"datas\":[{\"roleID\":5,\"roleName\":\"Ann\",\"itemID\":" + (Gems + 1) +
 			",\"itemCount\":1,\"time\":100,\"isSuperReward\":false,\"type\":1}]}");
 		LocalResources.DropItemTable.Add(new DropItem { Id = Gems + 1, Type = DropItemType.Decoration, Name = "Crown", Icon = "Icon_Crown", Frame = "GreenFrame" });
-		LuckyToyNoticeUI prefab = Page<LuckyToyNoticeUI>("LuckyToyNoticeUI");
-		prefab.m_ColorList = new System.Collections.Generic.List<string> { "ffffff", "00ff00", "0000ff", "ff00ff", "ffff00" };
-		Child(prefab.m_ItemTemplate, "Item").AddComponent<LuckyToyNoticeItemUI>();
-		prefab.m_Txt.font = new Font("Arial");
-		Detach(prefab.m_RandomStorePreviewUI);
-
-		UILobby.Current.GoToPage(prefab.GetComponent<UIPage>());
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.LuckyToyNoticePrefab().GetComponent<UIPage>());
 		LuckyToyNoticeUI ui = UILobby.Current.CurrentPage().GetComponent<LuckyToyNoticeUI>();
 		Run(() => ui.m_Content.childCount > 0);
 

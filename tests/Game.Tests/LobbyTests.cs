@@ -144,29 +144,134 @@ public class LobbyTests : IDisposable
 		Assert.Equal("35", money.m_DiamondText.text);
 	}
 
+	// The player's start to its lobby (as PlayerBootTests), the stand-in answering from the player's own Data;
+	// the lobby's start-up popups closed. Returns the stand-in's URL.
+	static string BootPlayerLobby()
+	{
+		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
+		LocalPlayerDatabase.OnPlayerInfoChanged = null;
+		LocalPlayerDatabase.OnLoginInfoChanged = null;
+		// the module prefab an earlier test loaded is gone with its engine
+		ResourcePrefabsManager.Release(OpenModuleType.LoginAward);
+		string server = GameServer.Server.Start(0, Path.Combine(AppContext.BaseDirectory, "Data"));
+		OfflineManager.Inst.IsHistoryLogined = true;
+		OfflineManager.Inst.LastLoginIsFB = false;
+		UnityPlayer.Scenes.Register(server);
+		PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
+		Run(() => GameLobbyUI.Inst != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby);
+		PlayerLoopHost.Advance(1f);
+		UILobby.Current.GoHome();
+		return server;
+	}
+
+	// ModuleButton (the lobby's login-award button) → JumpModuleManager.JumpModule opens the module it names.
 	[Fact]
 	public void ModuleButtonOpensTheModuleItNamesAndGoHomeClosesIt()
 	{
-		StartLobby();
-		RegisterLoginAwardPrefab();
-		new GameObject("JumpModuleManager").AddComponent<JumpModuleManager>();
-		var buttonGo = UiClassesTests.UIObject("LoginAwardButton");
-		buttonGo.SetActive(false);
-		buttonGo.AddComponent<Button>();
-		buttonGo.AddComponent<ModuleButton>().m_ModuleType = OpenModuleType.LoginAward;
-		buttonGo.SetActive(true);
+		try
+		{
+			BootPlayerLobby();
 
-		UIInput.Click(buttonGo);
+			Assert.Contains("m_Home/LoginAwardButton [button]", UnityPlayer.Commands.Show());
+			UnityPlayer.Commands.Run("click LoginAwardButton");
 
-		UIPopup shown = UILobby.Current.CurrentPopup();
-		Assert.NotNull(shown);
-		Assert.StartsWith("LoginAwardUI", shown.name);
-		Assert.True(shown.gameObject.activeSelf);
-		Assert.False(UILobby.Current.InHome);
+			UIPopup shown = UILobby.Current.CurrentPopup();
+			Assert.NotNull(shown);
+			Assert.StartsWith("LoginAwardUI", shown.name);
+			Assert.True(shown.gameObject.activeSelf);
+			Assert.False(UILobby.Current.InHome);
 
-		UILobby.Current.GoHome();
-		Assert.Null(UILobby.Current.CurrentPopup());
-		Assert.False(shown.gameObject.activeSelf);
+			UILobby.Current.GoHome();
+			Assert.Null(UILobby.Current.CurrentPopup());
+			Assert.False(shown.gameObject.activeSelf);
+		}
+		finally
+		{
+			GameServer.Server.Stop();
+		}
+	}
+
+	// The lobby's heartbeat: GameLobbyUI sends HttpRequestHeartbeat every 30 s (seen by a recorder in front of
+	// the stand-in, which the game's route is pointed at).
+	[Fact]
+	public void LobbySendsAHeartbeatEveryThirtySeconds()
+	{
+		var listener = new System.Net.HttpListener();
+		try
+		{
+			string server = BootPlayerLobby();
+			var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			string recorder = "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port + "/";
+			probe.Stop();
+			listener.Prefixes.Add(recorder);
+			listener.Start();
+			var heartbeats = new System.Collections.Concurrent.ConcurrentQueue<string>();
+			var http = new System.Net.Http.HttpClient();
+			System.Threading.Tasks.Task.Run(delegate
+			{
+				while (listener.IsListening)
+				{
+					System.Net.HttpListenerContext context;
+					try { context = listener.GetContext(); }
+					catch (Exception) { return; }
+					string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+					System.Collections.Specialized.NameValueCollection form = System.Web.HttpUtility.ParseQueryString(body);
+					if (form["msg_id"] == "30030") heartbeats.Enqueue(form["msg"]);
+					var content = new System.Net.Http.StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
+					byte[] answer = http.PostAsync(server, content).Result.Content.ReadAsByteArrayAsync().Result;
+					context.Response.OutputStream.Write(answer, 0, answer.Length);
+					context.Response.Close();
+				}
+			});
+			GameMessageRoute.Inst.BaseUrl = recorder;
+
+			Assert.Empty(heartbeats);
+			PlayerLoopHost.Advance(30f, 0.25f);
+			Run(() => heartbeats.Count == 1);
+			PlayerLoopHost.Advance(30f, 0.25f);
+			Run(() => heartbeats.Count == 2);
+			Assert.Contains("\"startTime\":" + LocalPlayerDatabase.LoginTime, heartbeats.ToArray()[1]);
+		}
+		finally
+		{
+			listener.Close();
+			GameServer.Server.Stop();
+		}
+	}
+
+	// The PC keys: Esc in the lobby opens the settings popup (GameShortcutKey) and closes it again; Alt+Enter
+	// (GameSettings.Update) switches the full screen setting and keeps it.
+	[Fact]
+	public void EscapeOpensTheSettingsAndAltEnterSwitchesFullScreen()
+	{
+		try
+		{
+			BootPlayerLobby();
+
+			UnityPlayer.Commands.Run("key Escape");
+			PlayerLoopHost.Step(0.05f);
+			Assert.StartsWith("SettingsUI", UILobby.Current.CurrentPopup().name);
+			Assert.Contains("SettingsUI(Clone)/AdviceButton [button]", UnityPlayer.Commands.Show());
+			UnityPlayer.Commands.Run("key Escape");
+			PlayerLoopHost.Step(0.05f);
+			Assert.Null(UILobby.Current.CurrentPopup());
+
+			bool fullScreen = GameSettings.Inst.FullScreen;
+			UnityPlayer.Commands.Run("key LeftAlt");
+			UnityPlayer.Commands.Run("key Return");
+			PlayerLoopHost.Step(0.05f);
+			Assert.Equal(!fullScreen, GameSettings.Inst.FullScreen);
+			Assert.Equal(fullScreen ? 0 : 1, PlayerPrefs.GetInt("FullScreen"));
+			UnityPlayer.Commands.Run("key Return");
+			PlayerLoopHost.Step(0.05f);
+			Assert.Equal(!fullScreen, GameSettings.Inst.FullScreen);
+		}
+		finally
+		{
+			GameServer.Server.Stop();
+		}
 	}
 
 	[Fact]

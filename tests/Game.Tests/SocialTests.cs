@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Reflection;
 using System.Threading;
 using GameMessages;
@@ -51,17 +50,18 @@ public class SocialTests : IDisposable
 		var login = new HttpResponseLogin();
 		login.roleID = 7;
 		LocalPlayerDatabase.LoginInfo = login;
-		var player = new HttpResponsePlayerInfo();
-		player.publicInfo = new PlayerPublicInfo();
-		player.publicInfo.name = "tester";
-		LocalPlayerDatabase.PlayerInfo = player;
-		LocalPlayerDatabase.Settings = new HttpResponseSettings();
+		LocalPlayerDatabase.PlayerInfo = JsonUtility.FromJson<HttpResponsePlayerInfo>("{\"publicInfo\":{\"name\":\"tester\"}}"); // as the login's answer gives it
+		LocalPlayerDatabase.Settings = JsonUtility.FromJson<HttpResponseSettings>("{}"); // as the login's answer fills it
 		LocalPlayerDatabase.Follows = null;
 		UiClassesTests.MakeLobby();
 		UILobby.Current.m_TipsBox.m_TipsItemTemplate.AddComponent<RectTransform>();
 		UILobby.Current.m_TipsBox.m_TipsItemTemplate.AddComponent<Text>();
 		OfflineManager.Inst.IsOffline = false; // logged in online
 		LoadTables();
+		RemoteTextureManager.Inst = null;
+		GameUploadManager.Inst = null;
+		GameTeamNetManager.Inst = null;
+		UnityPlayer.Scenes.SocialManagers();
 		HeadIcons.Inst = null;
 		new GameObject("HeadIcons").AddComponent<HeadIcons>();
 		GameHttpManager.Inst = null;
@@ -113,24 +113,9 @@ public class SocialTests : IDisposable
 		return null;
 	}
 
-	// A hidden holder for prefabs the pages instantiate (active themselves, as a prefab asset is).
-	static GameObject Prefabs()
-	{
-		var holder = new GameObject("Prefabs");
-		holder.SetActive(false);
-		return holder;
-	}
-
-	static T Page<T>(string name) where T : Component
-	{
-		var go = UiClassesTests.UIObject(name);
-		go.SetActive(false);
-		go.AddComponent<UIPage>();
-		return go.AddComponent<T>();
-	}
-
-	// 1. Follow, fans and search: the fans tab lists the fans the server gives; an empty search is refused;
-	// a fan is followed back from its row (a friend then), and the follow is cancelled after the message box.
+	// 1. Follow, fans and search: the fans tab (opened from the space's fans count) lists the fans the server
+	// gives; an empty search is refused; a fan is followed back from its row (a friend then), and the follow is
+	// cancelled after the message box.
 	[Fact]
 	public void SocialFansTabListsFansThatAreFollowedAndCancelledAndAnEmptySearchIsRefused()
 	{
@@ -142,36 +127,30 @@ public class SocialTests : IDisposable
 		Localization.TipsInvalidName = "Enter a name";
 		Localization.TipsFollowSuccess = "Following {0}";
 		Localization.TipsFollowCancel = "Unfollowed {0}";
-		SocialUI social = Page<SocialUI>("SocialUI");
-		var tab = UiClassesTests.Child<UITabButton>(social.gameObject, "FansTab");
-		SocialViewUI fans = UiClassesTests.Child<SocialViewUI>(social.gameObject, "Fans");
-		fans.m_FollowType = FollowType.FANS;
-		var row = fans.m_ItemTemplate.AddComponent<FansItem>();
-		row.m_Grade.m_GodlyGrade.AddComponent<Image>(); // the grade prefab's title image
-		tab.m_TabContent = fans.gameObject;
-		social.m_TabPage.m_Buttons.Add(tab);
+		UIPage social = UnityPlayer.Scenes.SocialPrefab(UnityPlayer.Scenes.MySpacePrefab());
+		social.GetComponent<SocialUI>().SetActiveTab(1);
 
-		UILobby.Current.GoToPage(social.GetComponent<UIPage>());
-		fans = UILobby.Current.CurrentPage().GetComponentInChildren<SocialViewUI>();
+		UILobby.Current.GoToPage(social);
+		SocialViewUI fans = UILobby.Current.CurrentPage().transform.Find("Fans").GetComponent<SocialViewUI>();
 		RunUntil(() => fans.m_Content.childCount == 2 && LocalPlayerDatabase.Follows != null);
 
 		Assert.Equal("ann", fans.m_Content.GetChild(0).GetComponent<FansItem>().m_AccountName.text);
 		Assert.Equal("bob", fans.m_Content.GetChild(1).GetComponent<FansItem>().m_AccountName.text);
 
-		fans.m_SearchAccountName.text = "";
+		UIInput.Type(fans.m_SearchAccountName.gameObject, "");
 		fans.OnClickSearch();
 		Assert.Equal("Enter a name", LastTip());
 		Assert.Equal(2, fans.m_Content.childCount);
 
 		FollowStateItem follow = fans.m_Content.GetChild(0).GetComponent<FansItem>().m_FollowStatus;
 		Assert.True(follow.m_ToFollowStatus.activeSelf);
-		follow.OnFollowClicked();
+		UIInput.Click(follow.m_ToFollowStatus);
 		RunUntil(() => follow.m_MutualStatus.activeSelf);
 		Assert.False(follow.m_ToFollowStatus.activeSelf);
 		Assert.Equal("Following ann", LastTip());
 		Assert.Equal(1, LocalPlayerDatabase.PlayerInfo.friendNum);
 
-		follow.OnCancelFollowClicked();
+		UIInput.Click(follow.m_MutualStatus);
 		UILobby.Current.CurrentPopup().GetComponent<UIMessageBox>().OnConfirm();
 		RunUntil(() => follow.m_ToFollowStatus.activeSelf);
 		Assert.Equal("Unfollowed ann", LastTip());
@@ -185,17 +164,8 @@ public class SocialTests : IDisposable
 	public void ProposedFriendsCountTheTickedPlayersAndTheirBonus()
 	{
 		StartLobby();
-		ProposedFriendsUI proposed = Page<ProposedFriendsUI>("ProposedFriendsUI");
-		var items = new[] { UiClassesTests.Child<ProposedFriendItem>(proposed.gameObject, "Friend0"), UiClassesTests.Child<ProposedFriendItem>(proposed.gameObject, "Friend1") };
-		SetField(proposed, "m_FriendItems", items);
-		foreach (ProposedFriendItem item in items)
-		{
-			item.avatar.m_GradeItem.m_GodlyGrade.AddComponent<Image>(); // the grade prefab's title image
-		}
-		((CommonRewardPopupUI)GetField(proposed, "m_RewardPopupPrefab")).gameObject.SetActive(false); // a popup prefab
-		var confirm = (Button)GetField(proposed, "m_ConfirmButton");
-		confirm.targetGraphic = confirm.gameObject.AddComponent<Image>();
-		UILobby.Current.GoToPage(proposed.page);
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.ProposedFriendsPrefab());
+		ProposedFriendsUI proposed;
 		proposed = UILobby.Current.CurrentPage().GetComponent<ProposedFriendsUI>();
 		var ann = new PlayerPublicInfo();
 		ann.name = "ann";
@@ -209,45 +179,43 @@ public class SocialTests : IDisposable
 		Assert.Equal("20", ((Text)GetField(proposed, "m_FollowBonusLabel")).text);
 	}
 
-	// An inspector value of a private serialized field, as the prefab sets it.
-	static void SetField(object target, string name, object value)
-	{
-		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
 	static object GetField(object target, string name)
 	{
 		return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 	}
 
-	// 2. Personal space: another player's space button asks the server for that player and opens the space
-	// page on that player's home.
+	// 2. Personal space: a search row's space button shows that player's detail popup, whose space button asks
+	// the server for that player and opens the space page on that player's home, with the counts it gives.
 	[Fact]
 	public void PlayerSpaceButtonOpensTheOtherPlayersSpace()
 	{
+		Answer("HttpResponseSearchAccount", "{\"errorCode\":0,\"roleID\":[2000011],\"publicInfos\":[{\"name\":\"ann\"}],\"gameMode\":[0],\"status\":[0]}");
 		Answer("HttpResponsePlayerInfo", "{\"errorCode\":0,\"fansNum\":5,\"followNum\":3,\"publicInfo\":{\"name\":\"ann\"}}");
 		StartLobby();
 		Localization.PlayerSpaceFormat = "{0}'s space";
-		MySpaceUI space = Page<MySpaceUI>("MySpaceUI");
-		var tab = UiClassesTests.Child<UITabButton>(space.gameObject, "HomeTab");
-		var anchor = UiClassesTests.Child<MySpaceTabPageAnchor>(space.gameObject, "Home");
-		// the space's tab page prefab (the home tab's MySpaceHome draws the snake preview, which needs rendering)
-		anchor.m_MySpaceTabPage = UiClassesTests.Child<MySpaceTabPage>(Prefabs(), "TabPage");
-		tab.m_TabContent = anchor.gameObject;
-		space.m_TabPage.m_Buttons.Add(tab);
-		var button = UiClassesTests.UIObject("SpaceButton").AddComponent<PlayerSpaceButton>();
-		button.m_MySpaceUI = space.GetComponent<UIPage>();
-		button.m_PlayerDetailUI = null;
-		button.SetPlayerID(2000011); // ids up to 1000000 are the game's NPCs
+		UIPage social = UnityPlayer.Scenes.SocialPrefab(UnityPlayer.Scenes.MySpacePrefab());
+		social.GetComponent<SocialUI>().SetActiveTab(2);
+		UILobby.Current.GoToPage(social);
+		SocialViewUI search = UILobby.Current.CurrentPage().transform.Find("Search").GetComponent<SocialViewUI>();
+		UIInput.Type(search.m_SearchAccountName.gameObject, "ann");
+		UIInput.Click(search.transform.Find("SearchButton").gameObject);
+		RunUntil(() => search.m_Content.childCount == 1);
 
-		UIInput.Click(button.gameObject);
-		RunUntil(() => UILobby.Current.CurrentPage() != null);
+		UIInput.Click(search.m_Content.GetChild(0).GetComponent<SearchItem>().m_PlayerSpaceButton.gameObject);
+		RunUntil(() => UILobby.Current.CurrentPopup() != null);
+		PlayerDetailUI detail = UILobby.Current.CurrentPopup().GetComponent<PlayerDetailUI>();
+		PlayerLoopHost.Step(1f / 30f);
+		Assert.Equal("ann", detail.m_PlayerInfo.m_AccountName.text);
+		UIInput.Click(detail.m_PlayerSpaceButton.gameObject);
+		RunUntil(() => UILobby.Current.CurrentPage().GetComponent<MySpaceUI>() != null);
 		PlayerLoopHost.Step(1f / 30f);
 
 		MySpaceUI shown = UILobby.Current.CurrentPage().GetComponent<MySpaceUI>();
 		Assert.Equal(2000011u, shown.OtherPlayerID);
 		Assert.Equal("ann's space", shown.m_Title.text);
-		Assert.NotNull(shown.GetComponentInChildren<MySpaceTabPage>());
+		MySpaceHome home = shown.GetComponentInChildren<MySpaceHome>();
+		Assert.Equal("3", home.m_Follow.text);
+		Assert.Equal("5", home.m_Fans.text);
 	}
 
 	// 4. Notes board: the own board lists the notes; an empty note is refused, a written one is sent and shown,
@@ -262,63 +230,49 @@ public class SocialTests : IDisposable
 		StartLobby();
 		Localization.SpaceNoteNum = "{0} notes";
 		Localization.SpaceNoteSendEmptyTip = "Write something";
-		var tab = UiClassesTests.UIObject("MySpaceNote");
-		tab.SetActive(false);
-		MySpaceNoteBoardPage board = tab.AddComponent<MySpaceNote>().m_BoardPage;
-		// the prefab's send button, scroll view and note row
-		UiClassesTests.Child<Text>(board.m_SendBtn.gameObject, "Text");
-		UiClassesTests.Child<Text>(UiClassesTests.Child<Image>(board.m_SendBtn.gameObject, "InactiveImage").gameObject, "Text");
-		board.m_ScrollRect.viewport = UiClassesTests.Child<RectTransform>(board.m_ScrollRect.gameObject, "Viewport");
-		MySpaceNoteItem row = board.m_NoteItemPrefab;
-		row.m_AccountNameText.gameObject.AddComponent<ShowVipInfo>();
-		Transform quote = UiClassesTests.Child<RectTransform>(row.gameObject, "Quote"); // the row's quote box
-		row.m_QuoteText.transform.SetParent(quote, false);
-		row.m_RefSex = UiClassesTests.Child<UIStateImage>(quote.gameObject, "RefSex");
-		board.m_ReplyPage.gameObject.SetActive(false); // a popup prefab
-		board.m_NoteItemPrefab.m_MoreMenu = board.m_MoreMenu; // the rows share the board's "more" menu
-		board.m_PermissionMenu.AddComponent<CanvasGroup>();
-		board.m_PermissionOptionsText = new[] { PermissionOption(board, "Everyone"), PermissionOption(board, "Friends") };
-		tab.SetActive(true);
-		tab.GetComponent<MySpaceNote>().UseOtherPlayerInfo(0, null);
+		MySpaceNoteBoardPage board = OpenSpaceTab<MySpaceNote>(2).m_BoardPage;
 
 		RunUntil(() => board.m_BlockBatching.m_ActiveObjects.Count == 2);
 		Assert.Equal("first", board.m_BlockBatching.m_ActiveObjects[0].GetComponent<MySpaceNoteItem>().m_MessageText.text);
 		Assert.Equal("2 notes", board.m_NoteNumText.text);
 
 		UIInput.Type(board.m_InputField.gameObject, "   ");
-		board.OnSendNote();
+		UIInput.Click(board.m_SendBtn.gameObject);
 		Assert.Equal("Write something", LastTip());
 
 		UIInput.Type(board.m_InputField.gameObject, "hello");
-		board.OnSendNote();
+		UIInput.Click(board.m_SendBtn.gameObject);
 		RunUntil(() => board.m_BlockBatching.m_ActiveObjects.Count == 3);
 		MySpaceNoteItem written = board.m_BlockBatching.m_ActiveObjects[2].GetComponent<MySpaceNoteItem>();
 		Assert.Equal("hello", written.m_MessageText.text);
 		Assert.Equal("3 notes", board.m_NoteNumText.text);
 
 		Assert.True(written.gameObject.activeSelf);
-		written.OnMoreBtn();
+		UIInput.Click(written.m_MoreBtn.gameObject);
 		UIInput.Click(board.m_MoreMenu.m_DeleteBtn.gameObject);
 		RunUntil(() => !written.gameObject.activeSelf);
 		Assert.Equal("2 notes", board.m_NoteNumText.text);
 
-		board.OnClickSetPermission(1);
+		UIInput.Click(board.m_PermissionBtn);
+		UIInput.Click(board.m_PermissionMenu.transform.Find("Friends").gameObject);
 		RunUntil(() => board.m_ShowPermissionText.text == "Friends");
 	}
 
-	static Text PermissionOption(MySpaceNoteBoardPage board, string words)
+	// The own space page, on tab index tab.
+	static T OpenSpaceTab<T>(int tab) where T : Component
 	{
-		var option = UiClassesTests.Child<Text>(UiClassesTests.Child<RectTransform>(board.m_PermissionMenu, words).gameObject, "Text");
-		option.text = words;
-		return option;
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.MySpacePrefab());
+		MySpaceUI space = UILobby.Current.CurrentPage().GetComponent<MySpaceUI>();
+		UIInput.Click(space.m_TabPage.m_Buttons[tab].gameObject);
+		return space.GetComponentInChildren<T>();
 	}
 
-	// 5. Flowers: the flower button asks for confirmation, sends the flower and takes its coins; without the
-	// coins it is refused. The week rank lists the senders the server gives.
+	// 5. Flowers: on another player's space the flower button asks for confirmation, sends the flower and takes
+	// its coins; without the coins it is refused. The flower panel's week rank lists the senders the server gives.
 	[Fact]
 	public void FlowerIsSentAfterConfirmingAndTheRankListsTheSenders()
 	{
-		Answer("HttpResponseFlowerDetails", "{\"errorCode\":0,\"roleID\":[2000011],\"flowerNum\":[9],\"publicInfo\":[{\"name\":\"ann\"}]}");
+		Answer("HttpResponseFlowerDetails", "{\"errorCode\":0,\"roleID\":[2000012],\"flowerNum\":[9],\"publicInfo\":[{\"name\":\"bob\"}]}");
 		StartLobby();
 		PlayerPrefs.SetInt("FlowerAutoConfirm", 0);
 		LocalPlayerDatabase.Settings.flowerCostCoin = 10;
@@ -326,109 +280,84 @@ public class SocialTests : IDisposable
 		Localization.TipsFlowerSent = "Sent to {0}";
 		Localization.TipsNoEnoughMoney = "Not enough {0}";
 		Localization.Coin = "coins";
-		var confirm = UiClassesTests.UIObject("FlowerConfirmUI");
-		confirm.SetActive(false);
-		confirm.AddComponent<UIPopup>();
-		confirm.AddComponent<FlowerConfirmUI>();
-		var flower = UiClassesTests.UIObject("FlowerButton");
-		flower.SetActive(false);
-		UiClassesTests.Child<Button>(flower, "Button");
-		FlowerButton button = flower.AddComponent<FlowerButton>();
-		button.m_FlowerConfirmUI = confirm.GetComponent<UIPopup>();
-		flower.SetActive(true);
-		button.SetFlowerInfo(2000011, "ann");
+		var ann = JsonUtility.FromJson<HttpResponsePlayerInfo>("{\"publicInfo\":{\"name\":\"ann\"},\"flowerSenderWeekNum\":1}"); // as the server's answer gives it
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.MySpacePrefab());
+		UILobby.Current.CurrentPage().GetComponent<MySpaceUI>().UseOtherPlayerInfo(2000011, ann);
+		PlayerLoopHost.Step(1f / 30f);
+		MySpaceHome home = UILobby.Current.CurrentPage().GetComponentInChildren<MySpaceHome>();
+		GameObject flower = home.m_FlowerButton.transform.Find("Button").gameObject;
 
-		UIInput.Click(flower.transform.GetChild(0).gameObject);
-		FlowerConfirmUI shown = UILobby.Current.CurrentPopup().GetComponent<FlowerConfirmUI>();
-		shown.OnConfirmedClicked();
+		UIInput.Click(flower);
+		UIInput.Click(UILobby.Current.CurrentPopup().transform.Find("ConfirmButton").gameObject);
 		RunUntil(() => LocalPlayerDatabase.PlayerInfo.gold == 5);
 		Assert.Equal("Sent to ann", LastTip());
 
-		UIInput.Click(flower.transform.GetChild(0).gameObject);
+		UIInput.Click(flower);
 		Assert.Equal("Not enough coins", LastTip());
 		Assert.Null(UILobby.Current.CurrentPopup());
 
-		LocalPlayerDatabase.PlayerInfo.flowerSenderWeekNum = 1;
-		var rankObject = UiClassesTests.UIObject("WeekRank");
-		rankObject.SetActive(false);
-		FlowerRankUI rank = rankObject.AddComponent<FlowerRankUI>();
-		rank.m_RankType = FlowerRankUI.RankType.Week;
-		rank.m_ItemTemplate.m_AccountName.gameObject.AddComponent<ShowVipInfo>();
-		rankObject.SetActive(true);
+		UIInput.Click(home.m_FlowerPanel.m_FlowerToggle.gameObject);
+		FlowerRankUI rank = home.m_FlowerPanel.m_WeekRank;
 		RunUntil(() => rank.m_Content.childCount == 1);
 		FlowerRankItem row = rank.m_Content.GetChild(0).GetComponent<FlowerRankItem>();
-		Assert.Equal("ann", row.m_AccountName.text);
+		Assert.Equal("bob", row.m_AccountName.text);
 		Assert.EndsWith(" 9", row.m_FlowerNum.text);
 	}
 
-	// 6. Share: claiming the share reward for another account refuses a wrong phone number, sends a right one,
-	// then refreshes the share info (HttpRequestShareInfo) and closes.
+	// 6. Share: the share page shows the share info (HttpRequestShareInfo) and keeps the long link (the link
+	// shortener's host is unreachable); claiming the reward for another account refuses a wrong phone number,
+	// sends a right one, refreshes the share info and closes.
 	[Fact]
-	public void ReGetShareRewardRefusesAWrongPhoneAndClaimsWithARightOne()
+	public void SharePageShowsTheShareInfoAndTheRewardIsClaimedOnlyWithARightPhone()
 	{
 		Answer("HttpResponseShareInfo", "{\"errorCode\":0,\"todayGetShareReward\":1,\"allCanGetShareReward\":3,\"allGetShareReward\":20}");
 		StartLobby();
 		LocalPlayerDatabase.ShareInfo = null;
 		Localization.TipsInvalidPhone = "Wrong phone";
 		Localization.TipsReGetRewardSuccess = "Reward claimed";
-		var prefab = UiClassesTests.UIObject("ReGetShareRewardUI");
-		prefab.SetActive(false);
-		prefab.AddComponent<UIPopup>();
-		prefab.AddComponent<ReGetShareRewardUI>();
-		UILobby.Current.Popup(prefab.GetComponent<UIPopup>());
-		ReGetShareRewardUI ui = UILobby.Current.CurrentPopup().GetComponent<ReGetShareRewardUI>();
-		ui.m_OtherAccountName.text = "friend";
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.SharePrefab());
+		ShareUI share = UILobby.Current.CurrentPage().GetComponent<ShareUI>();
+		RunUntil(() => share.m_NowShareInfo.text == "1/3");
+		Assert.Equal("20", share.m_AllShareInfo.text);
 
-		ui.m_OtherPhone.text = "123";
-		ui.ReGetShareReward();
+		UIInput.Click(share.transform.Find("Link/ReGetRewardButton").gameObject);
+		ReGetShareRewardUI ui = UILobby.Current.CurrentPopup().GetComponent<ReGetShareRewardUI>();
+		UIInput.Type(ui.m_OtherAccountName.gameObject, "friend");
+		UIInput.Type(ui.m_OtherPhone.gameObject, "123");
+		UIInput.Click(ui.transform.Find("ConfirmButton").gameObject);
 		Assert.Equal("Wrong phone", LastTip());
 
-		ui.m_OtherPhone.text = "13800138000";
-		ui.ReGetShareReward();
-		RunUntil(() => LocalPlayerDatabase.ShareInfo != null && LocalPlayerDatabase.ShareInfo.allGetShareReward == 20);
+		UIInput.Type(ui.m_OtherPhone.gameObject, "13800138000");
+		LocalPlayerDatabase.ShareInfo.allGetShareReward = 0;
+		UIInput.Click(ui.transform.Find("ConfirmButton").gameObject);
+		RunUntil(() => LocalPlayerDatabase.ShareInfo.allGetShareReward == 20);
 		Assert.Equal("Reward claimed", LastTip());
+		Assert.Equal(share.GetComponent<UIPage>(), UILobby.Current.CurrentPage());
 		Assert.Null(UILobby.Current.CurrentPopup());
+		Assert.Equal("", share.m_ShareLink.text);
 	}
 
-	// 3. Photos: the own photo page lists the photos; a picked image is uploaded (start, the two posts to the
-	// URLs the answer gives, end) and the list is asked for again.
+	// 3. Photos: the own photo tab starts empty; a picked image is uploaded (start, the two posts to the URLs the
+	// answer gives, on the stand-in, end), the list asked for again shows it, and the photo loads from its host;
+	// it is deleted after the message box.
 	[Fact]
-	public void PhotoPageListsThePhotosAndUploadsAPickedImage()
+	public void PhotoTabUploadsAPickedImageShowsItAndDeletesIt()
 	{
-		using (var files = new FileHost())
-		{
-			string photo = "\"" + files.Url + "p1.jpg\"";
-			Answer("HttpResponsePhotoList", "{\"errorCode\":0,\"id\":[1,2],\"iconURL\":[" + photo + "," + photo + "],\"fullURL\":[" + photo + "," + photo +
-				"],\"reviewState\":[2,2],\"praisedTimes\":[0,0],\"scanedTimes\":[0,0],\"isPraised\":[false,false]}");
-			Answer("HttpResponseStartUploadPhoto", "{\"errorCode\":0,\"id\":5,\"sign\":\"signed\",\"uploadIconURL\":\"" + files.Url + "icon\",\"uploadFullURL\":\"" + files.Url + "full\"}");
-			StartLobby();
-			Localization.TipsPhotoUploaded = "Photo uploaded";
-			RemoteTextureManager.Inst = null;
-			new GameObject("RemoteTextureManager").AddComponent<RemoteTextureManager>();
-			GameUploadManager.Inst = null;
-			new GameObject("GameUploadManager").AddComponent<GameUploadManager>();
-			var page = UiClassesTests.UIObject("MyPhotoUI");
-			page.SetActive(false);
-			MyPhotoUI photos = page.AddComponent<MyPhotoUI>();
-			photos.m_PrasiedIcon.AddComponent<UIStateImage>();
-			UiClassesTests.Child<Text>(photos.m_PrasiedButton, "Text");
-			UiClassesTests.Child<Text>(photos.m_ScanedButtom, "Text");
-			MyPhotoUI.ItemParams item = photos.m_ItemParams;
-			item.m_Template = UiClassesTests.Child<UISelectableButton>(page, "PhotoItem");
-			item.m_Icon = UiClassesTests.Child<RemoteTexture>(item.m_Template.gameObject, "Icon");
-			photos.m_ItemParams = item;
-			photos.UploadPhotoLimitSize = 100;
-			page.SetActive(true);
-			photos.UseOtherPlayerInfo(0, null);
+		StartLobby();
+		Localization.TipsPhotoUploaded = "Photo uploaded";
+		Localization.TipsPhotoDeleted = "Photo deleted";
+		MyPhotoUI photos = OpenSpaceTab<MyPhotoUI>(1);
+		RunUntil(() => photos.m_Empty.activeSelf);
 
-			RunUntil(() => photos.m_ItemContainer.childCount == 2 && files.Gets.Contains("/p1.jpg"));
-			Assert.True(photos.m_NotEmpty.activeSelf);
-			RunUntil(() => photos.m_Photo.GetTexture() != null); // the selected photo, loaded from its host
+		UIInput.Click(photos.m_AddPhotoButton);
+		AndroidImagePicker.OnImageLoad("picked.png", new Texture2D(400, 400)); // the device's gallery answers
+		RunUntil(() => LastTip() == "Photo uploaded" && photos.m_ItemContainer.childCount == 1);
+		Assert.True(photos.m_NotEmpty.activeSelf);
+		RunUntil(() => photos.m_Photo.GetTexture() != null); // the photo, loaded from where it was posted
 
-			AndroidImagePicker.OnImageLoad("picked.png", new Texture2D(400, 400));
-			RunUntil(() => UILobby.Current.m_TipsBox.transform.childCount > 1 && LastTip() == "Photo uploaded");
-			Assert.Equal(new[] { "/icon signed", "/full signed" }, files.Posts.ToArray());
-		}
+		UIInput.Click(photos.m_DeleteButton);
+		UILobby.Current.CurrentPopup().GetComponent<UIMessageBox>().OnConfirm();
+		RunUntil(() => LastTip() == "Photo deleted" && photos.m_Empty.activeSelf);
 	}
 
 	// 3. Photos of another player: reporting the shown photo needs a reason, then sends the report and closes.
@@ -439,97 +368,22 @@ public class SocialTests : IDisposable
 		StartLobby();
 		Localization.HaveToChooseReportPhotoReason = "Choose a reason";
 		Localization.TipsReportSuccessed = "Reported";
-		var page = UiClassesTests.UIObject("MyPhotoUI");
-		page.SetActive(false);
-		MyPhotoUI photos = page.AddComponent<MyPhotoUI>();
-		photos.m_PrasiedIcon.AddComponent<UIStateImage>();
-		MyPhotoUI.ItemParams item = photos.m_ItemParams;
-		item.m_Template = UiClassesTests.Child<UISelectableButton>(page, "PhotoItem");
-		item.m_Icon = UiClassesTests.Child<RemoteTexture>(item.m_Template.gameObject, "Icon");
-		photos.m_ItemParams = item;
-		UiClassesTests.Child<Text>(photos.m_PrasiedButton, "Text");
-		UiClassesTests.Child<Text>(photos.m_ScanedButtom, "Text");
-		photos.m_TopButtonPanel.AddComponent<CanvasGroup>();
-		photos.m_ReportBoxUI.gameObject.AddComponent<UIPopup>();
-		photos.m_ReportBoxUI.gameObject.SetActive(false); // a popup prefab
-		page.SetActive(true);
 		var other = new HttpResponsePlayerInfo();
 		other.publicInfo = new PlayerPublicInfo();
 		other.publicInfo.name = "ann";
-		photos.UseOtherPlayerInfo(2000011, other);
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.MySpacePrefab());
+		UILobby.Current.CurrentPage().GetComponent<MySpaceUI>().UseOtherPlayerInfo(2000011, other, 1);
+		MyPhotoUI photos = UILobby.Current.CurrentPage().GetComponentInChildren<MyPhotoUI>();
 		RunUntil(() => photos.m_ItemContainer.childCount == 1);
 		Assert.True(photos.m_ReportButton.activeSelf);
 
-		photos.OpenReportBoxUI();
+		UIInput.Click(photos.m_ReportButton);
 		ReportBoxUI report = UILobby.Current.CurrentPopup().GetComponent<ReportBoxUI>();
-		report.SendReportPhotoMsg();
+		UIInput.Click(report.transform.Find("SendButton").gameObject);
 		Assert.Equal("Choose a reason", LastTip());
-		report.SelectReportReson(2);
-		report.SendReportPhotoMsg();
+		UIInput.Click(report.transform.Find("Reason2").gameObject);
+		UIInput.Click(report.transform.Find("SendButton").gameObject);
 		RunUntil(() => LastTip() == "Reported");
 		Assert.Null(UILobby.Current.CurrentPopup());
-	}
-
-	// The photo host the start-upload answer names, on 127.0.0.1: takes the posted images, serves a photo.
-	sealed class FileHost : IDisposable
-	{
-		readonly HttpListener m_Listener = new HttpListener();
-
-		public readonly List<string> Posts = new List<string>();
-
-		public readonly List<string> Gets = new List<string>();
-
-		public string Url { get; private set; }
-
-		public FileHost()
-		{
-			var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-			probe.Stop();
-			m_Listener.Prefixes.Add(Url);
-			m_Listener.Start();
-			new Thread(Listen) { IsBackground = true }.Start();
-		}
-
-		void Listen()
-		{
-			while (m_Listener.IsListening)
-			{
-				HttpListenerContext context;
-				try
-				{
-					context = m_Listener.GetContext();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				byte[] answer = new byte[] { 1, 2, 3 };
-				if (context.Request.HttpMethod == "GET")
-				{
-					lock (Gets)
-					{
-						Gets.Add(context.Request.Url.AbsolutePath);
-					}
-				}
-				if (context.Request.HttpMethod == "POST")
-				{
-					lock (Posts)
-					{
-						Posts.Add(context.Request.Url.AbsolutePath + " " + context.Request.Headers["Authorization"]);
-					}
-					answer = System.Text.Encoding.UTF8.GetBytes("{\"code\":0,\"message\":\"\"}");
-				}
-				context.Response.ContentLength64 = answer.Length;
-				context.Response.OutputStream.Write(answer, 0, answer.Length);
-				context.Response.Close();
-			}
-		}
-
-		public void Dispose()
-		{
-			m_Listener.Close();
-		}
 	}
 }

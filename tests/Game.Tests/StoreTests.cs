@@ -91,73 +91,6 @@ public class StoreTests : IDisposable
 		}
 	}
 
-	static T Page<T>(string name) where T : Component
-	{
-		var go = new GameObject(name, typeof(RectTransform));
-		go.SetActive(false);
-		go.AddComponent<UIPage>();
-		return go.AddComponent<T>();
-	}
-
-	// Popups and pages a panel opens are prefabs of their own, not children entered with the panel.
-	static void Detach(params Component[] prefabs)
-	{
-		foreach (Component c in prefabs)
-		{
-			c.gameObject.SetActive(false);
-			c.transform.SetParent(null, false);
-		}
-	}
-
-	// A prefab's child at a path the code finds by name, holding a component.
-	static T At<T>(Component parent, string path) where T : Component
-	{
-		Transform t = parent.transform;
-		foreach (string name in path.Split('/'))
-		{
-			Transform next = t.Find(name);
-			if (next == null)
-			{
-				next = new GameObject(name, typeof(RectTransform)).transform;
-				next.SetParent(t, false);
-			}
-			t = next;
-		}
-		return t.GetComponent<T>() ?? t.gameObject.AddComponent<T>();
-	}
-
-	// What a goods item's prefab has beside the script: its button, item view, fade group and states.
-	static void GoodsParts(Component item, params string[] states)
-	{
-		item.gameObject.AddComponent<Button>();
-		item.gameObject.AddComponent<DropItemUI>();
-		item.gameObject.AddComponent<CanvasGroup>();
-		UIStateItem state = item.gameObject.AddComponent<UIStateItem>();
-		state.m_Items = new System.Collections.Generic.List<GameObject>();
-		foreach (string name in states)
-		{
-			state.m_Items.Add(At<Image>(item, name).gameObject);
-		}
-	}
-
-	// The goods confirm popups' parts found by path.
-	static void ConfirmParts(GameObject item, UIStateItem state, GameObject best)
-	{
-		At<Text>(item.transform, "Container/Desc/Label");
-		item.AddComponent<DropItemUI>();
-		At<Text>(At<UIStateItem>(state, "SkinPiece"), "Progress/Label");
-		At<Image>(state, "SkinPiece/Progress/ValueImg");
-		At<Text>(best.transform, "Container/Desc/Label");
-	}
-
-	// What the reward popup's item prefab has beside the script.
-	static void RewardParts(CommonRewardPopupUI popup)
-	{
-		popup.m_ItemTemplate.gameObject.AddComponent<TweenScale>();
-		popup.m_ItemTemplate.gameObject.AddComponent<DropItemUI>();
-		popup.m_ItemTemplate.gameObject.AddComponent<CommonRewardDropItem>();
-	}
-
 	// The items the reward popup on top shows.
 	static int RewardsShown()
 	{
@@ -197,10 +130,8 @@ public class StoreTests : IDisposable
 	// The lobby's month-card page; billing is the stand-in's: a payment the device does not answer is unpaid.
 	static BuyMonthCardUI MonthCardPage()
 	{
-		BuyMonthCardUI prefab = Page<BuyMonthCardUI>("BuyMonthCardUI");
-		Detach(prefab.m_AwardPage);
-		UILobby.Current.GoToPage(prefab.GetComponent<UIPage>());
-		return UILobby.Current.CurrentPage().GetComponent<BuyMonthCardUI>();
+		UILobby.Current.Popup(UnityPlayer.Scenes.BuyMonthCardPrefab().GetComponent<UIPopup>());
+		return UILobby.Current.CurrentPopup().GetComponent<BuyMonthCardUI>();
 	}
 
 	const string Order = "{\"errorCode\":0,\"cpOrderID\":\"order-7\",\"goodsID\":200001,\"price\":5,\"count\":1,\"channelProductID\":\"month_card\"}";
@@ -216,6 +147,49 @@ public class StoreTests : IDisposable
 		return tips;
 	}
 
+	// The player's lobby (booted as PlayerBootTests does, answers from the player's own Data and a random store): its random-store
+	// button, the sugar-bean counter's add button and the month-card button open their pages.
+	[Fact]
+	public void TheLobbysButtonsOpenTheStoresAndTheMonthCard()
+	{
+		try
+		{
+			PlayerLoopHost.Reset();
+			AccountTests.NewStart();
+			LocalPlayerDatabase.OnPlayerInfoChanged = null;
+			LocalPlayerDatabase.OnLoginInfoChanged = null;
+			ResourcePrefabsManager.Release(OpenModuleType.LoginAward);
+			m_DataDir = Path.Combine(Path.GetTempPath(), "store-tests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(m_DataDir);
+			foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data")))
+			{
+				File.Copy(file, Path.Combine(m_DataDir, Path.GetFileName(file)));
+			}
+			File.WriteAllText(Path.Combine(m_DataDir, "HttpRequestRandomStore.json"), RandomStore);
+			string server = GameServer.Server.Start(0, m_DataDir);
+			OfflineManager.Inst.IsHistoryLogined = true;
+			OfflineManager.Inst.LastLoginIsFB = false;
+			UnityPlayer.Scenes.Register(server);
+			PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
+			Run(() => GameLobbyUI.Inst != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby);
+			PlayerLoopHost.Advance(1f);
+			UILobby.Current.GoHome();
+
+			UnityPlayer.Commands.Run("click m_RandomStoreButton");
+			Assert.NotNull(UILobby.Current.CurrentPage().GetComponent<RandomStoreUI>());
+			UILobby.Current.GoHome();
+			UnityPlayer.Commands.Run("click AddSugarBean");
+			Assert.NotNull(UILobby.Current.CurrentPage().GetComponent<SugarBeanStoreUI>());
+			UILobby.Current.GoHome();
+			UnityPlayer.Commands.Run("click m_MonthCardAwardButton");
+			Assert.NotNull(UILobby.Current.CurrentPopup().GetComponent<BuyMonthCardUI>());
+		}
+		finally
+		{
+			GameServer.Server.Stop();
+		}
+	}
+
 	const string RandomStore = "{\"errorCode\":0,\"refreshTime\":100,\"nextRefreshTime\":2000000000,\"leftRefreshTimes\":3,\"nextRefreshCost\":0," +
 		"\"refrshTimePoints\":[\"12:00\",\"18:00\"],\"items\":[" +
 		"{\"pos\":0,\"id\":1,\"type\":1,\"count\":1,\"price\":100,\"realPrice\":100,\"priceType\":1,\"sold\":false}," +
@@ -228,20 +202,13 @@ public class StoreTests : IDisposable
 			"HttpRequestRefreshRandomStore", RandomStore.Replace("\"refreshTime\":100", "\"refreshTime\":101").Replace("\"realPrice\":100", "\"realPrice\":80"),
 			"HttpResponseBuyRandomGoods", "{\"errorCode\":0,\"id\":1,\"item\":{\"itemID\":1,\"itemCount\":1}}");
 		LocalPlayerDatabase.PlayerInfo.gold = 1000;
-		RandomStoreUI store = Page<RandomStoreUI>("RandomStoreUI");
-		RandomGoodsItem template = store.m_RandomGoodsItemPrefab;
-		GoodsParts(template, "Normal", "Ad", "Discount", "Sold");
-		new GameObject("Discount", typeof(Text)).transform.SetParent(template.m_DiscountMask.transform, false);
-		RewardParts(store.m_RewardPopup);
-		Detach(store.m_RewardPopup, store.m_HangWidgetPopup, store.m_RandomGoodsRefreshUI, store.m_DiamondStoreUI, template.m_ConfirmRandomGoodsUI);
-		RandomGoodsConfirmUI c = template.m_ConfirmRandomGoodsUI.gameObject.AddComponent<RandomGoodsConfirmUI>();
-		ConfirmParts(c.m_Item, c.m_StateItem, c.m_BestHangWidget);
+		RandomStoreUI store = UnityPlayer.Scenes.RandomStorePrefab();
 		UILobby.Current.GoToPage(store.GetComponent<UIPage>());
 		store = UILobby.Current.CurrentPage().GetComponent<RandomStoreUI>();
 		Run(() => store.m_BlockBatching.m_ActiveObjects.Count == 2);
 		Assert.Equal("150", store.m_BlockBatching.m_ActiveObjects[1].GetComponent<RandomGoodsItem>().m_PriceText.text);
 
-		store.RefreshStore();
+		UIInput.Click(store.transform.Find("RefreshButton").gameObject);
 		Run(() => LocalPlayerDatabase.RandomStoreInfo.refreshTime == 101);
 		RandomGoodsItem first = store.m_BlockBatching.m_ActiveObjects[0].GetComponent<RandomGoodsItem>();
 		Assert.Equal("80", first.m_PriceText.text);
@@ -260,13 +227,7 @@ public class StoreTests : IDisposable
 		StartGame("HttpRequestCommonStore", "{\"errorCode\":0,\"items\":[" +
 			"{\"id\":5,\"tableID\":1,\"price\":300,\"priceType\":1,\"count\":1,\"stock\":-1,\"canBuy\":true}]}",
 			"HttpRequestBuyCommonGoods", "{\"errorCode\":0,\"info\":{\"itemID\":1,\"itemCount\":1}}");
-		CommonStoreUI store = Page<CommonStoreUI>("CommonStoreUI");
-		CommonGoodsItem template = store.m_CommonGoodsItemPrefab;
-		GoodsParts(template, "Normal", "Ad", "SoldOut");
-		RewardParts(store.m_RewardPopup);
-		Detach(store.m_RewardPopup, store.m_HangWidgetPopup, store.m_addressUI, store.m_recordUI, template.m_ConfirmCommonGoodsUI);
-		CommonGoodsConfirmUI c = template.m_ConfirmCommonGoodsUI.gameObject.AddComponent<CommonGoodsConfirmUI>();
-		ConfirmParts(c.m_Item, c.m_StateItem, c.m_BestHangWidget);
+		CommonStoreUI store = UnityPlayer.Scenes.CommonStorePrefab();
 		UILobby.Current.GoToPage(store.GetComponent<UIPage>());
 		store = UILobby.Current.CurrentPage().GetComponent<CommonStoreUI>();
 		store.Init(CommonStoreType.Lottory, 0);
@@ -294,33 +255,27 @@ public class StoreTests : IDisposable
 	public void RewardAddressRefusesAnEmptyFieldAndRecordsListThePurchases()
 	{
 		StartGame("HttpRequestCommonStoreRecords", "{\"errorCode\":0,\"records\":[{\"time\":1700000000,\"id\":1,\"count\":1},{\"time\":1700000100,\"id\":2,\"count\":1}]}");
-		GameObject recordPrefab = new GameObject("CommonStoreRecordUI", typeof(RectTransform));
-		recordPrefab.SetActive(false);
-		recordPrefab.AddComponent<UIPopup>();
-		recordPrefab.AddComponent<CommonStoreRecord>();
-		UILobby.Current.Popup(recordPrefab.GetComponent<UIPopup>());
+		CommonStoreUI store = UnityPlayer.Scenes.CommonStorePrefab();
+		UILobby.Current.Popup(store.m_recordUI);
 		CommonStoreRecord records = UILobby.Current.CurrentPopup().GetComponent<CommonStoreRecord>();
 		Run(() => records.m_BlockBatching.m_ActiveObjects.Count == 2);
 		UILobby.Current.GoBack();
 
-		GameObject addressPrefab = new GameObject("RewardAddressUI", typeof(RectTransform));
-		addressPrefab.SetActive(false);
-		addressPrefab.AddComponent<UIPopup>();
-		addressPrefab.AddComponent<RewardAddressUI>();
-		UILobby.Current.Popup(addressPrefab.GetComponent<UIPopup>());
+		UILobby.Current.Popup(store.m_addressUI);
 		RewardAddressUI address = UILobby.Current.CurrentPopup().GetComponent<RewardAddressUI>();
 		bool sent = false;
 		RewardAddressUI.OnRewardAddressSended = delegate { sent = true; };
 		UIInput.Type(address.m_SenderField.gameObject, "Ann");
 		UIInput.Type(address.m_PhoneField.gameObject, "555");
 		UIInput.Type(address.m_QQField.gameObject, "1234");
-		address.OnButtonClick();
+		GameObject send = address.transform.Find("SendButton").gameObject;
+		UIInput.Click(send);
 		PlayerLoopHost.Advance(0.5f, 1f / 30f);
 		Assert.False(sent);
 		Assert.Contains("Invalid input tips", Tips());
 
 		UIInput.Type(address.m_AddressField.gameObject, "1 Main St");
-		address.OnButtonClick();
+		UIInput.Click(send);
 		Run(() => sent);
 		Assert.Equal("1 Main St", LocalPlayerDatabase.RewardAddress.address);
 		RewardAddressUI.OnRewardAddressSended = null;
@@ -331,17 +286,7 @@ public class StoreTests : IDisposable
 	{
 		StartGame("HttpRequestRechargeSugarBean", "{\"errorCode\":0,\"goodsID\":3,\"count\":1000}");
 		LocalPlayerDatabase.PlayerInfo.diamonds = 100;
-		SugarBeanStoreUI store = Page<SugarBeanStoreUI>("SugarBeanStoreUI");
-		// the shipped GoodsTable's sugar-bean goods (id 3) sits in the container under its id
-		SugarBeanItem goods = At<SugarBeanItem>(store.m_Container, "3");
-		At<Text>(goods, "Container/TitleBg/TitleText");
-		At<Image>(goods, "Container/IconImage");
-		At<Text>(At<Button>(goods, "Container/BuyBtn"), "Price");
-		Transform diamondPanel = At<RectTransform>(store, "DiamondPanel");
-		store.m_DiamondText.transform.SetParent(diamondPanel, false);
-		At<Button>(diamondPanel, "AddDiamond");
-		RewardParts(store.m_RewardPopup);
-		Detach(store.m_RewardPopup, store.m_DiamondStoreUI);
+		SugarBeanStoreUI store = UnityPlayer.Scenes.SugarBeanStorePrefab();
 		UILobby.Current.GoToPage(store.GetComponent<UIPage>());
 		PlayerLoopHost.Step(1f / 30f);
 		store = UILobby.Current.CurrentPage().GetComponent<SugarBeanStoreUI>();
@@ -367,21 +312,19 @@ public class StoreTests : IDisposable
 	{
 		StartGame("HttpRequestBuyUniversalDebris", "{\"errorCode\":0,\"debris\":[{\"itemID\":1,\"itemCount\":1}],\"tickets\":[{\"itemID\":2,\"itemCount\":1}]}");
 		LocalPlayerDatabase.PlayerInfo.diamonds = 50;
-		LuckyToyStoreUI prefab = Page<LuckyToyStoreUI>("LuckyToyStoreUI");
-		RewardParts(prefab.m_RewardPopup);
-		Detach(prefab.m_RewardPopup);
+		LuckyToyStoreUI prefab = UnityPlayer.Scenes.LuckyToyStorePrefab();
 		var theme = new LuckyToyInfo();
 		theme.singlePrice = 30;
 		theme.multiplePrice = 280;
 		LuckyToyStoreUI store = LuckyToyStoreUI.Show(prefab, theme);
 		Assert.Equal("280", store.m_MultiplePriceText.text);
 
-		store.BuyTenTickets();
+		UIInput.Click(store.transform.Find("BuyTenButton").gameObject);
 		PlayerLoopHost.Advance(0.5f, 1f / 30f);
 		Assert.Equal(0, RewardsShown());
 		Assert.Contains("Your diamond is not enough", Tips());
 
-		store.BuyOneTicket();
+		UIInput.Click(store.transform.Find("BuyOneButton").gameObject);
 		Run(() => RewardsShown() == 2);
 	}
 
@@ -395,14 +338,14 @@ public class StoreTests : IDisposable
 		{
 			card = MonthCardPage();
 			Wait(1f); // Start: RestorePay asks the device for purchases left unconsumed; none come
-			card.OnBuyMonthCard();
+			UIInput.Click(card.transform.Find("BuyButton").gameObject);
 			Run(() => written().Contains("Payment("));
 			Wait(61f); // the device never answers: unpaid
 		});
 
 		Assert.Contains("GetPurchases", output);
 		Assert.Contains("Payment(month_card", output); // the order's product reached the channel's payment call
-		Assert.Same(card, UILobby.Current.CurrentPage().GetComponent<BuyMonthCardUI>()); // no VIP award page
+		Assert.Same(card, UILobby.Current.CurrentPopup().GetComponent<BuyMonthCardUI>()); // no VIP award page
 		Assert.Null(LocalPlayerDatabase.MyVipInfo);
 	}
 
@@ -413,42 +356,37 @@ public class StoreTests : IDisposable
 			"HttpRequestRealNameInit", "{\"errorCode\":0,\"awards\":[{\"itemID\":1,\"itemCount\":1}]}");
 		LocalPlayerDatabase.Settings.isNeedNameRegisterRecharge = true;
 		LocalPlayerDatabase.PlayerInfo.isRealName = false;
-		GameObject registerPrefab = ConfirmCtrl.Inst.m_RealNameRegisterUI.gameObject;
-		registerPrefab.SetActive(false);
-		RealNameRegister prefab = registerPrefab.AddComponent<RealNameRegister>();
-		prefab.m_Item.gameObject.AddComponent<RectTransform>();
-		RewardParts(prefab.m_RewardPopup);
-		Detach(prefab.m_RewardPopup);
 		BuyMonthCardUI card = MonthCardPage();
+		UnityPlayer.Scenes.StoreConfirmParts(ConfirmCtrl.Inst, null);
 
 		string beforeRegistering = Output(delegate(Func<string> written)
 		{
-			card.OnBuyMonthCard();
+			UIInput.Click(card.transform.Find("BuyButton").gameObject);
 			Wait(1f);
 		});
 		Assert.Contains("Need real name recharge", Tips());
 		Assert.DoesNotContain("Payment(", beforeRegistering);
 		RealNameRegister register = UILobby.Current.CurrentPopup().GetComponent<RealNameRegister>();
 
-		register.m_NameTxt.text = "Wang";
-		register.m_ID_Txt.text = "110105194912310021";
-		register.Register();
+		UIInput.Type(register.m_NameTxt.gameObject, "Wang");
+		UIInput.Type(register.m_ID_Txt.gameObject, "110105194912310021");
+		UIInput.Click(register.transform.Find("RegisterButton").gameObject);
 		Wait(1f);
 		Assert.Contains("Real name register verification error", Tips());
 		Assert.False(LocalPlayerDatabase.PlayerInfo.isRealName);
 
-		register.m_ID_Txt.text = "11010519491231002X";
+		UIInput.Type(register.m_ID_Txt.gameObject, "11010519491231002X");
 		string afterRegistering = Output(delegate(Func<string> written)
 		{
-			register.Register();
+			UIInput.Click(register.transform.Find("RegisterButton").gameObject);
 			Run(() => LocalPlayerDatabase.PlayerInfo.isRealName);
 			Assert.Equal(1, RewardsShown());
-			UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>().OnOKClicked(); // its OK goes on with the purchase
+			UIInput.Click(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>().m_OK.gameObject); // its OK goes on with the purchase
 			Run(() => written().Contains("Payment("));
 			Wait(61f);
 		});
 		Assert.Contains("Payment(month_card", afterRegistering);
-		Assert.Same(card, UILobby.Current.CurrentPage().GetComponent<BuyMonthCardUI>());
+		Assert.Same(card, UILobby.Current.CurrentPopup().GetComponent<BuyMonthCardUI>());
 	}
 
 	// The lobby's panel the expiry reminders are put under.
@@ -470,7 +408,7 @@ public class StoreTests : IDisposable
 			PlayerPrefs.DeleteKey(key);
 		}
 		Transform panel = ExpireTipsPanel();
-		ConfirmCtrl.Inst.m_VipSoonExpireConfirmUI.AddComponent<VipSoonExpireConfirm>();
+		UnityPlayer.Scenes.StoreConfirmParts(ConfirmCtrl.Inst, UnityPlayer.Scenes.BuyMonthCardPrefab().GetComponent<UIPopup>());
 		LocalPlayerDatabase.GetMyVipInfo();
 		Run(() => LocalPlayerDatabase.MyVipInfo != null);
 		ShowVipInfo name = new GameObject("PlayerName").AddComponent<ShowVipInfo>();
@@ -482,8 +420,8 @@ public class StoreTests : IDisposable
 		PlayerLoopHost.Step(1f / 30f);
 		VipSoonExpireConfirm reminder = panel.GetComponentInChildren<VipSoonExpireConfirm>();
 		Assert.Equal("Vip soon expire confirm str: 3", reminder.m_ExpireTxt.text);
-		reminder.CloseNow();
-		Assert.StartsWith("m_BuyMonthCardUI", UILobby.Current.CurrentPopup().name);
+		UIInput.Click(reminder.transform.Find("RenewButton").gameObject);
+		Assert.NotNull(UILobby.Current.CurrentPopup().GetComponent<BuyMonthCardUI>());
 		UILobby.Current.GoBack();
 		PlayerLoopHost.Step(1f / 30f);
 
@@ -523,9 +461,7 @@ public class StoreTests : IDisposable
 		player.pendants = new[] { new PendantInfo { pendantID = 1, expiredTimeStamp = now - 10 } };
 		StoreData.SoonExpiredList.Clear();
 		Transform panel = ExpireTipsPanel();
-		ConfirmCtrl.Inst.m_ExpireConfirmUI.AddComponent<ExpireConfirm>();
-		ConfirmCtrl.Inst.m_SoonExpireConfirmUI.AddComponent<SoonExpireConfirm>();
-		ConfirmCtrl.Inst.m_PendanExpireConfirmUI.AddComponent<PendanExpireUI>();
+		UnityPlayer.Scenes.StoreConfirmParts(ConfirmCtrl.Inst, null);
 		var lobby = new GameObject("GameLobbyUI", typeof(RectTransform));
 		lobby.SetActive(false);
 		lobby.AddComponent<GameLobbyUI>();

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's device classes (Input, Screen, SystemInfo, Microphone, Handheld): a phone
-// with no touch, no key down, no microphone.
+// with no touch, no key down, a microphone that hears silence.
 using System;
 using System.Collections.Generic;
 
@@ -164,13 +164,27 @@ namespace UnityEngine
 		public static string systemCopyBuffer { get; set; } = "";
 	}
 
+	// One microphone that records silence: Start gives a silent clip of the asked length, the position runs with
+	// the frame clock until End or the clip's end.
 	public static class Microphone
 	{
-		public static string[] devices { get { return new string[0]; } }
-		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) { return null; }
-		public static void End(string deviceName) { }
-		public static bool IsRecording(string deviceName) { return false; }
-		public static int GetPosition(string deviceName) { return 0; }
+		static AudioClip s_Clip;
+		static float s_Start;
+
+		public static string[] devices { get { return new string[] { "Microphone" }; } }
+		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
+		{
+			s_Clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
+			s_Start = Time.realtimeSinceStartup;
+			return s_Clip;
+		}
+		public static void End(string deviceName) { s_Clip = null; }
+		public static bool IsRecording(string deviceName) { return s_Clip != null; }
+		public static int GetPosition(string deviceName)
+		{
+			if (s_Clip == null) return 0;
+			return Math.Min(s_Clip.samples, (int)((Time.realtimeSinceStartup - s_Start) * s_Clip.frequency));
+		}
 		public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq) { minFreq = 0; maxFreq = 0; }
 	}
 

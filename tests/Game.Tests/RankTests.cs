@@ -1,0 +1,279 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using GameMessages;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Ranks, the season's grade summary, the free and battle-royale games, team play, the scheduled match and
+// spectating as a user reaches them from the player's lobby (its scene table: stubs/UnityPlayer/Scenes.Rank.cs),
+// against the game server stand-in answering from a --data style folder; each ends where the game scene loads.
+[Collection("UILobby.Current")]
+public class RankTests : IDisposable
+{
+	string m_Data;
+	string m_Url;
+
+	public void Dispose()
+	{
+		GameServer.Server.Stop();
+		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
+		Directory.Delete(m_Data, true);
+	}
+
+	// The player's data folder plus the given files (name, json, ...), the stand-in on it, and the player booted
+	// to the lobby, logged in at boot as a device that has logged in before.
+	void Boot(params string[] files)
+	{
+		m_Data = Path.Combine(Path.GetTempPath(), "ranktests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(m_Data);
+		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data")))
+			File.Copy(file, Path.Combine(m_Data, Path.GetFileName(file)));
+		for (int i = 0; i + 1 < files.Length; i += 2)
+			File.WriteAllText(Path.Combine(m_Data, files[i] + ".json"), files[i + 1]);
+		m_Url = GameServer.Server.Start(0, m_Data);
+		PlayerLoopHost.Reset();
+		PlayerPrefs.DeleteAll();
+		AccountTests.NewStart();
+		LocalPlayerDatabase.MatchInfo = null;
+		OfflineManager.Inst.IsHistoryLogined = true;
+		OfflineManager.Inst.LastLoginIsFB = false;
+		UnityPlayer.Scenes.Register(m_Url);
+		PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
+		RunUntil(() => GameLobbyUI.Inst != null && Screen().Contains("m_AccountName \"Tourist\""));
+	}
+
+	static string Screen()
+	{
+		return UnityPlayer.Commands.Show();
+	}
+
+	static void RunUntil(Func<bool> done)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!done())
+		{
+			Assert.True(clock.ElapsedMilliseconds < 30000, "timed out:\n" + Screen());
+			PlayerLoopHost.Step(1f / 30f);
+			Thread.Sleep(2);
+		}
+	}
+
+	static void Click(string name)
+	{
+		UnityPlayer.Commands.Run("click " + name);
+	}
+
+	// The stand-in's settings answer with the battle royale open all day (server time, UTC-5) and team games
+	// matched on the match server or not.
+	string SettingsOpenAllDay(bool teamplayMatch = false)
+	{
+		var form = new System.Collections.Generic.Dictionary<string, string>
+		{
+			{ "msg_id", LightNet.LightMessageRegister.MessageType2ID[typeof(HttpRequestSettings)].ToString() },
+			{ "msg", "{}" },
+		};
+		string json;
+		using (var http = new System.Net.Http.HttpClient())
+			json = http.PostAsync(GameServer.Server.Start(0, null), new System.Net.Http.FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+		HttpResponseSettings settings = JsonUtility.FromJson<HttpResponseSettings>(json);
+		settings.messTime.beginDate = 5 * 3600;
+		settings.messTime.endDate = 5 * 3600 + 86399;
+		settings.isTeamplayMatch = teamplayMatch;
+		return JsonUtility.ToJson(settings);
+	}
+
+	[Fact]
+	public void RanksButtonListsTheRankedPlayersInOrderAndMyOwnRank()
+	{
+		Boot("HttpRequestNewRanks", "{\"errorCode\":0,\"selfRank\":42,\"infos\":[" +
+			"{\"roleID\":1000101,\"param1\":980,\"headInfo\":{\"roleID\":1000101,\"name\":\"Viper\",\"icon\":\"\"}}," +
+			"{\"roleID\":1000102,\"param1\":760,\"headInfo\":{\"roleID\":1000102,\"name\":\"Cobra\",\"icon\":\"\"}}," +
+			"{\"roleID\":1000103,\"param1\":555,\"headInfo\":{\"roleID\":1000103,\"name\":\"Mamba\",\"icon\":\"\"}}," +
+			"{\"roleID\":10001,\"param1\":12,\"headInfo\":{\"roleID\":10001,\"name\":\"Tourist\",\"icon\":\"\"}}]}");
+
+		Click("RanksButton");
+		RunUntil(() => Screen().Contains("SelfRankItem/m_Account") && Screen().Contains("m_Account \"Mamba\""));
+
+		string screen = Screen();
+		int viper = screen.IndexOf("RankItem(Clone)/m_Account \"Viper\"");
+		int cobra = screen.IndexOf("RankItem(Clone)/m_Account \"Cobra\"");
+		int mamba = screen.IndexOf("RankItem(Clone)/m_Account \"Mamba\"");
+		Assert.True(viper >= 0 && viper < cobra && cobra < mamba, screen);
+		Assert.Contains("RankItem(Clone)/m_Rank/m_Text1 \"3\"", screen);
+		Assert.Contains("RankItem(Clone)/m_Param1 \"555\"", screen);
+		Assert.Contains("SelfRankItem/m_Rank/m_Text1 \"42\"", screen);
+		Assert.Contains("SelfRankItem/m_Account \"Tourist\"", screen);
+		Assert.DoesNotContain("RankItem(Clone)/m_Account \"Tourist\"", screen);
+	}
+
+	[Fact]
+	public void MatchRankListShowsTodaysRanksInOrderAndMeNotInRank()
+	{
+		Boot("HttpRequestMatchInfo", "{\"errorCode\":0,\"matchLevel\":1}",
+			"HttpRequestRanks", "{\"errorCode\":0,\"selfRank\":0,\"roleID\":[1000301,1000302,10001],\"param1\":[3200,2100,0],\"param2\":[0,0,0]," +
+			"\"headInfos\":[{\"name\":\"Boa\",\"icon\":\"\"},{\"name\":\"Adder\",\"icon\":\"\"},{\"name\":\"Tourist\",\"icon\":\"\"}]}");
+		RunUntil(() => LocalPlayerDatabase.MatchInfo != null);
+		PlayerLoopHost.Step(1f / 30f);
+		Click("m_MatchButton");
+		RunUntil(() => Screen().Contains("MatchUI(Clone)/RankCollapsed/ExpandButton"));
+
+		Click("ExpandButton");
+		RunUntil(() => Screen().Contains("SelfRankItem/Parts/m_Account"));
+		string screen = Screen();
+		Assert.True(screen.IndexOf("RankItem(Clone)/Parts/m_Account \"Boa\"") >= 0, screen);
+		Assert.True(screen.IndexOf("RankItem(Clone)/Parts/m_Account \"Boa\"") < screen.IndexOf("RankItem(Clone)/Parts/m_Account \"Adder\""), screen);
+		Assert.Contains("RankItem(Clone)/Parts/m_Param1 \"2100\"", screen);
+		Assert.Contains("SelfRankItem/Parts/m_Rank/m_Text \"" + Localization.NotInRank + "\"", screen);
+		Assert.DoesNotContain("RankItem(Clone)/Parts/m_Account \"Tourist\"", screen);
+	}
+
+	[Fact]
+	public void ReloginShowsAValidSeasonGradeSummaryUntilTheNewSeasonButton()
+	{
+		Boot("HttpRequestGradeSummary", "{\"errorCode\":0,\"isValid\":1,\"lastGrade\":5,\"newGrade\":3,\"boxID\":0,\"rank\":{\"value\":87}}");
+		// The first login of a start asks no summary (the game counts itself offline until that login ends);
+		// a relogin (the relogin box's button) does, and the lobby it loads opens the summary.
+		GameHttpManager.Inst.OnRelogin();
+
+		RunUntil(() => Screen().Contains("m_OpenNewSeasonButton [button]"));
+		Assert.Contains("GradeSummaryUI(Clone)/Evaluation/m_EvaluationTxt \"87%\"", Screen());
+
+		Click("m_OpenNewSeasonButton");
+		RunUntil(() => !Screen().Contains("GradeSummaryUI"));
+	}
+
+	[Fact]
+	public void FreeGameButtonStartsTheSingleGame()
+	{
+		Boot();
+		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+
+		Click("m_FreeModeButton");
+		// With no game area answering a ping the game asks first (here pings reach only this machine).
+		RunUntil(() => Screen().Contains("m_FreeModeNetPromptUI(Clone)/ConfirmButton") || SceneManager.GetActiveScene().name == "InGameMP");
+		Click("ConfirmButton");
+		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
+		Assert.Equal((int)GamePlayMode.SINGLE, GameRuntimeMP.GameLogin.playMode);
+	}
+
+	[Fact]
+	public void BattleRoyaleJoinPollsTheQueueUntilMatchedThenLoadsTheGameScene()
+	{
+		Boot("HttpResponseSettings", SettingsOpenAllDay());
+		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+
+		Click("m_MessStartButton");
+		RunUntil(() => Screen().Contains("MessRoomsUI(Clone)/JoinButton"));
+		Click("JoinButton");
+		RunUntil(() => Screen().Contains("m_TotalNumber \" / 30\""));
+		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
+
+		Assert.Equal((int)GamePlayMode.BATTLEROYALE, GameRuntimeMP.GameLogin.playMode);
+		Assert.Equal(1, GameRuntimeMP.GameLogin.room);   // the room the stand-in's queue found
+	}
+
+	[Fact]
+	public void BattleRoyaleCloseCancelsTheMatchAndGoesBack()
+	{
+		Boot("HttpResponseSettings", SettingsOpenAllDay(), "HttpRequestBattleRoyale", "{\"errorCode\":0,\"roomId\":0,\"waitingMS\":60000,\"waitingCount\":3,\"totalCount\":30}");
+
+		Click("m_MessStartButton");
+		RunUntil(() => Screen().Contains("MessRoomsUI(Clone)/JoinButton"));
+		Click("JoinButton");
+		RunUntil(() => Screen().Contains("BattleRoyaleMatchUI(Clone)/m_CloseButton [button]"));
+		Click("m_CloseButton");
+		RunUntil(() => !Screen().Contains("BattleRoyaleMatchUI"));
+
+		Assert.Contains(Localization.MatchCancelledTips, Screen());
+		Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void TeamRoomFromTheLobbyInvitesChatsAndStartsTheTeamGame()
+	{
+		Boot("HttpRequestFollowDetails", "{\"errorCode\":0,\"roleID\":[1000201]}",
+			"HttpRequestBatchPlayerInfo", "{\"errorCode\":0,\"requestedRoleID\":[1000201],\"status\":[1],\"gameMode\":[-1]," +
+			"\"info\":[{\"name\":\"Python\",\"icon\":\"\",\"levelInfo\":{\"level\":5}}]}");
+		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+
+		// The first time, the start button shows the intro; skipping it records that it was seen.
+		Click("m_TeamPlayStartButton");
+		RunUntil(() => Screen().Contains("TeamplayIntroUI(Clone)/m_SkipButton"));
+		Click("m_SkipButton");
+		RunUntil(() => !Screen().Contains("TeamplayIntroUI"));
+		Click("m_TeamPlayStartButton");
+		RunUntil(() => Screen().Contains("m_CreateTeamplayButton"));
+		Click("m_CreateTeamplayButton");
+		RunUntil(() => Screen().Contains("FriendsView/Content/1000201/m_HeadItem/m_AccountNameText \"Python\""));
+		Assert.Contains("Member0/Occupied/m_HeadItem/m_AccountNameText \"Tourist\"", Screen());
+
+		Click("FriendsView/Content/1000201/m_InviteButton");
+		UnityPlayer.Commands.Run("type m_InputField hello team");
+		Click("m_EnterButton");
+		RunUntil(() => Screen().Contains("m_DisplayView/Content/Tourist/m_Message \"hello team\""));   // relayed by the team server
+		Assert.Contains("FriendsView/Content/1000201/m_InvitingTime", Screen());
+
+		Click("m_ConfirmButton");
+		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
+		Assert.Equal((int)GamePlayMode.TEAM, GameRuntimeMP.GameLogin.playMode);
+	}
+
+	[Fact]
+	public void TeamQuickJoinIsMatchedOnTheMatchServerThenStartsTheTeamGame()
+	{
+		Boot("HttpResponseSettings", SettingsOpenAllDay(true));
+		LocalPlayerDatabase.SetPrefValue("TeamplayIntro", true);   // the intro seen before
+		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+
+		Click("m_TeamPlayStartButton");
+		RunUntil(() => Screen().Contains("m_JoinTeamplayButton"));
+		Click("m_JoinTeamplayButton");
+		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
+		Assert.Equal((int)GamePlayMode.TEAM, GameRuntimeMP.GameLogin.playMode);
+	}
+
+	[Fact]
+	public void MatchButtonShowsMyMatchRanksAndTheTopPlayersThenStartsTheMatchGame()
+	{
+		Boot("HttpRequestMatchInfo", "{\"errorCode\":0,\"preStartDate\":1700000000,\"preEndDate\":2000000000,\"finalDate\":2000000000," +
+				"\"openHour\":1700000000,\"closeHour\":2000000000,\"matchTimes\":2,\"matchTimesTotal\":10,\"matchLevel\":1}",
+			"HttpRequestMatchRankInfo", "{\"errorCode\":0,\"beansToday\":320,\"rankToday\":5,\"beansTotal\":900,\"rankTotal\":12," +
+				"\"maxRank\":100,\"maxRankToday\":100,\"topRanks\":[{\"roleID\":1000301,\"accountName\":\"Boa\"},{\"roleID\":1000302,\"accountName\":\"Adder\"}]}");
+		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+
+		RunUntil(() => LocalPlayerDatabase.MatchInfo != null);   // the button opens at the level the match info gives
+		PlayerLoopHost.Step(1f / 30f);
+		Click("m_MatchButton");
+		RunUntil(() => Screen().Contains("MatchUI(Clone)/MyInfoAll/m_Rank"));
+		string screen = Screen();
+		Assert.Contains("m_TimeCountdown \"" + string.Format(Localization.MatchTimes, 2, 10) + "\"", screen);
+		Assert.Contains("MyInfoDay/m_Rank \"5\"", screen);
+		Assert.Contains("MyInfoAll/m_Bean \"900\"", screen);
+		Assert.True(screen.IndexOf("m_AccountName \"Boa\"") < screen.IndexOf("m_AccountName \"Adder\""), screen);
+
+		Click("m_StartButton");
+		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
+		Assert.Equal((int)GamePlayMode.MATCH, GameRuntimeMP.GameLogin.playMode);
+	}
+
+	[Fact]
+	public void WitnessButtonListsARunningGameAndWatchJoinsItAsWitness()
+	{
+		Boot("HttpRequestWitnessList", "{\"errorCode\":0,\"witnessList\":[{\"roleID\":1000401,\"publicInfo\":{\"name\":\"Cobra\",\"icon\":\"\"}," +
+			"\"maxAccelerateSecTdy\":40,\"witnessCount\":7,\"gameOverTime\":2000000000}]}");
+		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+
+		Click("m_WitnessButton");
+		RunUntil(() => Screen().Contains("WitnessUI(Clone)/m_Container/m_WitnessItemPrefab(Clone)/m_HeadItem/m_AccountNameText \"Cobra\""));
+		Assert.Contains("m_TdyDataNumText \"40" + Localization.Second + "\"", Screen());
+
+		Click("WatchButton");
+		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
+		Assert.True(GameRuntimeMP.WitnessMode);
+		Assert.Equal((int)JoinType.JOIN_WITNESS, GameRuntimeMP.GameLogin.join);
+	}
+}

@@ -1,0 +1,143 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// The union (clan) jobs from the player's lobby: the lobby's UnionButton opens the union system page through
+// JumpModuleManager (search, recommendations, join, create) or the union's own page (home, members, notice),
+// against the game server stand-in answering from a --data folder.
+[Collection("UILobby.Current")]
+public class UnionTests : IDisposable
+{
+	public void Dispose()
+	{
+		PlayerLoopHost.Reset();
+		GameServer.Server.Stop();
+	}
+
+	// The data folder the stand-in answers from (read at each request).
+	internal static string DataDir;
+
+	// The player booted to its lobby (logged in at boot, as a device that logged in before) against a stand-in
+	// answering from the player's own data and the given files (name, json, ...); returns the server's URL.
+	internal static string Boot(params string[] files)
+	{
+		string dir = DataDir = Path.Combine(Path.GetTempPath(), "uniontests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data")))
+			File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+		for (int i = 0; i + 1 < files.Length; i += 2)
+			File.WriteAllText(Path.Combine(dir, files[i] + ".json"), files[i + 1]);
+		string server = GameServer.Server.Start(0, dir);
+		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
+		OfflineManager.Inst.IsHistoryLogined = true;
+		OfflineManager.Inst.LastLoginIsFB = false;
+		UnityPlayer.Scenes.Register(server);
+		PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
+		Until("m_AccountName \"Tourist\"");
+		return server;
+	}
+
+	// Runs the player's commands, then frames until the screen shows the given words; returns the screen.
+	internal static string Until(string words, params string[] commands)
+	{
+		foreach (string command in commands)
+		{
+			UnityPlayer.Commands.Run(command);
+			PlayerLoopHost.Step(1f / 30f);
+		}
+		Stopwatch clock = Stopwatch.StartNew();
+		string screen = UnityPlayer.Commands.Show();
+		while (!screen.Contains(words))
+		{
+			Assert.True(clock.ElapsedMilliseconds < 20000, "not shown: " + words + "\n" + screen);
+			Thread.Sleep(5);
+			PlayerLoopHost.Step(1f / 30f);
+			screen = UnityPlayer.Commands.Show();
+		}
+		return screen;
+	}
+
+	// Whether the stand-in took a request of that class whose JSON holds the words.
+	static bool Received(string request, string words)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (clock.ElapsedMilliseconds < 5000)
+		{
+			if (GameServer.ReceivedMessages.All.Any(m => m.StartsWith(request + " ") && m.Contains(words))) return true;
+			Thread.Sleep(5);
+			PlayerLoopHost.Step(1f / 30f);
+		}
+		return false;
+	}
+
+	static string Union(int id, string name, string notice, int members)
+	{
+		return "{\"id\":" + id + ",\"name\":\"" + name + "\",\"grade\":1,\"members\":" + members + ",\"notice\":\"" + notice + "\",\"icon\":\"1\",\"membersInfo\":[]}";
+	}
+
+	// The player's own player info answer with the diamonds a union costs, in the given union.
+	internal static string Player(int unionID)
+	{
+		string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "HttpResponsePlayerInfo.json"));
+		return info.Replace("\"diamonds\": 20", "\"diamonds\": 500").Replace("\"curUnionID\": 0", "\"curUnionID\": " + unionID);
+	}
+
+	[Fact]
+	public void UnionButtonListsRecommendedUnionsAndASearchedOneJoins()
+	{
+		Boot("HttpResponseUnionItemList", "{\"unionItemList\":[{\"unionInfo\":" + Union(3001, "Vipers", "We hunt at dusk", 12) + "}]}",
+			"HttpResponseSearchUnion", "{\"searchUnionInfo\":[{\"unionInfo\":" + Union(3002, "Cobras", "Join us", 7) + "}]}");
+
+		string screen = Until("m_UnionName \"Vipers\"", "click m_UnionButton");
+		Assert.Contains("SearchUnionUI/m_Content/UnionItem(Clone)/m_MemberNum \"12/50\"", screen);
+
+		Until("UnionSearchResultUI(Clone)/m_Container/UnionItem(Clone)/m_UnionName \"Cobras\"", "type m_SearchUnionName Cobras", "click SearchButton");
+		Until("\"Tips pass join union: Cobras\"", "click UnionSearchResultUI(Clone)/m_Container/UnionItem(Clone)/m_JoinUnionBtn");
+		Assert.True(Received("HttpRequestJionUnion", "3002"));
+	}
+
+	[Fact]
+	public void CreatingAUnionRefusesAnEmptyNameThenOpensTheUnionHome()
+	{
+		Boot("HttpResponsePlayerInfo", Player(0),
+			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1,\"curUnionRank\":4}");
+		Until("m_CreateUnionBtn", "click m_UnionButton", "click CreateTab");
+
+		int creates = GameServer.ReceivedMessages.All.Count(m => m.StartsWith("HttpRequestCreateUnion "));
+		Until("\"Tips invalid name\"", "click m_CreateUnionBtn");
+		Assert.Null(UILobby.Current.CurrentPage().GetComponent<UnionUI>());
+		Assert.Equal(creates, GameServer.ReceivedMessages.All.Count(m => m.StartsWith("HttpRequestCreateUnion ")));
+
+		string screen = Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "type m_UnionNameField Pythons", "click m_CreateUnionBtn");
+		Assert.Contains("\"Tips create union success\"", screen);
+		Assert.Contains("MyUnionHomeUI/m_UnionNoticeText \"Be kind\"", screen);
+		Assert.Contains("MyUnionHomeUI/m_UnionRankText \"4\"", screen);
+		Assert.True(Received("HttpRequestCreateUnion", "Pythons"));
+	}
+
+	[Fact]
+	public void UnionMembersTabCountsTheMembersOnlineAndTheNoticeAndIconAreChanged()
+	{
+		Boot("HttpResponsePlayerInfo", Player(3003),
+			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1}",
+			"HttpResponseUnionMembersList", "{\"onlineMembers\":1,\"unionMembersList\":[{\"player\":{\"roleID\":1000002},\"curUnionJob\":1},{\"player\":{\"roleID\":1000003},\"curUnionJob\":5}]}");
+		Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "click m_UnionButton");
+
+		string screen = Until("UnionMembersPage/m_MembersNum \"1/2\"", "click MembersTab");
+		Assert.Equal(2, screen.Split(new[] { "m_MemberItemTemp(Clone)/m_AdminBtn" }, StringSplitOptions.None).Length - 1);
+
+		Until("ChangeUnionNoticeUI(Clone)/m_UnionNoticeField", "click HomeTab", "click m_ChangeUnionNoticeBtn", "type m_UnionNoticeField Hello");
+		UnityPlayer.Commands.Run("click OKButton");
+		Assert.True(Received("HttpRequestChangeUnionNotice", "Hello"));
+
+		Until("ChangeUnionIconUI(Clone)/Icon2/Toggle", "click m_ChangeUnionIconBtn");
+		Until("ChangeUnionIconUI(Clone)/Icon2/Toggle [toggle on]", "click ChangeUnionIconUI(Clone)/Icon2/Toggle");
+		UnityPlayer.Commands.Run("click HomeIconButton");
+		Assert.True(Received("HttpRequestChangeUnionIcon", "\"2\""));
+	}
+}
