@@ -3,8 +3,10 @@
 // (birth and death, heads, bodies, the player's info, beans, ranks, the mini map, the killer); besides, what the online
 // scene waits for: the scene's initialisation, the player's (re)spawn and the names, answers to its asks (names,
 // medals), its quick and custom words and team commands echoed back, and at the time's end the game-over ranks (and a
-// match game's summary) and RpcGameOver. RpcSceneInitialize.json in the data folder may set the game's length
-// ("timeTotal", seconds; 180 without it) and "sceneRadius".
+// match game's summary, a team game's team rank, a battle royale's result) and RpcGameOver; in the skill modes (mess,
+// battle royale) the snake's skill slots and, on CmdSendSkill, its cool-down. RpcSceneInitialize.json in the data folder
+// may set the game's length ("timeTotal", seconds; 180 without it) and "sceneRadius"; RpcNameSync.json may name the
+// other snakes ("names": [{"name", "npc"}], in their order; "npc": false makes one a player, not an NPC).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +21,12 @@ namespace GameServer
 		const int AI_COUNT = 8;
 		const uint RANK_COUNT = 10;
 		const int MATCH = 2;   // GamePlayMode.MATCH
+		const int TEAM = 1;    // GamePlayMode.TEAM
+		const int MESS = 5;    // GamePlayMode.MESS
+		const int BATTLEROYALE = 6;
+		// The skill a snake of the skill modes carries (SkillTable's Magnet) and its cool-down, seconds.
+		const int SKILL_ID = 1;
+		const float SKILL_CD = 10f;
 
 		static readonly List<GameRoom> s_Rooms = new List<GameRoom>();
 		// The core's scenes are one table for the process: one room at a time calls it.
@@ -29,6 +37,9 @@ namespace GameServer
 		readonly string m_PlayerName;
 		readonly object m_Login;
 		readonly Dictionary<uint, string> m_AINames = new Dictionary<uint, string>();
+		// The other snakes that are players, not NPCs (RpcNameSync.json's "names" with "npc": false, in the snakes' order).
+		readonly HashSet<uint> m_Players = new HashSet<uint>();
+		readonly List<KeyValuePair<string, bool>> m_DataNames = new List<KeyValuePair<string, bool>>();
 		readonly byte[] m_Buffer = new byte[1 << 20];
 		SnakeCore.SceneParams m_Params;
 		uint m_SceneID;
@@ -88,6 +99,16 @@ namespace GameServer
 				JsonElement value;
 				if (root.TryGetProperty("timeTotal", out value)) m_TimeTotal = value.GetSingle();
 				if (root.TryGetProperty("sceneRadius", out value)) m_Params.radius = value.GetSingle();
+			}
+			file = server.DataDir == null ? null : Path.Combine(server.DataDir, "RpcNameSync.json");
+			if (file != null && File.Exists(file))
+			{
+				foreach (JsonElement name in JsonDocument.Parse(File.ReadAllText(file)).RootElement.GetProperty("names").EnumerateArray())
+				{
+					JsonElement npc;
+					m_DataNames.Add(new KeyValuePair<string, bool>(name.GetProperty("name").GetString(),
+						name.TryGetProperty("npc", out npc) && npc.ValueKind == JsonValueKind.False));
+				}
 			}
 		}
 
@@ -174,6 +195,14 @@ namespace GameServer
 			SnakeCore.FindBestFitPosition(m_SceneID, 3f, 10, true, Vector2.zero, out pos);
 			uint id = SnakeCore.CreateSlitherAI(m_SceneID, 0.2f, (uint)SkinID, ai, pos, Vector2.right);
 			m_AINames[id] = "Snake " + (index + 1);
+			if (index < m_DataNames.Count)
+			{
+				m_AINames[id] = m_DataNames[index].Key;
+				if (m_DataNames[index].Value)
+				{
+					m_Players.Add(id);
+				}
+			}
 		}
 
 		int SkinID
@@ -187,14 +216,18 @@ namespace GameServer
 			bool npc;
 			lock (s_Core)
 			{
-				npc = m_AINames.TryGetValue(id, out name);
+				npc = m_AINames.TryGetValue(id, out name) && !m_Players.Contains(id);
+			}
+			if (name == null)
+			{
+				name = m_PlayerName;
 			}
 			object info = GameTypes.New(GameTypes.ByName("RpcNameSync").GetField("names").FieldType.GetElementType(), 0);
 			GameTypes.Set(info, "id", id);
-			GameTypes.Set(info, "name", npc ? name : m_PlayerName);
+			GameTypes.Set(info, "name", name);
 			GameTypes.Set(info, "npc", npc);
 			GameTypes.Set(info, "skinID", SkinID);
-			if (!npc)
+			if (id == m_PlayerID)
 			{
 				object skin = GameTypes.GetObject(m_Login, "inGameSkinInfo");
 				foreach (string field in new string[] { "hangWidgetID", "decorationID", "tailPipeID", "wingsID" })
@@ -236,6 +269,18 @@ namespace GameServer
 			return msg;
 		}
 
+		bool SkillMode
+		{
+			get { return m_PlayMode == MESS || m_PlayMode == BATTLEROYALE; }
+		}
+
+		// The skill modes' skill slots: the snake's skill, its cool-down started when the last one went off.
+		object Skills(bool used)
+		{
+			object msg = GameTypes.Make("RpcActiveSkillsSync", "cdMax", SKILL_CD, "lastSkillSuccess", used, "maxSkillNum", (ushort)1);
+			return WithArray(msg, "skillIDs", new int[] { SKILL_ID });
+		}
+
 		// The player's messages on the game's port (TCP, or UDP for CmdTurn).
 		internal void Handle(string name, object msg)
 		{
@@ -267,6 +312,12 @@ namespace GameServer
 				case "CmdSendCustomWords":
 					m_Send(GameTypes.Make("RpcCustomWitnessWords", "id", m_PlayerID, "name", m_PlayerName, "words", GameTypes.Get<string>(msg, "words")));
 					break;
+				case "CmdSendSkill":
+					if (SkillMode)
+					{
+						m_Send(Skills(true));
+					}
+					break;
 				case "CmdTeamCommand":
 					m_Send(GameTypes.Make("RpcTeamCommandSync", "cmdID", GameTypes.Get<int>(msg, "cmdID"), "fromID", m_PlayerID,
 						"to", GameTypes.Get<int>(msg, "teamOrderID"), "cdTimestamp", Server.Now));
@@ -296,6 +347,10 @@ namespace GameServer
 				SnakeCore.DeleteView(m_SceneID, m_ViewID);
 				m_ViewID = SnakeCore.CreateView(m_SceneID, m_PlayerID);
 				m_PlayerAlive = true;
+				if (SkillMode)
+				{
+					m_Send(Skills(false));
+				}
 			}
 		}
 
@@ -467,6 +522,18 @@ namespace GameServer
 			if (m_PlayMode == MATCH)
 			{
 				m_Send(MatchSummary(ranked));
+			}
+			if (m_PlayMode == TEAM)
+			{
+				// The player's team is the player alone here: its rank is the player's.
+				m_Send(GameTypes.Make("RpcTeamGameOverSummary", "rank", (byte)GameTypes.Get<short>(self, "rank")));
+			}
+			if (m_PlayMode == BATTLEROYALE)
+			{
+				object over = GameTypes.Make("RpcBattleRoyaleOver", "rank", (ushort)GameTypes.Get<short>(self, "rank"),
+					"score", (int)GameTypes.Get<float>(self, "param"));
+				over.GetType().GetField("nameInfo").SetValue(over, NameInfo(m_PlayerID));
+				m_Send(over);
 			}
 			m_Send(WithArray(GameTypes.Make("RpcGameOver"), "allNameInfos", AllNames()));
 			Stop();

@@ -123,6 +123,7 @@ namespace GameServer
 			{
 			}
 			peer.Tcp.Close();
+			JackpotMatch.Leave(peer);
 			if (peer.Game != null)
 			{
 				peer.Game.Stop();
@@ -373,11 +374,14 @@ namespace GameServer
 				case "CmdJackpotEnter":
 					peer.RoleID = Get<uint>(msg, "roleID");
 					Send(peer, GameTypes.Make("RpcJackpotSkill", "cancelableTimestamp", Server.Now, "startMatchTimestamp", Server.Now));
+					JackpotMatch.Enter(peer, msg, m => Send(peer, m));
 					break;
 				case "CmdJackpotHeartBeat":
 					Send(peer, GameTypes.Make("RpcJackpotHeartBeat"));
+					JackpotMatch.HeartBeat(peer);
 					break;
 				case "CmdJackpotWantCancel":
+					JackpotMatch.Leave(peer);
 					Send(peer, GameTypes.Make("RpcJackpotCancelled", "ret", 0));
 					break;
 

@@ -1,5 +1,6 @@
 // The lobby's lotteries and activities (issue 19): the lucky toy, the carnival and turntable wheels, the activity
-// lobby with its gold tree tab, the login award, the box activity, the update rebate, the ad offers; the prefab
+// lobby with its collect word, micro payment, gold tree, time-limited task, exchange task and diamond shoot tabs, the
+// login award, the box activity, the update rebate, the grade reward page's glory road, the ad bottle and offers; the prefab
 // parts the fill rule cannot know, built as tests/Game.Tests/ActivityTests.cs uses them, and the lobby buttons'
 // wiring. The lucky toy machine's own page script is not in the first commit: LuckyToyMachine stands in for it.
 using System;
@@ -20,6 +21,9 @@ namespace UnityPlayer
 		{
 			public Component m_Target;
 			public string m_Method;
+			// the prefab's argument for an int or bool parameter without a default
+			public int m_Int;
+			public bool m_Bool;
 
 			void Awake()
 			{
@@ -28,7 +32,14 @@ namespace UnityPlayer
 					MethodInfo method = m_Target.GetType().GetMethod(m_Method, BindingFlags.Public | BindingFlags.Instance);
 					ParameterInfo[] parameters = method.GetParameters();
 					object[] args = new object[parameters.Length];
-					for (int i = 0; i < args.Length; i++) args[i] = parameters[i].HasDefaultValue ? parameters[i].DefaultValue : (parameters[i].ParameterType.IsValueType ? Activator.CreateInstance(parameters[i].ParameterType) : null);
+					for (int i = 0; i < args.Length; i++)
+					{
+						Type type = parameters[i].ParameterType;
+						if (parameters[i].HasDefaultValue) args[i] = parameters[i].DefaultValue;
+						else if (type == typeof(int)) args[i] = m_Int;
+						else if (type == typeof(bool)) args[i] = m_Bool;
+						else args[i] = type.IsValueType ? Activator.CreateInstance(type) : null;
+					}
 					method.Invoke(m_Target, args);
 				});
 			}
@@ -124,6 +135,10 @@ namespace UnityPlayer
 			ActivityModule(OpenModuleType.ActivityLobby, ActivityLobbyPrefab().gameObject);
 			ActivityModule(OpenModuleType.GoldTree, GoldTreePrefab().gameObject);
 			ActivityModule(OpenModuleType.TimeLimitedTask, TimeLimitedTaskPrefab().gameObject);
+			ActivityModule(OpenModuleType.SpringActivity, SpringActivityPrefab().gameObject);
+			ActivityModule(OpenModuleType.MicroPayment, MicroPaymentPrefab().gameObject);
+			ActivityModule(OpenModuleType.ExchangeTask, ExchangeTaskPrefab().gameObject);
+			ActivityModule(OpenModuleType.DiamondShoot, DiamondShootPrefab().gameObject);
 			GameObject activities = Child(lobby.gameObject, "ActivityLobbyButton", typeof(Button));
 			activities.GetComponent<Button>().onClick.AddListener(delegate { JumpModuleManager.Inst.JumpModule(OpenModuleType.ActivityLobby); });
 			activities.AddComponent<ActivityLobbyButton>();
@@ -147,6 +162,15 @@ namespace UnityPlayer
 			// The update rebate ModuleStatusTip pops up at lobby start.
 			ModuleStatusTip tips = lobby.GetComponentInChildren<ModuleStatusTip>(true);
 			tips.m_UpdateRebateUI = ActivityReplace(tips.m_UpdateRebateUI, UpdateRebatePrefab().GetComponent<UIPopup>());
+
+			// The grade reward page (glory road) behind its lobby button; ModuleStatusTip also opens it on a new grade.
+			ActivityModule(OpenModuleType.GradeReward, GradeRewardPrefab().gameObject);
+			GameObject gradeReward = Child(lobby.gameObject, "GradeRewardButton", typeof(Button));
+			gradeReward.GetComponent<Button>().onClick.AddListener(delegate { UILobby.Current.GoToPage(ResourcePrefabsManager.GetUIPage(OpenModuleType.GradeReward)); });
+			gradeReward.AddComponent<GradeRewardButton>();
+
+			// The ad bottle: shown while an ad is to be had and the day's bottles last.
+			ActivityBottle(lobby.gameObject);
 
 			// The weekend gift ad offer ConfirmCtrl pops up.
 			if (ConfirmCtrl.Inst != null) ConfirmCtrl.Inst.m_AdWeekendGiftsUI = ActivityReplace(ConfirmCtrl.Inst.m_AdWeekendGiftsUI, AdWeekendGiftsPrefab().GetComponent<UIPopup>());
@@ -203,11 +227,12 @@ namespace UnityPlayer
 			return prefab;
 		}
 
-		static void ActivityWire(Component button, Component target, string method)
+		static ActivityClick ActivityWire(Component button, Component target, string method)
 		{
 			ActivityClick click = button.gameObject.AddComponent<ActivityClick>();
 			click.m_Target = target;
 			click.m_Method = method;
+			return click;
 		}
 
 		public static CommonRewardPopupUI ActivityRewardPopup()
@@ -222,7 +247,8 @@ namespace UnityPlayer
 		public static LuckyToyOpenUI LuckyToyOpenPrefab()
 		{
 			LuckyToyOpenUI prefab = ActivityPrefab<LuckyToyOpenUI>("LuckyToyOpenUI", typeof(UIPage));
-			ActivityDetach(prefab.m_GainNewRoleUI, prefab.m_HangWidgetPopup, prefab.m_StoreUI);
+			ActivityDetach(prefab.m_GainNewRoleUI, prefab.m_HangWidgetPopup);
+			prefab.m_StoreUI = ActivityReplace(prefab.m_StoreUI, LuckyToyStorePrefab());
 			ActivityPath(prefab.m_Buttons, "Layout");
 			// the buy-more tip sits two levels down the page (AddItems hides its grandparent)
 			prefab.m_BuyMoreText.transform.SetParent(ActivityPath(prefab.gameObject, "BuyMore/Tip").transform, false);
@@ -269,7 +295,8 @@ namespace UnityPlayer
 		{
 			TurnTableActivityUI prefab = ActivityPrefab<TurnTableActivityUI>("TurnTableActivityUI", typeof(UIPage));
 			prefab.m_RewardPopupUI = ActivityReplace(prefab.m_RewardPopupUI, ActivityRewardPopup());
-			ActivityDetach(prefab.m_MultiRewardPopupUI, prefab.m_MultiLotteryConfirmUI, prefab.m_DiamondsNoEnoughUI, prefab.m_DiamondsStore, prefab.m_LuckyStore);
+			ActivityDetach(prefab.m_MultiRewardPopupUI, prefab.m_MultiLotteryConfirmUI, prefab.m_DiamondsNoEnoughUI, prefab.m_DiamondsStore);
+			prefab.m_LuckyStore = ActivityReplace(prefab.m_LuckyStore, TurnTableLuckyStore(prefab));
 			ActivityWheel(prefab.m_TurnTable);
 			Button spin = Child(prefab.m_SingleLotteryBtn.gameObject, "Free", typeof(Button)).GetComponent<Button>();
 			ActivityWire(spin, prefab, "OnClickSingleLotteryForFreeBtn");
@@ -280,7 +307,8 @@ namespace UnityPlayer
 		{
 			CarnivalUI prefab = ActivityPrefab<CarnivalUI>("CarnivalUI", typeof(UIPage));
 			prefab.m_RewardPopupUI = ActivityReplace(prefab.m_RewardPopupUI, ActivityRewardPopup());
-			ActivityDetach(prefab.m_RewardAddressUI, prefab.m_WitnessPrefab, prefab.m_MatchPrefab);
+			ActivityDetach(prefab.m_WitnessPrefab, prefab.m_MatchPrefab);
+			RewardAddressParts(prefab.m_RewardAddressUI);
 			ActivityWheel(prefab.m_TurnTable);
 			ActivityWire(Child(prefab.gameObject, "Lottery", typeof(Button)).GetComponent<Button>(), prefab, "OnLottery");
 			return prefab;
@@ -318,6 +346,105 @@ namespace UnityPlayer
 			task.m_AwardItem = new DropItemUI[] { Child(task.gameObject, "Award", typeof(DropItemUI), typeof(UITipsDialogController)).GetComponent<DropItemUI>() };
 			ActivityWire(Child(task.gameObject, "Get", typeof(Button)).GetComponent<Button>(), task, "OnGetClick");
 			task.gameObject.SetActive(false);
+			return page;
+		}
+
+		// The micro payment tab: its three offers, each with its items and its buy button.
+		public static MicroPaymentActivityUI MicroPaymentPrefab()
+		{
+			GameObject go = UI("MicroPaymentActivityUI");
+			go.SetActive(false);
+			MicroPaymentActivityUI page = go.AddComponent<MicroPaymentActivityUI>();
+			CommonRewardPopupUI reward = ActivityRewardPopup();
+			foreach (MicroPaymentActivityItem item in new MicroPaymentActivityItem[] { page.m_Item1, page.m_Item2, page.m_Item3 })
+			{
+				item.transform.SetParent(page.m_Container.transform, false);
+				item.m_RewardPopup = ActivityReplace(item.m_RewardPopup, reward);
+				item.m_NameColorList = new List<Color> { Color.white, Color.green, Color.blue, Color.magenta, Color.yellow };
+				item.m_ItemTemplate.transform.SetParent(item.m_ItemContent, false);
+				MicroPaymentActivityPreviewUI preview = item.m_MicroPaymentActivityPreviewUI;
+				if (preview.m_SkinPreview == null) preview.m_SkinPreview = Child(preview.gameObject, "m_SkinPreview").AddComponent<SkinPreview>();
+				preview.m_SkinPreview.m_SlitherPreviewPrefab = SlitherPreviewPrefab();
+				// the buttons' states: 0 the buy button, 1 bought
+				GameObject buy = Child(item.m_Btns.gameObject, "Buy", typeof(Button));
+				item.m_Btns.m_Items = new List<GameObject> { buy, Child(item.m_Btns.gameObject, "Bought") };
+				ActivityWire(buy.GetComponent<Button>(), item, "OnClickBuy");
+			}
+			return page;
+		}
+
+		// The collect word tab: one set of words (the word items and counts the prefab sets: decoration 1001 once, the
+		// universal piece twice) with its reward and exchange button; the daily reward and its collect button.
+		public static SpringActivityUI SpringActivityPrefab()
+		{
+			GameObject go = UI("SpringActivityUI");
+			go.SetActive(false);
+			SpringActivityUI page = go.AddComponent<SpringActivityUI>();
+			page.m_RewardPopup = ActivityReplace(page.m_RewardPopup, ActivityRewardPopup());
+			GameObject row = Child(go, "Words");
+			SpringActivityUI.ItemRow words = new SpringActivityUI.ItemRow { items = new List<SpringActivityItem>() };
+			foreach (int[] word in new int[][] { new int[] { 1001, 1 }, new int[] { 4, 2 } })
+			{
+				SpringActivityItem item = Child(row, "Word" + word[0], typeof(SpringActivityItem)).GetComponent<SpringActivityItem>();
+				item.m_DropItemID = word[0];
+				item.m_ExchangeCount = word[1];
+				Child(item.gameObject, "Count", typeof(Text));
+				words.items.Add(item);
+			}
+			page.m_WordRows = new List<SpringActivityUI.ItemRow> { words };
+			page.m_WordRewards = new List<DropItemUI> { Child(row, "Reward", typeof(DropItemUI)).GetComponent<DropItemUI>() };
+			// the exchange states: 0 the button (all words collected), 1 not enough
+			UIStateItem exchange = Child(row, "Exchange", typeof(UIStateItem)).GetComponent<UIStateItem>();
+			GameObject exchangeButton = Child(exchange.gameObject, "ExchangeButton", typeof(Button));
+			exchange.m_Items = new List<GameObject> { exchangeButton, Child(exchange.gameObject, "NotEnough") };
+			ActivityWire(exchangeButton.GetComponent<Button>(), page, "OnExchangeWordsClicked").m_Int = 1;
+			page.m_ExchangeWordButtons = new List<UIStateItem> { exchange };
+			// the daily states: 0 the collect button, 1 collected
+			GameObject collect = Child(page.m_DailyButton.gameObject, "Collect", typeof(Button));
+			page.m_DailyButton.m_Items = new List<GameObject> { collect, Child(page.m_DailyButton.gameObject, "Collected") };
+			ActivityWire(collect.GetComponent<Button>(), page, "OnCollectDailyClicked").m_Bool = true;
+			page.m_DailyRewardTemplate.transform.SetParent(page.m_DailyRewardContainer, false);
+			return page;
+		}
+
+		// The exchange tasks tab: a task row with one wanted item, its award and its "get" button.
+		public static ExchangeTaskActivityUI ExchangeTaskPrefab()
+		{
+			GameObject go = UI("ExchangeTaskActivityUI");
+			go.SetActive(false);
+			ExchangeTaskActivityUI page = go.AddComponent<ExchangeTaskActivityUI>();
+			page.m_CommonRewardUI = ActivityReplace(page.m_CommonRewardUI, ActivityRewardPopup());
+			ActivityDetach(page.m_CommonHelpUI);
+			ExchangeTaskItem task = page.m_RewardItem;
+			task.m_TargetItems = new ExchangeTaskTargetItem[] { Child(task.gameObject, "Target", typeof(ExchangeTaskTargetItem), typeof(UITipsDialogController)).GetComponent<ExchangeTaskTargetItem>() };
+			task.m_AwardItem.gameObject.AddComponent<UITipsDialogController>();
+			// the buttons' states as the receive status names them: 1 the get button, 2 not done, 3 received
+			GameObject get = Child(task.m_Buttons.gameObject, "Get", typeof(Button));
+			task.m_Buttons.m_Items = new List<GameObject> { Child(task.m_Buttons.gameObject, "None"), get, Child(task.m_Buttons.gameObject, "Undone"), Child(task.m_Buttons.gameObject, "Received") };
+			ActivityWire(get.GetComponent<Button>(), task, "OnGetClick");
+			task.gameObject.SetActive(false);
+			return page;
+		}
+
+		// The diamond shoot tab: six targets with their four-digit awards, the shoot button, the winners' list.
+		public static DiamondShootActivityUI DiamondShootPrefab()
+		{
+			GameObject go = UI("DiamondShootActivityUI");
+			go.SetActive(false);
+			DiamondShootActivityUI page = go.AddComponent<DiamondShootActivityUI>();
+			page.m_Common_Reward = ActivityReplace(page.m_Common_Reward, ActivityRewardPopup());
+			page.m_White_Num = new Sprite[10];
+			page.m_Purple_Num = new Sprite[10];
+			page.m_Pos = new Transform[6];
+			page.m_Award_Nums = new GameObject[6];
+			for (int i = 0; i < 6; i++)
+			{
+				page.m_Pos[i] = Child(go, "Pos" + i).transform;
+				page.m_Award_Nums[i] = Child(go, "Award" + i);
+				foreach (string digit in new string[] { "1000", "100", "10", "1" }) Child(page.m_Award_Nums[i], digit, typeof(Image));
+			}
+			page.m_rewardPageUI.m_RecordItemTemplate = ActivityReplace(page.m_rewardPageUI.m_RecordItemTemplate, Child(page.m_rewardPageUI.gameObject, "Record", typeof(DiamondShootRecordItem)).GetComponent<LotteryRecordItem>());
+			ActivityWire(page.m_btn_shoot.AddComponent<Button>(), page, "OnClickShoot");
 			return page;
 		}
 
@@ -401,6 +528,87 @@ namespace UnityPlayer
 			prefab.m_BoxOpenButton.transform.parent.gameObject.AddComponent<UIStateItem>();
 			ActivityWire(prefab.m_BoxOpenButton, prefab, "OnClickOpenBox");
 			return prefab;
+		}
+
+		// The grade reward page: its glory road tab (the grades' road with each reached grade's reward) and its grade
+		// activity tab (opened by the grade activity icon; its entry here is empty).
+		public static GradeRewardUI GradeRewardPrefab()
+		{
+			GradeRewardUI page = ActivityPrefab<GradeRewardUI>("GradeRewardUI", typeof(UIPage));
+			GloryRoadUI road = GloryRoadPrefab(page.gameObject);
+			page.m_TabPage.OnTabChanged = new UnityEngine.Events.UnityEvent();
+			UnityEngine.Object.DestroyImmediate(page.m_GloryRoadEntry);
+			UnityEngine.Object.DestroyImmediate(page.m_GradeActivityEntry);
+			UITabButton gloryTab = Child(page.m_TabPage.gameObject, "GloryRoad", typeof(Button), typeof(UITabButton)).GetComponent<UITabButton>();
+			gloryTab.m_TabContent = road.gameObject;
+			gloryTab.m_Text.text = "Glory road";
+			UITabButton gradeTab = Child(page.m_TabPage.gameObject, "GradeActivity", typeof(Button), typeof(UITabButton)).GetComponent<UITabButton>();
+			gradeTab.m_TabContent = Child(page.gameObject, "GradeActivityContent");
+			gradeTab.m_Text.text = "Grade activity";
+			page.m_TabPage.m_Buttons = new List<UITabButton> { gloryTab, gradeTab };
+			page.m_GloryRoadEntry = gloryTab.gameObject;
+			page.m_GradeActivityEntry = gradeTab.gameObject;
+			return page;
+		}
+
+		// The glory road: one item a grade (its reward button, its grade, the head of the player's grade) on the
+		// scrolled road, space rows between the stages, the tree trunk beside.
+		static GloryRoadUI GloryRoadPrefab(GameObject parent)
+		{
+			GameObject go = Child(parent, "GloryRoadUI");
+			go.SetActive(false);
+			GloryRoadUI road = go.AddComponent<GloryRoadUI>();
+			UIScrollRect scroll = road.m_ScrollView;
+			if (scroll.content == null) scroll.content = Child(scroll.gameObject, "Content").GetComponent<RectTransform>();
+			if (scroll.viewport == null) scroll.viewport = Child(scroll.gameObject, "Viewport").GetComponent<RectTransform>();
+			// the road scrolls up and down by its bar's handle
+			scroll.vertical = true;
+			scroll.horizontal = false;
+			if (scroll.verticalScrollbar == null) scroll.verticalScrollbar = Child(scroll.gameObject, "Scrollbar", typeof(Scrollbar)).GetComponent<Scrollbar>();
+			if (scroll.verticalScrollbar.handleRect == null) scroll.verticalScrollbar.handleRect = Child(scroll.verticalScrollbar.gameObject, "Handle").GetComponent<RectTransform>();
+			road.m_TreeTrunk.m_ScrollRect = scroll;
+			ActivityPath(road.m_SpacePrefab, "Root");
+			GloryRoadItem item = road.m_GloryRoadItemPrefab;
+			item.m_RootPos = new List<Vector2> { new Vector2(-200f, 0f), Vector2.zero, new Vector2(200f, 0f) };
+			item.m_GrayColor = Color.gray;
+			item.m_NormalColor = Color.white;
+			item.m_RewardPopupUI = ActivityReplace(item.m_RewardPopupUI, ActivityRewardPopup());
+			ActivityDetach(item.m_GainNewRoleUI);
+			if (item.m_HeadItemPos.GetComponent<TweenAnchorPosition>() == null) item.m_HeadItemPos.gameObject.AddComponent<TweenAnchorPosition>();
+			item.m_HeadItemPrefab.AddComponent<Animator>();
+			// the player's head on the road
+			HeadGrade(Child(item.m_HeadItemPrefab, "HeadItem", typeof(HeadItem), typeof(ShowVipInfo)).GetComponent<HeadItem>());
+			UnityEngine.Object.DestroyImmediate(item.m_GradeItem.gameObject);
+			item.m_GradeItem = Child(item.m_Root.gameObject, "m_GradeItem", typeof(GradeItem)).GetComponent<GradeItem>();
+			RankGrade(item.m_GradeItem);
+			GloryRoadReward reward = item.m_AwardItemPrefab.AddComponent<GloryRoadReward>();
+			if (reward.m_ItemButton.GetComponent<Button>() == null) reward.m_ItemButton = reward.m_ItemButton.gameObject.AddComponent<Button>();
+			ActivityPath(item.m_AwardItemPrefab, "Bg");
+			item.m_GradeEffectPrefab.AddComponent<GradeItemEffect>();
+			ActivityPath(item.m_SkinPreviewPrefab, "Preview").AddComponent<RawImage>();
+			item.m_SkinPreviewPrefab.AddComponent<SkinPreview>().m_SlitherPreviewPrefab = SlitherPreviewPrefab();
+			// the prefabs the items instantiate, kept active in a hidden holder of their own, as prefab assets are
+			GameObject prefabs = new GameObject("GloryRoadPrefabs");
+			prefabs.SetActive(false);
+			foreach (GameObject prefab in new GameObject[] { item.m_AwardItemPrefab, item.m_ReceiveEffect, item.m_HeadItemPrefab, item.m_GradeEffectPrefab, item.m_SkinPreviewPrefab, road.m_SpacePrefab })
+			{
+				prefab.transform.SetParent(prefabs.transform, false);
+				prefab.SetActive(true);
+			}
+			return road;
+		}
+
+		// The lobby's ad bottle button and the popup it opens (its open button asks for the ad).
+		public static BottleAdButton ActivityBottle(GameObject parent)
+		{
+			GameObject go = Child(parent, "BottleAdButton", typeof(Button));
+			BottleAdUI popup = ActivityPrefab<BottleAdUI>("BottleAdUI", typeof(UIPopup));
+			ActivityDetach(popup.m_BoxOpenUI);
+			ActivityWire(Child(popup.gameObject, "Open", typeof(Button)).GetComponent<Button>(), popup, "OnBottleOpen");
+			BottleAdButton button = go.AddComponent<BottleAdButton>();
+			button.m_BottleUI = ActivityReplace(button.m_BottleUI, popup.GetComponent<UIPopup>());
+			ActivityWire(go.GetComponent<Button>(), button, "OnBottleClicked");
+			return button;
 		}
 
 		public static AdWeekendGiftsUI AdWeekendGiftsPrefab()

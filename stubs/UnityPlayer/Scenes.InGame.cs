@@ -5,7 +5,10 @@
 // The online in-game scene "InGameMP" likewise: InGameSceneMP with its snakes' prefabs and camera, the UI root with the
 // respawn panel, the rank list, the mini map, the kill counts, the custom and quick bullet-screen words, the result entry
 // (InGameOverEntry going to the free mode's InGameOverEntryUI page: InGameSummaryUI with its length-rank page and its
-// back-to-lobby button), and the scene machine's game-over state: the game's rewards asked for, then the result entry.
+// back-to-lobby button and the box won, its unlock popup and opened-box page; the match, team and battle royale result
+// pages), the skill slots, the result rows' flower buttons with their confirm popup, the scene's PotentialFriends with the
+// social part's proposed friends page, and the scene machine's game-over state: the game's rewards asked for, then the
+// result entry.
 using GameActions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -127,7 +130,8 @@ namespace UnityPlayer
 			rankText.m_RankSprites = new System.Collections.Generic.List<Sprite> { new Sprite(), new Sprite(), new Sprite() };
 			rank.m_RankSpriteConfigs = new System.Collections.Generic.List<int> { 0, 1, 2 };
 
-			Child(root, "InGameMiniMap", typeof(InGameMiniMap));
+			// The mini map; its dead player's mark fades.
+			Child(root, "InGameMiniMap", typeof(InGameMiniMap)).GetComponent<InGameMiniMap>().m_MiniDeadPlayer.AddComponent<CanvasGroup>();
 			// The kill counts and their effects: the combo, revenge and reversal fades, four combo effects, their frame counts.
 			InGameKillUI kill = Child(root, "InGameKillUI", typeof(InGameKillUI)).GetComponent<InGameKillUI>();
 			foreach (GameObject fx in new GameObject[] { kill.m_ComboPrefab, kill.m_RevengePrefab, kill.m_ReversalPrefab })
@@ -160,8 +164,22 @@ namespace UnityPlayer
 			UnityEngine.Object.DestroyImmediate(quick.m_SendFlowers);
 			quick.m_SendFlowers = null;
 
+			SkillSlots(root);
+
+			// The scene's potential friends: the players met, whose page (the social part's) the lobby opens after the game.
+			GameObject potential = new GameObject("PotentialFriends");
+			potential.SetActive(false);
+			PotentialFriends friends = potential.AddComponent<PotentialFriends>();
+			System.Reflection.FieldInfo page = typeof(PotentialFriends).GetField("m_PagePrefab", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			UnityEngine.Object.DestroyImmediate(((Component)page.GetValue(friends)).gameObject);
+			// (a prefab outlives the scene: the lobby opens it)
+			UIPage proposed = ProposedFriendsPrefab();
+			UnityEngine.Object.DontDestroyOnLoad(proposed.transform.root.gameObject);
+			page.SetValue(friends, proposed.GetComponent<ProposedFriendsUI>());
+			potential.SetActive(true);
+
 			InGameOverEntry entry = Child(root, "InGameOverEntry", typeof(InGameOverEntry)).GetComponent<InGameOverEntry>();
-			entry.m_Entrys = new InGameOverEntryUI[] { ResultPage(root), MatchResultPage(root) };
+			entry.m_Entrys = new InGameOverEntryUI[] { ResultPage(root), MatchResultPage(root), BattleRoyaleResultPage(root), TeamResultPage(root) };
 			entry.gameObject.SetActive(false);
 			scene.OnGameEnd.AddListener(delegate
 			{
@@ -186,7 +204,28 @@ namespace UnityPlayer
 			summary.m_Pages = new InGameSummaryPageUI[] { ranks.GetComponent<InGameSummaryPageUI>() };
 			summary.m_GoBackLobbyButton.AddComponent<Button>();
 			summary.m_GoBackLobbyButton.AddComponent<SummaryBackButton>();
+			SummaryBox(page);
 			return page.GetComponent<InGameOverEntryUI>();
+		}
+
+		// The summary's box won (the game's rewards): pressed, its unlock popup (unlock, or open once unlocked), and the page
+		// the opened box's items show on, with its close button; both prefabs (hidden).
+		static void SummaryBox(GameObject page)
+		{
+			InGameSummaryBoxItem box = Child(page, "BoxItem", typeof(InGameSummaryBoxItem)).GetComponent<InGameSummaryBoxItem>();
+			RankWire(box.gameObject, box, "ShowBoxInfo");
+			BoxUnLockUI unlock = box.m_BoxUnLockInfoUI.gameObject.AddComponent<BoxUnLockUI>();
+			RankWire(unlock.m_UnlockButton, unlock, "OnUnlockClicked");
+			RankWire(unlock.m_OpenButton, unlock, "OnOpenClicked");
+			BoxOpenUI open = box.m_BoxOpenUI.gameObject.AddComponent<BoxOpenUI>();
+			open.m_ItemTemplate.gameObject.SetActive(false);
+			RankWire(Child(open.gameObject, "CloseButton"), open, "OnClose");
+			unlock.m_BoxOpenUI = open;
+			foreach (Component prefab in new Component[] { box.m_BoxUnLockInfoUI, box.m_BoxOpenUI })
+			{
+				prefab.gameObject.SetActive(false);
+				prefab.transform.SetParent(null, false);
+			}
 		}
 
 		// The match game's result page (a prefab, hidden): the player's rank; its continue button goes back to the lobby.
@@ -197,6 +236,59 @@ namespace UnityPlayer
 			page.GetComponent<InGameOverEntryUI>().m_PlayMode = GameMessages.GamePlayMode.MATCH;
 			InGameMatchOver over = page.AddComponent<InGameMatchOver>();
 			over.m_ContinueButton.gameObject.AddComponent<MatchContinueButton>();
+			return page.GetComponent<InGameOverEntryUI>();
+		}
+
+		// The skill modes' skill slots: one skill button (its icon), the cool-down button with its seconds, the skill count
+		// under its own frame (hidden outside battle royale), the range effect and the first-use guide (hidden).
+		static void SkillSlots(GameObject root)
+		{
+			InGameActiveSkillSlots slots = Child(root, "InGameActiveSkillSlots", typeof(InGameActiveSkillSlots)).GetComponent<InGameActiveSkillSlots>();
+			GameObject item = Child(slots.m_Container.gameObject, "SkillItem", typeof(InGameActiveSkillItem));
+			slots.m_SkillItems = new InGameActiveSkillItem[] { item.GetComponent<InGameActiveSkillItem>() };
+			slots.m_CdButton.m_Button.transform.SetParent(slots.m_CdButton.transform, false);
+			slots.m_TotalSkillCountTxt.transform.SetParent(Child(slots.gameObject, "SkillCount").transform, false);
+			slots.m_UseSkillGuide.SetActive(false);
+			slots.m_SkillRangeEffect.gameObject.SetActive(false);
+		}
+
+		// The battle royale's result page (a prefab, hidden): the rank, kills, score; its pages (grade, ranks) hidden until
+		// continued; the play-again row and the other award's tips each in their own frame; the player's row; its button back.
+		static InGameOverEntryUI BattleRoyaleResultPage(GameObject parent)
+		{
+			GameObject page = Child(parent, "InGameBattleRoyaleOver", typeof(UIPage), typeof(InGameOverEntryUI));
+			page.SetActive(false);
+			page.GetComponent<InGameOverEntryUI>().m_PlayMode = GameMessages.GamePlayMode.BATTLEROYALE;
+			InGameBattleRoyaleOver over = page.AddComponent<InGameBattleRoyaleOver>();
+			UIStateItem rankEffect = over.m_RankTextFirst8.gameObject.AddComponent<UIStateItem>();
+			rankEffect.m_Items = new System.Collections.Generic.List<GameObject>();
+			for (int i = 0; i < 4; i++) rankEffect.m_Items.Add(Child(rankEffect.gameObject, "Effect" + i));
+			over.m_PlayAgain.transform.SetParent(Child(page, "Buttons").transform, false);
+			over.m_OtherAwardTips.transform.SetParent(Child(page, "OtherAward").transform, false);
+			over.m_OtherAwardTips.m_Items = new System.Collections.Generic.List<GameObject>();
+			for (int i = 0; i < 3; i++) over.m_OtherAwardTips.m_Items.Add(Child(over.m_OtherAwardTips.gameObject, "Tips" + i));
+			over.m_GradeUpPage.AddComponent<InGameSummaryPageUI>();
+			ResultRow(over.m_ResultItem);
+			// The award box's rooms popup (its mode words the condition) and the play-again match popup: the lobby's.
+			over.m_BoxAwardItem.m_MessRoomsUI = MessRoomsPrefab();
+			over.m_MatchUI = over.m_BoxAwardItem.m_MessRoomsUI.GetComponent<MessRoomsUI>().m_BattleRoyaleMatchUI;
+			RankWire(Child(page, "BackButton"), over, "BackToLobdy");
+			return page.GetComponent<InGameOverEntryUI>();
+		}
+
+		// The team game's result page (a prefab, hidden): the team's rank cup (one state a rank), its continue button back.
+		static InGameOverEntryUI TeamResultPage(GameObject parent)
+		{
+			GameObject page = Child(parent, "InGameTeamOver", typeof(UIPage), typeof(InGameOverEntryUI));
+			page.SetActive(false);
+			page.GetComponent<InGameOverEntryUI>().m_PlayMode = GameMessages.GamePlayMode.TEAM;
+			InGameTeamOver over = page.AddComponent<InGameTeamOver>();
+			over.m_SelfRank.SetActive(false);
+			over.m_CupImage.transform.SetParent(over.m_SelfRank.transform, false);
+			over.m_CupImage.m_Items = new System.Collections.Generic.List<GameObject>();
+			for (int i = 0; i < 10; i++) over.m_CupImage.m_Items.Add(Child(over.m_CupImage.gameObject, "Rank" + (i + 1), typeof(Text)));
+			for (int i = 0; i < 10; i++) over.m_CupImage.m_Items[i].GetComponent<Text>().text = (i + 1).ToString();
+			Child(page, "ContinueButton", typeof(Button), typeof(MatchContinueButton));
 			return page.GetComponent<InGameOverEntryUI>();
 		}
 
@@ -217,6 +309,8 @@ namespace UnityPlayer
 			cups.m_Items = new System.Collections.Generic.List<GameObject>();
 			for (int i = 0; i < 4; i++) cups.m_Items.Add(Child(cups.gameObject, "Cup" + i));
 			Child(row.m_FlowerButton.gameObject, "Button", typeof(Button));
+			if (row.m_FlowerButton.m_FlowerConfirmUI != null) UnityEngine.Object.DestroyImmediate(row.m_FlowerButton.m_FlowerConfirmUI.gameObject);
+			row.m_FlowerButton.m_FlowerConfirmUI = FlowerConfirmPrefab();
 			UnityEngine.Object.DestroyImmediate(row.m_TeamFlag.gameObject);
 			row.m_TeamFlag = null;
 		}

@@ -43,6 +43,80 @@ namespace UnityPlayer
 			FreeModeNetPrompt();
 			UIPage witness = WitnessPrefab();
 			lobby.m_WitnessButton.GetComponent<Button>().onClick.AddListener(delegate { UILobby.Current.GoToPage(witness); });
+			JackpotStart(lobby);
+		}
+
+		// The jackpot's lobby button (its own component) with the intro shown once, the rooms page and the match page;
+		// the jackpot server's manager beside the game server's.
+		static void JackpotStart(GameLobbyUI lobby)
+		{
+			if (GameJackpotNetManager.Inst == null) new GameObject("GameJackpotNetManager").AddComponent<GameJackpotNetManager>();
+			GameObject button = Child(lobby.gameObject, "JackpotStartButton", typeof(Button));
+			button.SetActive(false);
+			JackpotStartButton start = button.AddComponent<JackpotStartButton>();
+			UIPage rooms = JackpotRoomsPrefab();
+			UIPage match = JackpotMatchPrefab();
+			rooms.GetComponent<JackpotRoomsUI>().m_MatchUI = match;
+			match.GetComponent<JackpotMatchUI>().m_JackpotRoomUI = rooms;
+			start.m_JackpotRoomsUI = rooms;
+			start.m_JackpotMatchUI = match;
+			start.m_IntroGuideKey = "JackpotIntro";
+			GameObject intro = TeamplayIntroPrefab();
+			intro.name = "JackpotIntroUI";
+			intro.GetComponent<TeamplayIntroUI>().m_GuideKey = start.m_IntroGuideKey;
+			DestroyFilled(intro.GetComponent<TeamplayIntroUI>(), "m_NextPopup");
+			SetField(intro.GetComponent<TeamplayIntroUI>(), "m_NextPopup", null);
+			DestroyFilled(intro.GetComponent<TeamplayIntroUI>(), "m_NextPage");
+			SetField(intro.GetComponent<TeamplayIntroUI>(), "m_NextPage", rooms);
+			start.m_IntroPopup = intro.GetComponent<UIPopup>();
+			button.SetActive(true);
+		}
+
+		// The jackpot rooms page: one item a room of the rooms table (entry beans, ticket, base score, its button),
+		// the opening hours, the jackpot bean rank tab.
+		public static UIPage JackpotRoomsPrefab()
+		{
+			GameObject page = UI("JackpotRoomsUI");
+			page.SetActive(false);
+			page.AddComponent<UIPage>();
+			JackpotRoomsUI rooms = page.AddComponent<JackpotRoomsUI>();
+			DestroyFilled(rooms, "m_MatchUI");
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject room = Child(rooms.m_Container.gameObject, "Room" + (i + 1));
+				room.SetActive(false);
+				room.AddComponent<RoomItem>();
+				Child(room, "EnterButton", typeof(Button));
+			}
+			rooms.m_RankTabPage.m_Buttons = new List<UITabButton>();
+			rooms.m_RewardPopup.gameObject.SetActive(false);
+			RankWire(Child(page, "BackButton"), rooms, "OnGoBack");
+			return page.GetComponent<UIPage>();
+		}
+
+		// The jackpot match page: the skills drawn, the gashapon machine, the matching time, the cancel button (wired
+		// in the prefab) and the match-success panel with the partners' heads.
+		public static UIPage JackpotMatchPrefab()
+		{
+			GameObject page = UI("JackpotMatchUI");
+			page.SetActive(false);
+			page.AddComponent<UIPage>();
+			JackpotMatchUI match = page.AddComponent<JackpotMatchUI>();
+			DestroyFilled(match, "m_JackpotRoomUI");
+			Child(match.m_CancelBtn.gameObject, "Text", typeof(Text));
+			RankWire(match.m_CancelBtn.gameObject, match, "OnCancel");
+			for (int i = 0; i < 8; i++)
+				Child(match.m_GashaponMachine.m_CircleContainer.gameObject, "Ball" + i);
+			JackpotMatchSuccess success = match.m_JackpotMatchSuccess;
+			success.m_HeadItems = new HeadItem[3];
+			success.m_SugarBeans = new Text[3];
+			for (int i = 0; i < 3; i++)
+			{
+				success.m_HeadItems[i] = Child(success.gameObject, "Head" + i, typeof(HeadItem)).GetComponent<HeadItem>();
+				HeadGrade(success.m_HeadItems[i]);
+				success.m_SugarBeans[i] = Child(success.m_HeadItems[i].gameObject, "SugarBean", typeof(Text)).GetComponent<Text>();
+			}
+			return page.GetComponent<UIPage>();
 		}
 
 		// The free game's prompt when no game area answers a ping (ConfirmCtrl's prefab, kept across scenes):

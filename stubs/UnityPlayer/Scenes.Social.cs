@@ -124,6 +124,15 @@ namespace UnityPlayer
 			lobby.m_SharingButton.GetComponent<Button>().onClick.AddListener(delegate { UILobby.Current.GoToPage(share); });
 		}
 
+		// A watch button's states (the prefab's): the witness button in the watchable state, nothing in the other.
+		static void WatchStates(UIStateItem states, int watchable, string target)
+		{
+			GameObject watch = PChild(states.gameObject, "WatchButton");
+			Click(watch, target, "OnClickWitness");
+			GameObject other = PChild(states.gameObject, "NotWatchable");
+			states.m_Items = new System.Collections.Generic.List<GameObject> { watchable == 0 ? watch : other, watchable == 0 ? other : watch };
+		}
+
 		// A click on the object calls target's method (the prefab's persistent listener).
 		static void Click(GameObject button, string target, string method, string arg = null)
 		{
@@ -245,6 +254,7 @@ namespace UnityPlayer
 			SocialViewUI fans = SocialView(social, "Fans", GameMessages.FollowType.FANS);
 			FansItem fansRow = fans.m_ItemTemplate.AddComponent<FansItem>();
 			Grade(fansRow.m_Grade);
+			WatchStates(fansRow.m_ButtonStatus, 1, "FansItem");   // its state: the fan's game mode + 1 (a free game: 1)
 			Row(fansRow.m_FollowStatus, fansRow.m_PlayerSpaceButton, space);
 			// The search tab lists what the search finds (it pulls no list of its own).
 			SocialViewUI search = SocialView(social, "Search", GameMessages.FollowType.FRIENDS);
@@ -317,6 +327,7 @@ namespace UnityPlayer
 			Drop(detail.m_FlowerButton.m_FlowerConfirmUI);
 			detail.m_FlowerButton.m_FlowerConfirmUI = FlowerConfirmPrefab();
 			detail.m_PrasiedIcon.AddComponent<UIStateImage>();
+			WatchStates(detail.m_WatchStates, 0, "PlayerDetailUI");   // its state: 0 in a free game
 			s_PlayerDetail = popup.GetComponent<UIPopup>();
 			return s_PlayerDetail;
 		}
@@ -384,6 +395,7 @@ namespace UnityPlayer
 			home.m_SlitherPreviewPrefab = new DynamicPrefab { m_Initial = preview };
 			Grade(home.m_PlayerInfoUI.m_Grade);
 			FollowButtons(home.m_FollowStatus);
+			WatchStates(home.m_Watch, 1, "MySpaceHome");   // its state: 1 in a game
 			PChild(home.m_FlowerButton.gameObject, "Button", typeof(Button));
 			Drop(home.m_FlowerButton.m_FlowerConfirmUI);
 			home.m_FlowerButton.m_FlowerConfirmUI = FlowerConfirmPrefab();

@@ -1,9 +1,12 @@
 // The lobby scene's parts for the stores, purchases, VIP and real-name registration (issue 18): the store pages'
-// prefabs, the lobby's store, money and month-card buttons, and ConfirmCtrl's real-name, VIP and expiry popups,
+// prefabs (the common store is the turntable's lucky-coin store, the lucky-toy store the lucky toy's), the lobby's
+// store, money and month-card buttons, the activity lobby's week and month card tab, and ConfirmCtrl's real-name,
+// VIP and expiry popups,
 // built as tests/Game.Tests/StoreTests.cs builds them.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using OpenModuleType = GameMessages.OpenModuleType;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -64,6 +67,36 @@ namespace UnityPlayer
 			StoreConfirmParts(ConfirmCtrl.Inst, card.GetComponent<UIPopup>());
 			Child(lobby.gameObject, "ExpireTipsPanel", typeof(ExpireTipsPanelUI));
 			Child(lobby.gameObject, "VipButton", typeof(CheckVipInfo));
+			ActivityModule(OpenModuleType.WeekMonthCard, WeekMonthCardPrefab().gameObject);
+		}
+
+		// The activity lobby's week and month card tab: buy, renew and get-award buttons of each card.
+		public static WeekMonthCardActivityUI WeekMonthCardPrefab()
+		{
+			GameObject go = UI("WeekMonthCardUI");
+			go.SetActive(false);
+			WeekMonthCardActivityUI page = go.AddComponent<WeekMonthCardActivityUI>();
+			StoreRewardParts(page.m_RewardPopup);
+			StoreDetach(page.m_RewardPopup, page.m_AwardPage);
+			foreach (GameObject buy in new GameObject[] { page.m_BuyWeekCard, page.m_RenewWeekCard, page.m_BuyMonthCard, page.m_RenewMonthCard })
+			{
+				StoreAt<Text>(buy.transform, "Price");
+			}
+			StoreCardButtons(page.m_BuyWeekCard, page.m_RenewWeekCard, "OnBuyWeekCard");
+			StoreCardButtons(page.m_BuyMonthCard, page.m_RenewMonthCard, "OnBuyMonthCard");
+			StoreCardButtons(page.m_GetWeekCardAward, null, "OnGetWeekCard");
+			StoreCardButtons(page.m_GetMonthCardAward, null, "OnGetMonthCard");
+			return page;
+		}
+
+		static void StoreCardButtons(GameObject button, GameObject other, string method)
+		{
+			foreach (GameObject go in new GameObject[] { button, other })
+			{
+				if (go == null) continue;
+				go.AddComponent<Button>();
+				go.AddComponent<StorePrefabButton>().m_Method = method;
+			}
 		}
 
 		// The lobby's money counters.
@@ -93,6 +126,7 @@ namespace UnityPlayer
 			StoreDetach(store.m_RewardPopup, store.m_HangWidgetPopup, store.m_RandomGoodsRefreshUI, store.m_DiamondStoreUI, template.m_ConfirmRandomGoodsUI);
 			RandomGoodsConfirmUI confirm = template.m_ConfirmRandomGoodsUI.gameObject.AddComponent<RandomGoodsConfirmUI>();
 			StoreConfirmItemParts(confirm.m_Item, confirm.m_StateItem, confirm.m_BestHangWidget);
+			confirm.m_PreviewUI.m_SkinPreview.m_SlitherPreviewPrefab = SlitherPreviewPrefab();
 			StoreButton(confirm, "CloseButton", "GoBack");
 			StoreMoneyPanel(store, store.m_DiamondText);
 			StoreMoneyPanel(store, store.m_CoinText);
@@ -111,19 +145,33 @@ namespace UnityPlayer
 			StoreDetach(store.m_RewardPopup, store.m_HangWidgetPopup, store.m_addressUI, store.m_recordUI, template.m_ConfirmCommonGoodsUI);
 			CommonGoodsConfirmUI confirm = template.m_ConfirmCommonGoodsUI.gameObject.AddComponent<CommonGoodsConfirmUI>();
 			StoreConfirmItemParts(confirm.m_Item, confirm.m_StateItem, confirm.m_BestHangWidget);
+			confirm.m_PreviewUI.m_SkinPreview.m_SlitherPreviewPrefab = SlitherPreviewPrefab();
 			StoreButton(confirm, "CloseButton", "GoBack");
 			StoreButton(store.m_recordUI, "CloseButton", "GoBack");
 			store.m_recordUI.gameObject.AddComponent<CommonStoreRecord>();
 			RewardAddressParts(store.m_addressUI);
+			RewardAddressParts(confirm.m_addressUI);
+			// too few lucky coins: the popup that leads back to the turntable
+			StoreDetach(confirm.m_ConfirmLuckyCoinUI, confirm.m_GiftCoinNotEnoughtUI);
+			StoreButton(confirm.m_ConfirmLuckyCoinUI.gameObject.AddComponent<TurnTableConfirmLuckCoinUI>(), "ConfirmButton", "OnClickConfirm");
+			StoreButton(confirm.m_ConfirmLuckyCoinUI, "CloseButton", "GoBack");
 			StoreButton(store, "CloseButton", "GoBack");
 			store.m_address.gameObject.AddComponent<StorePrefabButton>().m_Method = "OnClickAddress";
 			store.m_record.gameObject.AddComponent<StorePrefabButton>().m_Method = "OnClickRecord";
 			return store;
 		}
 
-		// The reward-address popup (the common store's, the carnival's): its send and close buttons.
+		// The turntable's lucky-coin store (the common store) and the page's button to it.
+		public static UIPage TurnTableLuckyStore(TurnTableActivityUI page)
+		{
+			StoreButton(page, "LuckyStoreButton", "OnClickLuckyStore");
+			return CommonStorePrefab().GetComponent<UIPage>();
+		}
+
+		// The reward-address popup (the common store's, the carnival's), a prefab of its own: its send and close buttons.
 		public static RewardAddressUI RewardAddressParts(UIPopup popup)
 		{
+			StoreDetach(popup);
 			RewardAddressUI address = popup.gameObject.AddComponent<RewardAddressUI>();
 			StoreButton(address, "SendButton", "OnButtonClick");
 			StoreButton(address, "CloseButton", "GoBack");

@@ -46,6 +46,8 @@ namespace UnityPlayer
 			UIPopup goldShort = ConfirmCtrl.Inst != null ? ConfirmCtrl.Inst.m_GoldNotenoughConfirmUI : null;
 			if (goldShort != null && goldShort.transform.Find("Text") == null)
 				Child(goldShort.gameObject, "Text", typeof(Text)).GetComponent<Text>().text = "Not enough gold";
+			if (ConfirmCtrl.Inst != null) RenewPendantPopup(ConfirmCtrl.Inst.m_RenewPendantUI);
+			if (ConfirmCtrl.Inst != null) SellConfirmPopup(ConfirmCtrl.Inst.m_SellConfirmUI);
 			UIPage garderobe = GarderobePage();
 
 			// The lobby's snake panel: it shows the snake in use; pressing it opens the wardrobe.
@@ -61,6 +63,13 @@ namespace UnityPlayer
 			panelObject.SetActive(active);
 
 			EvolutionLobbyButton(lobby.m_EvolutionButton, garderobe);
+
+			// The skin tab's dress level badge opens the dress level awards (DressLevelItemUI.OnClicked, a module).
+			ActivityModule(GameMessages.OpenModuleType.DressLevelAwards, DressLevelAwardsPage().gameObject);
+
+			// The lobby's universal pieces counter: its add button opens the piece exchange page (MoneyItem.OnExchangePieceClick).
+			ModuleStatusTip status = lobby.GetComponentInChildren<ModuleStatusTip>(true);
+			if (status != null && status.m_MoneyItem != null) status.m_MoneyItem.m_ExchangePieceUI = ExchangePiecePage();
 
 			// The own space's head icon opens the head box page (the space is the social part's: joined once the lobby runs).
 			lobby.gameObject.AddComponent<HeadBoxJoin>().m_HeadBoxPage = HeadBoxPage();
@@ -101,6 +110,91 @@ namespace UnityPlayer
 			});
 			button.SetActive(active);
 			return evolution;
+		}
+
+		// The piece exchange page (ExchangePieceUI): a row (ExchangePieceSkinItem) a skin owned for ever whose pieces the
+		// player holds, the choose-all button's two states, the exchange button, its are-you-sure popup
+		// (ExChangedPieceTipsUI) and the reward popup showing the universal pieces got.
+		public static UIPage ExchangePiecePage()
+		{
+			ExchangePieceUI exchange = PrefabOf<ExchangePieceUI>();
+			GameObject go = exchange.gameObject;
+			go.AddComponent<UIPage>();
+			RewardPopup(exchange.m_RewardPopup);
+			ExchangePieceSkinItem row = exchange.m_ItemPrefab;
+			row.m_SkinNameColorList = new List<Color> { Color.white, Color.green, Color.blue, Color.magenta };
+			row.m_PieceLable.AddComponent<Text>();
+			row.m_ChoseToggle.gameObject.AddComponent<ExchangePieceToggle>();
+			StateItems(exchange.m_Tips, 2);
+			StateItems(exchange.m_AllChoseBtn, 2);
+			PressCalls(exchange.m_AllChoseBtn.m_Items[0], "OnClickAllChoseBtn");
+			PressCalls(exchange.m_AllChoseBtn.m_Items[1], "OnClickAllUnChoseBtn");
+			PressCalls(exchange.m_ExchangeBtn, "ExchangePieceBtnClick");
+			GameObject sure = exchange.m_ExChangedPieceTipsUI.gameObject;
+			sure.SetActive(false);
+			sure.AddComponent<ExChangedPieceTipsUI>();
+			PressCalls(Child(sure, "m_ExChangedButton"), "OnExChangedButtonClick");
+			return go.GetComponent<UIPage>();
+		}
+
+		// An exchange row's toggle as its prefab wires it: a change tells the row (OnToggleChanged).
+		public class ExchangePieceToggle : MonoBehaviour
+		{
+			void Awake()
+			{
+				GetComponent<Toggle>().onValueChanged.AddListener(delegate { SendMessageUpwards("OnToggleChanged"); });
+			}
+		}
+
+		// The dress level awards page (DressLevelAwardsUI): a row (DressLevelAwardItem, bound by
+		// DressLevelAwardsUI_ItemTemplate) a level with awards: its awards' drop items, its button's states (receive,
+		// received, not reached), the reward popup; the page's own level badge.
+		public static UIPage DressLevelAwardsPage()
+		{
+			DressLevelAwardsUI awards = PrefabOf<DressLevelAwardsUI>();
+			GameObject go = awards.gameObject;
+			go.AddComponent<UIPage>();
+			LightUI.UITemplateInitiator rows = awards.m_ScrollView.m_TemplateInitiator;
+			if (rows.m_Template != null) Object.DestroyImmediate(rows.m_Template.gameObject);
+			DressLevelAwardItem row = PrefabOf<DressLevelAwardItem>();
+			row.transform.SetParent(rows.transform, false);
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject award = Child(row.m_AwardsContainer.gameObject, "Award" + i, typeof(DropItemUI));
+				award.AddComponent<UITipsDialogController>();
+			}
+			row.m_PlusSigns = new[] { Child(row.gameObject, "Plus") };
+			StateItems(row.m_Button, 3);
+			PressCalls(row.m_Button.m_Items[0], "OnReceive");
+			RewardPopup(row.m_CommonRewardPopup);
+			row.gameObject.SetActive(true);
+			ScrollList(awards.m_ScrollView, RowBinding(row, "DressLevelAwardsUI_ItemTemplate"));
+			return go.GetComponent<UIPage>();
+		}
+
+		// The confirm popup selling a pendant got (ConfirmSell, ConfirmType.Sell): its price and its sell button.
+		public static void SellConfirmPopup(UIPopup popup)
+		{
+			if (popup == null || popup.GetComponent<ConfirmSell>() != null) return;
+			bool active = popup.gameObject.activeSelf;
+			popup.gameObject.SetActive(false);
+			popup.gameObject.AddComponent<ConfirmSell>();
+			PressCalls(Child(popup.gameObject, "m_SellButton"), "Sell");
+			popup.gameObject.SetActive(active);
+		}
+
+		// The confirm popup renewing a pendant (RenewPendantUI, ConfirmType.RenewPendant): its name colours by quality, its
+		// two renew buttons (the pendant's first and second renew rows of HangWidgetStoreTable).
+		public static void RenewPendantPopup(UIPopup popup)
+		{
+			if (popup == null || popup.GetComponent<RenewPendantUI>() != null) return;
+			bool active = popup.gameObject.activeSelf;
+			popup.gameObject.SetActive(false);
+			RenewPendantUI renew = popup.gameObject.AddComponent<RenewPendantUI>();
+			renew.m_NameColorList = new List<Color> { Color.white, Color.green, Color.blue, Color.magenta };
+			PressCalls(Child(popup.gameObject, "m_RenewOneButton"), "RenewOne");
+			PressCalls(Child(popup.gameObject, "m_RenewTwoButton"), "RenewTwo");
+			popup.gameObject.SetActive(active);
 		}
 
 		// The lobby's backdrop behind the wardrobe: the lobby's, one a residence's background, the clothes' (11).
@@ -226,13 +320,14 @@ namespace UnityPlayer
 			return part;
 		}
 
-		// The wardrobe page's reward popup: a popup whose item template carries its tween and drop item parts.
+		// The wardrobe page's reward popup: a popup whose item template carries its tween and drop item parts; its OK button.
 		public static void RewardPopup(CommonRewardPopupUI reward)
 		{
 			reward.gameObject.SetActive(false);
 			reward.gameObject.AddComponent<UIPopup>();
 			reward.m_ItemTemplate.gameObject.AddComponent<TweenScale>();
 			reward.m_ItemTemplate.gameObject.AddComponent<CommonRewardDropItem>();
+			PressCalls(reward.m_OK.gameObject, "OnOKClicked");
 		}
 
 		// The wardrobe page (GarderobeUI): its tab page with a tab button a tab (skins, pendants, ornaments, evolution,
@@ -278,6 +373,10 @@ namespace UnityPlayer
 			Object.DestroyImmediate(skins.m_WardrobeResidence.m_SlithersSlider.gameObject);
 			skins.m_WardrobeResidence.m_SlithersSlider = slider;
 			skins.m_LayoutBoxPrefab = new DynamicPrefab { m_Initial = PrefabOf<WardrobeLayoutBox>().gameObject };
+			// its dress level badge, pressed as its prefab wires it
+			GameObject badge = skins.m_DressLevelAndRankItemUI.gameObject;
+			if (badge.GetComponent<DressLevelItemUI>() == null) badge.AddComponent<DressLevelItemUI>();
+			PressCalls(badge, "OnClicked");
 			// a shadow for each residence background
 			List<Sprite> shadows = skins.m_WardrobeResidence.m_ResidenceRes.m_ShadowList;
 			for (int i = 0; i < 3; i++) shadows.Add(Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero));

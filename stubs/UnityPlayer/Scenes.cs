@@ -106,6 +106,10 @@ namespace UnityPlayer
 			new GameObject("HeadIcons").AddComponent<HeadIcons>().list.Add(new Texture2D(1, 1));
 			ConfirmCtrl confirm = new GameObject("ConfirmCtrl").AddComponent<ConfirmCtrl>();
 			Add(confirm.m_OffLineLogin_UI, typeof(OffLineLoginUI));
+			// The battle-buff offer before an infinite game: its ad, gold and cancel buttons.
+			Add(confirm.m_AdCompetitionStrengtheningUI, typeof(AdCompetitionStrengtheningUI));
+			foreach (string method in new string[] { "OnConfirmAD", "OnConfirm", "OnCancel" })
+				Child(confirm.m_AdCompetitionStrengtheningUI.gameObject, method + "Button", typeof(Button), typeof(ClickSendsUp)).GetComponent<ClickSendsUp>().m_Method = method;
 			// Its popups are prefabs: hidden until UILobby pops up a copy.
 			foreach (FieldInfo f in typeof(ConfirmCtrl).GetFields())
 			{

@@ -240,6 +240,29 @@ public class ActivityTests : IDisposable
 	}
 
 	[Fact]
+	public void AdBottleStaysHiddenAndUnopenedOnTheNoAdAnswer()
+	{
+		StartGame("HttpRequestBoxList", "{\"errorCode\":0,\"boxList\":[],\"adDataInfos\":[{\"type\":" + (int)ADawardType.AD_BOTTLE + ",\"adCntTdy\":2}]}");
+		PlayerPrefs.SetInt("AdBottleAnimationShowed", 1);
+		LocalPlayerDatabase.PlayerInfo.publicInfo.grade = LocalPlayerDatabase.Settings.adBottleUnlockGrade + 1;
+		LocalPlayerDatabase.RefreshBoxList();
+		Run(() => LocalPlayerDatabase.BoxListInfo != null);
+
+		// the lobby's bottle asks whether an ad is to be had: no ad, it stays hidden
+		BottleAdButton bottle = UnityPlayer.Scenes.ActivityBottle(UILobby.Current.gameObject);
+		PlayerLoopHost.Advance(AndroidSDKAdapter.Instance.m_QueryTimeout + 1f);
+		Assert.False(bottle.gameObject.activeSelf);
+
+		// its popup (as the button opens it when shown): the open button's ad is not shown, no bottle opened or counted
+		bottle.OnBottleClicked();
+		BottleAdUI popup = UILobby.Current.CurrentPopup().GetComponent<BottleAdUI>();
+		UIInput.Click(popup.transform.Find("Open").gameObject);
+		PlayerLoopHost.Advance(AndroidSDKAdapter.Instance.m_AnswerTimeout + 1f);
+		Assert.Equal(popup, UILobby.Current.CurrentPopup().GetComponent<BottleAdUI>());
+		Assert.Equal(2, LocalPlayerDatabase.GetADdataInfo(ADawardType.AD_BOTTLE).adCntTdy);
+	}
+
+	[Fact]
 	public void LoginAwardShowsTheDayAndClaimsItsReward()
 	{
 		StartGame("HttpRequestGetLoginAward", "{\"errorCode\":0,\"loginCount\":2,\"isReceive\":false}");
@@ -322,6 +345,98 @@ public class ActivityTests : IDisposable
 		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
 	}
 
+	// The activity lobby as its button opens it, with the one tab page given (shown first); that tab's page.
+	static GameObject OpenActivityTab(OpenModuleType module, GameObject page)
+	{
+		UnityPlayer.Scenes.ActivityModule(module, page);
+		UnityPlayer.Scenes.ActivityModule(OpenModuleType.ActivityLobby, UnityPlayer.Scenes.ActivityLobbyPrefab(module).gameObject);
+		new GameObject("JumpModuleManager").AddComponent<JumpModuleManager>();
+		JumpModuleManager.Inst.JumpModule(OpenModuleType.ActivityLobby);
+		GameObject tab = UILobby.Current.CurrentPopup().GetComponent<ActivityLobby>().m_BlockBatching.m_ActiveObjects[0];
+		return tab.GetComponent<UITabButton>().m_TabContent;
+	}
+
+	[Fact]
+	public void CollectWordTabCountsTheWordsAndExchangesACompleteSet()
+	{
+		StartGame("HttpRequestSettings", "{\"errorCode\":0,\"collectActivityTime\":" + Forever + "}",
+			"HttpRequestSpringActivity", "{\"errorCode\":0,\"collectdWords\":[{\"itemID\":1001,\"itemCount\":1},{\"itemID\":4,\"itemCount\":3}]," +
+				"\"wordsRewards\":[{\"itemID\":" + Gems + ",\"itemCount\":88}],\"dailyRewards\":[{\"itemID\":" + Gems + ",\"itemCount\":5}],\"isReceive\":true}");
+		SpringActivityUI page = OpenActivityTab(OpenModuleType.SpringActivity, UnityPlayer.Scenes.SpringActivityPrefab().gameObject).GetComponent<SpringActivityUI>();
+		Run(() => LocalPlayerDatabase.SpringActivityInfo != null && page.m_WordRewards[0].m_ItemName.text.Length > 0);
+		Assert.Equal("3/2", page.m_WordRows[0].items[1].GetComponentInChildren<Text>().text);
+		Assert.Equal(0, page.m_ExchangeWordButtons[0].State);
+		Assert.Equal(1, page.m_DailyButton.State);
+
+		UIInput.Click(page.m_ExchangeWordButtons[0].transform.Find("ExchangeButton").gameObject);
+		Run(() => UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null);
+		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+	}
+
+	[Fact]
+	public void MicroPaymentTabListsTheOffersAndItsPurchaseEndsUnpaid()
+	{
+		string offer = "{\"goodsId\":1,\"mainName\":\"Crown pack\",\"mainItemId\":" + (Gems + 1) + ",\"items\":" + Items(2, Gems) + ",\"isPay\":false}";
+		StartGame("HttpRequestSettings", "{\"errorCode\":0,\"microPaymentTime\":" + Forever + "}",
+			"HttpRequestMicroPaymentActivityInfos", "{\"errorCode\":0,\"expiredTimeStamp\":2000000000,\"infos\":[" + offer + "," + offer + "," + offer + "]}");
+		LocalResources.DropItemTable.Add(new DropItem { Id = Gems + 1, Type = DropItemType.Decoration, Name = "Crown", Icon = "Icon_Crown", Frame = "GreenFrame" });
+		LocalPlayerDatabase.InitSkuDetails();
+		MicroPaymentActivityUI page = OpenActivityTab(OpenModuleType.MicroPayment, UnityPlayer.Scenes.MicroPaymentPrefab().gameObject).GetComponent<MicroPaymentActivityUI>();
+		Run(() => page.m_Container.activeSelf);
+		Assert.Equal("Crown pack", page.m_Item1.m_NameTxt.text);
+		Assert.Equal(0, page.m_Item1.m_Btns.State);
+		Assert.Equal(2, page.m_Item1.m_ItemContent.GetComponentsInChildren<DropItemUI>().Length);
+
+		// the buy button asks the server for an order and the billing stand-in: unpaid, the offer stays unbought
+		UIInput.Click(page.m_Item1.m_Btns.transform.Find("Buy").gameObject);
+		PlayerLoopHost.Advance(AndroidSDKAdapter.Instance.m_AnswerTimeout + 1f);
+		Assert.Equal(0, page.m_Item1.m_Btns.State);
+		Assert.Null(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>());
+	}
+
+	[Fact]
+	public void ExchangeTaskTabListsTheTaskAndExchangesForItsAward()
+	{
+		StartGame("HttpRequestSettings", "{\"errorCode\":0,\"timeLimitedTaskTime\":[],\"exchangeTaskTime\":[{\"beginDate\":0,\"endDate\":2000000000,\"moduleID\":4}]}",
+			"HttpRequestExchangeTaskActivityInfos", "{\"errorCode\":0,\"infoList\":[{\"taskID\":9,\"questItems\":" + Items(1, Gems) +
+				",\"itemRequestCount\":[5],\"awardItem\":{\"itemID\":" + Gems + ",\"itemCount\":20},\"receivedTimes\":1,\"totalTimes\":3,\"receiveStatus\":1}]}",
+			"HttpRequestExchangeTaskActivityTextMessage", "{\"errorCode\":0,\"moduleID\":[4],\"descriptionText\":[\"Trade gems\"],\"helpTitleText\":[\"\"],\"helpText\":[\"\"]}",
+			"HttpRequestExchangeTaskActivityReceive", "{\"errorCode\":0,\"success\":0,\"items\":[{\"itemID\":" + Gems + ",\"itemCount\":20}]}");
+		GameObject page = OpenActivityTab(OpenModuleType.ExchangeTask, UnityPlayer.Scenes.ExchangeTaskPrefab().gameObject);
+		Transform row = null;
+		Run(() => (row = page.transform.Find("m_RewardItem(Clone)")) != null && row.gameObject.activeSelf);
+		Assert.Equal("Trade gems", page.GetComponent<ExchangeTaskActivityUI>().m_DescriptionText.text);
+		Assert.Equal("1/5", row.Find("Target").GetComponent<ExchangeTaskTargetItem>().count.text);
+		Assert.Equal(1, row.GetComponent<ExchangeTaskItem>().m_Buttons.State);
+
+		UIInput.Click(row.GetComponent<ExchangeTaskItem>().m_Buttons.transform.Find("Get").gameObject);
+		Run(() => UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null);
+		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+	}
+
+	[Fact]
+	public void DiamondShootTabShowsTheAwardsAndAShotPaysTheAnsweredLevel()
+	{
+		StartGame("HttpRequestSettings", "{\"errorCode\":0,\"diamondShootTime\":" + Forever + "}",
+			"HttpRequestDiamondShootInfo", "{\"errorCode\":0,\"totalAward\":900,\"oncePrice\":10,\"residueTimes\":2,\"awardArray\":[5,20,50,100,200,1200]}",
+			"HttpRequestDiamondShootAward", "{\"errorCode\":0,\"awardLevel\":3}");
+		LocalPlayerDatabase.PlayerInfo.diamonds = 100;
+		LocalResources.DropItemTable.Get(2).Type = DropItemType.Diamond;
+		DiamondShootActivityUI page = OpenActivityTab(OpenModuleType.DiamondShoot, UnityPlayer.Scenes.DiamondShootPrefab().gameObject).GetComponent<DiamondShootActivityUI>();
+		Run(() => page.m_Text_Cost.text == "10");
+		Assert.Equal("1200", page.m_Text_Max_Award.text);
+		Assert.True(page.m_btn_shoot.activeSelf);
+		Assert.True(page.m_Award_Nums[5].transform.Find("1000").gameObject.activeSelf);
+		Assert.False(page.m_Award_Nums[2].transform.Find("100").gameObject.activeSelf);
+
+		// the shot flies to the answered target, then the reward shows that target's diamonds (item 2)
+		UIInput.Click(page.m_btn_shoot);
+		Run(() => UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null, 0.1f);
+		CommonRewardItem prize = Assert.Single(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>().AllItems);
+		Assert.Equal("DropItem 2", prize.GetComponent<DropItemUI>().m_ItemName.text);
+		Assert.Contains("50", prize.GetComponent<DropItemUI>().m_Amount.text);
+	}
+
 	[Fact]
 	public void GradeActivityOpensTheDailyBoxAndAnAccumulatedStarBox()
 	{
@@ -336,6 +451,9 @@ public class ActivityTests : IDisposable
 		PlayerLoopHost.Step(1f / 30f);
 		Assert.Equal("1", ui.m_StarCount.text);
 		Assert.True(ui.m_OpenBoxBtn.activeSelf);
+		// the progress marks show the stars each box needs
+		Assert.True(ui.m_ProgressIconList[0].activeSelf);
+		Assert.Equal(LocalResources.m_GradeActivityTable.Find(1).Progress.ToString(), ui.m_ProgressIconList[0].GetComponentInChildren<Text>().text);
 
 		// the day's box (the table's row 0), then the first accumulated-star box the answer lets open
 		UIInput.Click(ui.m_OpenBoxBtn);
@@ -346,6 +464,31 @@ public class ActivityTests : IDisposable
 		UIInput.Click(ui.m_List[0].m_Box.gameObject);
 		Run(() => UILobby.Current.CurrentPopup() != null);
 		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+	}
+
+	[Fact]
+	public void GloryRoadShowsTheReachedGradesAndReceivesAGradesReward()
+	{
+		StartGame("HttpRequestSettings", "{\"errorCode\":0,\"isOpenGloryRoad\":true}",
+			"HttpRequestGloryRoadInfo", "{\"errorCode\":0,\"receivedGrades\":[],\"bestGrade\":2,\"currentGrade\":2,\"notYetReceiveGrades\":[2]}",
+			"HttpRequestGradeReward", "{\"errorCode\":0,\"receiveGrade\":2,\"itemID\":" + Gems + ",\"itemCount\":200}");
+		LocalPlayerDatabase.PlayerInfo.publicInfo.grade = 2;
+		HeadIcons.Inst = null;
+		new GameObject("HeadIcons").AddComponent<HeadIcons>();
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.GradeRewardPrefab().GetComponent<UIPage>());
+		GradeRewardUI page = UILobby.Current.CurrentPage().GetComponent<GradeRewardUI>();
+		GloryRoadUI road = page.GetComponentInChildren<GloryRoadUI>();
+		Run(() => road != null && road.m_ScrollView.content.GetComponentsInChildren<GloryRoadReward>().Length == 2);
+		Assert.Equal("Glory road", page.m_Title.text);
+
+		// the rewards of grades 2 and 3 (the first grade has none): 2 (Silver) reached and not yet received, 3 not reached
+		GloryRoadReward[] rewards = road.m_ScrollView.content.GetComponentsInChildren<GloryRoadReward>();
+		Assert.True(rewards[0].transform.Find("Bg").gameObject.activeSelf);
+		Assert.False(rewards[1].transform.Find("Bg").gameObject.activeSelf);
+		UIInput.Click(rewards[0].m_ItemButton.gameObject);
+		Run(() => UILobby.Current.CurrentPopup() != null);
+		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+		Assert.False(rewards[0].gameObject.activeSelf);
 	}
 
 	[Fact]

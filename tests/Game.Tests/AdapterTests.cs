@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using GameMessages;
 using PlatformID = GameMessages.PlatformID;
@@ -58,10 +57,7 @@ public class AdapterTests : IDisposable
 	AndroidSDKAdapter StartBuild(string channel, out string output)
 	{
 		PlayerLoopHost.Reset();
-		typeof(OfflineManager).GetField("m_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		GameHttpManager.Inst = null;
-		GameMessageRoute.Inst = null;
-		LocalPlayerDatabase.LoginInfo = null;
+		AccountTests.NewStart();
 		var ui = new GameObject("UILobby");
 		ui.AddComponent<UITweenManager>();
 		ui.AddComponent<UILobby>();
@@ -181,6 +177,31 @@ public class AdapterTests : IDisposable
 		{
 			Assert.Contains(Activity + expected + Environment.NewLine, output);
 		}
+	}
+
+	// The device's paid answer still ends unpaid: the receipt goes to the server (Google Play's purchase data for
+	// OFFICIAL, the order for the other channels), which never validates one here; the player sees its refusal.
+	[Theory]
+	[InlineData("OFFICIAL", "0&200001&purchase-data&signature")]
+	[InlineData("MI", "0&mi-order")]
+	public void PaidAnswerIsCheckedByTheServerAndEndsUnpaid(string channel, string answer)
+	{
+		string output;
+		AndroidSDKAdapter adapter = StartBuild(channel, out output);
+		OfflinePlayTests.LoadTables(); // the server's refusal is looked up in the error table
+		LoggedIn();
+
+		int paid = 0;
+		Output(delegate
+		{
+			PaymentUtility.DoPay(200001, "month card", null, delegate(int goodsID) { paid = goodsID; });
+			RunUntil(() => Seen(Activity + "Payment("));
+			adapter.OnPaymentResult(answer);
+			RunUntil(() => UILobby.Current.CurrentPopup() != null);
+		});
+
+		Assert.Contains("Unknown error", UILobby.Current.CurrentPopup().GetComponent<UIMessageBox>().m_Message.text);
+		Assert.Equal(0, paid);
 	}
 
 	// The game's other calls to the device, where a channel has them. MI's SwitchPayType is OFFICIAL's; GIONEE's

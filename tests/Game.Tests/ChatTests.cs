@@ -43,7 +43,9 @@ public class ChatTests : IDisposable
 		typeof(GameIRCChannelManager).GetField("m_MaxChannelMessagesCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(other, 50);
 		GameRelayChatChannelNetManager net = otherNet;
 		Run(() => net.IsConnected);
-		PlayerLoopHost.Advance(0.2f);
+		// its registration reaches the stand-in before anything is sent
+		Stopwatch registering = Stopwatch.StartNew();
+		Run(() => registering.ElapsedMilliseconds > 300);
 		LocalPlayerDatabase.LoginInfo.roleID = roleID;
 		GameRelayChatChannelNetManager.Inst = playerNet;
 		return other;

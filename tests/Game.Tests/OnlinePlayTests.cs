@@ -56,18 +56,54 @@ public class OnlinePlayTests : IDisposable
 	}
 
 	[Fact]
-	public void GameEndShowsTheResultPageWithRewardsThenBackToLobby()
+	public void GameEndShowsTheResultPageWithTheRewardBoxToUnlockAndOpenThenBackToLobby()
 	{
-		StartOnlineGame(3);
+		// The game's rewards: a box, locked; unlocking it starts its time (here over at once); opened, one item.
+		StartOnlineGame(3, "HttpResponseGameRewards", "{\"errorCode\":0,\"box\":{\"boxID\":2,\"boxPosition\":0,\"cdEndTimestamp\":0}}",
+			"HttpResponseBoxUnlock", "{\"errorCode\":0,\"cdEndTimestamp\":1}",
+			"HttpResponseBoxOpenByPosition", "{\"errorCode\":0,\"itemList\":[{\"itemID\":1,\"itemCount\":3}]}");
 
 		Run(delegate { return Show().Contains("m_GoBackLobbyButton [button]"); });
 		string screen = Show();
-		Assert.NotNull(GameRuntimeMP.GameRewards);                           // HttpRequestGameRewards answered first
 		Assert.Contains("InGameOverSingle(Clone)/LengthRank/m_SelfRank/m_ItemName \"Tourist\"", screen);
 		Assert.Contains("m_ResultItemTemplate(Clone)/m_ItemName \"Tourist\"", screen);
+		Assert.Contains("InGameOverSingle(Clone)/BoxItem/m_BoxName \"Box 2\"", screen);   // HttpRequestGameRewards' box
 
+		UnityPlayer.Commands.Run("click BoxItem");
+		Run(delegate { return Show().Contains("m_BoxUnLockInfoUI(Clone)/m_UnlockButton [button]"); });
+		UnityPlayer.Commands.Run("click m_UnlockButton");
+		Run(delegate { return !Show().Contains("m_BoxUnLockInfoUI"); });
+		UnityPlayer.Commands.Run("click BoxItem");
+		Run(delegate { return Show().Contains("m_BoxUnLockInfoUI(Clone)/m_OpenButton [button]"); });
+		UnityPlayer.Commands.Run("click m_OpenButton");
+		Run(delegate { return Show().Contains("m_BoxOpenUI(Clone)/m_ItemBatching/m_ItemTemplate(Clone)/m_ItemName \"DropItem 1\""); });
+		Assert.Contains("m_ItemTemplate(Clone)/m_Amount \"x3\"", Show());
+
+		UnityPlayer.Commands.Run("click CloseButton");
 		UnityPlayer.Commands.Run("click m_GoBackLobbyButton");
 		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_FreeModeButton [button]"); });
+	}
+
+	[Fact]
+	public void APlayerMetInTheGameGetsAFlowerFromTheResultsAndIsProposedAsAFriendInTheLobby()
+	{
+		// One of the other snakes (the SnakeCore stand-in's first, 0xF0000000) is a player, not an NPC; the lobby's proposed
+		// friends page asks for the player's info.
+		StartOnlineGame(3, "RpcNameSync", "{\"names\":[{\"name\":\"Viper\",\"npc\":false}]}",
+			"HttpResponseBatchPlayerInfo", "{\"errorCode\":0,\"requestedRoleID\":[4026531840],\"info\":[{\"name\":\"Viper\",\"icon\":\"\",\"levelInfo\":{\"level\":5}}]}");
+		PotentialFriends friends = UnityEngine.Object.FindObjectOfType<PotentialFriends>();
+		Assert.NotNull(friends);
+		Run(delegate { return Show().Contains("m_GoBackLobbyButton [button]"); });
+		Assert.Equal(1, friends.count);
+
+		// The player's result row has a flower button (an NPC's has none): confirmed, the flower goes (HttpRequestSendFlower).
+		UnityPlayer.Commands.Run("click m_FlowerButton/Button");
+		Run(delegate { return Show().Contains("FlowerConfirmUI(Clone)/ConfirmButton [button]"); });
+		UnityPlayer.Commands.Run("click FlowerConfirmUI(Clone)/ConfirmButton");
+		Run(delegate { return Show().Contains("\"" + string.Format(Localization.TipsFlowerSent, "Viper") + "\""); });
+
+		UnityPlayer.Commands.Run("click m_GoBackLobbyButton");
+		Run(delegate { return Show().Contains("ProposedFriendsUI(Clone)/Friend0/") && Show().Contains("\"Viper\""); });
 	}
 
 	[Fact]
@@ -84,9 +120,76 @@ public class OnlinePlayTests : IDisposable
 		Assert.Equal(gold, LocalPlayerDatabase.PlayerInfo.gold);          // nothing paid for words never sent
 	}
 
+	[Fact]
+	public void BattleRoyaleSkillGoesOffAndItsResultPageShowsTheRankAndAwardBox()
+	{
+		// The battle royale open all day (server time, UTC-5); the award box one game of three on.
+		Boot(8, "HttpResponseSettings", "{\"errorCode\":0,\"messTime\":{\"beginDate\":18000,\"endDate\":104399}}",
+			"HttpResponseMessInfo", "{\"errorCode\":0,\"awards\":[{\"boxID\":1,\"currentRound\":1,\"totalRound\":3,\"awardType\":0}]}");
+		UnityPlayer.Commands.Run("click m_MessStartButton");
+		Run(delegate { return Show().Contains("MessRoomsUI(Clone)/JoinButton"); });
+		UnityPlayer.Commands.Run("click JoinButton");
+		WaitForPlayerSnake();
+		Assert.True(GameRuntimeMP.BattleRoyaleMode);
+
+		// RpcActiveSkillsSync gave the snake its skill; pressed, CmdSendSkill goes and its answer starts the cool-down.
+		InGameActiveSkillItem skill = UnityEngine.Object.FindObjectOfType<InGameActiveSkillItem>();
+		Run(delegate { return skill.m_Icon.gameObject.activeSelf && PlayerController.Inst != null && PlayerController.Inst.SlitherBody != null; });
+		UnityPlayer.Commands.Run("click SkillItem");
+		Run(delegate { return Show().Contains("InGameActiveSkillSlots/m_CdButton/m_CdText \"10\""); });
+
+		Run(delegate { return Show().Contains("InGameBattleRoyaleOver(Clone)/BackButton [button]"); });
+		string screen = Show();
+		Assert.Contains("InGameBattleRoyaleOver(Clone)/m_ResultItem/m_ItemName \"Tourist\"", screen);
+		Assert.Contains("m_Title \"" + (GameRuntimeMP.BattleRoyaleOver.rank == 1 ? Localization.BattleRoyaleWin : Localization.BattleRoyaleLose) + "\"", screen);
+		Assert.Contains("InGameBattleRoyaleOver(Clone)/m_BoxAwardItem/m_ProgressValue \"1 / 3\"", screen);
+		UnityPlayer.Commands.Run("click BackButton");
+		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_FreeModeButton [button]"); });
+	}
+
+	[Fact]
+	public void TeamGameEndShowsTheTeamsRankThenBackToLobby()
+	{
+		// Team games matched on the match server; the team intro seen before.
+		Boot(3, "HttpResponseSettings", "{\"errorCode\":0,\"isTeamplayMatch\":true}");
+		LocalPlayerDatabase.SetPrefValue("TeamplayIntro", true);
+		UnityPlayer.Commands.Run("click m_TeamPlayStartButton");
+		Run(delegate { return Show().Contains("m_JoinTeamplayButton"); });
+		UnityPlayer.Commands.Run("click m_JoinTeamplayButton");
+		WaitForPlayerSnake();
+		Assert.True(GameRuntimeMP.TeamMode);
+
+		Run(delegate { return Show().Contains("InGameTeamOver(Clone)/ContinueButton [button]"); });
+		int rank = GameRuntimeMP.TeamRank;                                    // RpcTeamGameOverSummary's
+		Assert.InRange(rank, 1, 9);
+		Assert.Contains("InGameTeamOver(Clone)/m_SelfRank/m_CupImage/Rank" + rank + " \"" + rank + "\"", Show());
+		UnityPlayer.Commands.Run("click ContinueButton");
+		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_FreeModeButton [button]"); });
+	}
+
 	// The player booted against a fresh stand-in (a device that has logged in before logs in at boot), then the
 	// lobby's free-mode button clicked; returns once the player's snake is in the online game.
-	static void StartOnlineGame(int gameSeconds)
+	static void StartOnlineGame(int gameSeconds, params string[] answers)
+	{
+		Boot(gameSeconds, answers);
+		// No game area answers a ping here: the game asks whether to play anyway.
+		UnityPlayer.Commands.Run("click m_FreeModeButton");
+		Run(delegate { return Show().Contains("m_FreeModeNetPromptUI(Clone)/ConfirmButton [button]"); });
+		UnityPlayer.Commands.Run("click ConfirmButton");
+		WaitForPlayerSnake();
+	}
+
+	static void WaitForPlayerSnake()
+	{
+		Run(delegate
+		{
+			return InGameSceneMP.Inst != null && InGameSceneMP.Inst.PlayerID != 0 && InGameSceneMP.Inst.FindSlither(InGameSceneMP.Inst.PlayerID) != null;
+		});
+	}
+
+	// The player booted to the lobby against a fresh stand-in whose data folder has the player's files, the game's length
+	// and the given answers (name, JSON pairs).
+	static void Boot(int gameSeconds, params string[] answers)
 	{
 		PlayerLoopHost.Reset();
 		AccountTests.NewStart();
@@ -99,21 +202,16 @@ public class OnlinePlayTests : IDisposable
 			File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
 		}
 		File.WriteAllText(Path.Combine(data, "RpcSceneInitialize.json"), "{\"timeTotal\":" + gameSeconds + "}");
+		for (int i = 0; i + 1 < answers.Length; i += 2)
+		{
+			File.WriteAllText(Path.Combine(data, answers[i] + ".json"), answers[i + 1]);
+		}
 		string server = GameServer.Server.Start(0, data);
 		OfflineManager.Inst.IsHistoryLogined = true;
 		OfflineManager.Inst.LastLoginIsFB = false;
 		UnityPlayer.Scenes.Register(server);
 		PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
 		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_AccountName \"Tourist\""); });
-
-		// No game area answers a ping here: the game asks whether to play anyway.
-		UnityPlayer.Commands.Run("click m_FreeModeButton");
-		Run(delegate { return Show().Contains("m_FreeModeNetPromptUI(Clone)/ConfirmButton [button]"); });
-		UnityPlayer.Commands.Run("click ConfirmButton");
-		Run(delegate
-		{
-			return InGameSceneMP.Inst != null && InGameSceneMP.Inst.PlayerID != 0 && InGameSceneMP.Inst.FindSlither(InGameSceneMP.Inst.PlayerID) != null;
-		});
 	}
 
 	static string Show()
@@ -126,7 +224,7 @@ public class OnlinePlayTests : IDisposable
 		Stopwatch clock = Stopwatch.StartNew();
 		while (!done())
 		{
-			Assert.True(clock.ElapsedMilliseconds < 30000, "timed out");
+			Assert.True(clock.ElapsedMilliseconds < 30000, "timed out:\n" + Show());
 			PlayerLoopHost.Step(1f / 30f);
 			Thread.Sleep(5);
 		}

@@ -20,6 +20,7 @@ public class RankTests : IDisposable
 	{
 		GameServer.Server.Stop();
 		PlayerLoopHost.Reset();
+		PlayerPrefs.DeleteAll();   // the guide keys and unlock effects seen here
 		AccountTests.NewStart();
 		Directory.Delete(m_Data, true);
 	}
@@ -272,6 +273,86 @@ public class RankTests : IDisposable
 		Assert.Contains("m_TdyDataNumText \"40" + Localization.Second + "\"", Screen());
 
 		Click("WatchButton");
+		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
+		Assert.True(GameRuntimeMP.WitnessMode);
+		Assert.Equal((int)JoinType.JOIN_WITNESS, GameRuntimeMP.GameLogin.join);
+	}
+	// The jackpot open from an hour ago for a day (server time), its intro seen before.
+	void BootJackpot()
+	{
+		int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		Boot("HttpRequestJackpotInfo", "{\"errorCode\":0,\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + "}");
+		LocalPlayerDatabase.SetPrefValue("JackpotIntro", true);
+		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+		Click("JackpotStartButton");
+		RunUntil(() => Screen().Contains("JackpotRoomsUI(Clone)/m_Container/Room1/EnterButton") && LocalPlayerDatabase.JackpotInfo != null);
+		Click("Room1/EnterButton");
+		RunUntil(() => Screen().Contains("JackpotMatchUI(Clone)/m_CostTipsTxt"));   // entered: the skills drawn, the ticket shown
+	}
+
+	[Fact]
+	public void JackpotRoomEntersTheMatchServerAndIsMatchedIntoTheJackpotGame()
+	{
+		BootJackpot();
+		// The client beats at once and every 10 s; the stand-in matches the waiting players on the third beat,
+		// shows the partners, then starts the game.
+		PlayerLoopHost.Advance(20.5f, 0.1f);
+		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
+		Assert.Equal((int)GamePlayMode.JACKPOT, GameRuntimeMP.GameLogin.playMode);
+	}
+
+	[Fact]
+	public void JackpotCancelLeavesTheMatchAndGoesBackToTheRooms()
+	{
+		BootJackpot();
+		UtcTimeStamp.Now += 12;   // the skills' draw over: the match may be cancelled
+		try
+		{
+			RunUntil(() => Screen().Contains("JackpotMatchUI(Clone)/m_CancelBtn [button]"));
+			Click("m_CancelBtn");
+			RunUntil(() => Screen().Contains("JackpotRoomsUI(Clone)/m_Container/Room1/EnterButton"));
+			Assert.Contains(Localization.MatchCancelledTips, Screen());
+			PlayerLoopHost.Advance(21f, 0.1f);   // past the beat that would have matched
+			Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
+		}
+		finally
+		{
+			UtcTimeStamp.Now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();   // the server's clock again
+		}
+	}
+
+	// A fan in a free game, from the own space's fans count: the fan's row and the fan's detail popup each have
+	// a watch button that joins the fan's game as a witness.
+	void BootFanInAFreeGame()
+	{
+		string me = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "HttpResponsePlayerInfo.json")).Replace("\"fansNum\": 0", "\"fansNum\": 1");
+		Boot("HttpResponsePlayerInfo", me, "HttpResponseRelationCount", "{\"errorCode\":0,\"followNum\":0,\"fansNum\":1,\"friendNum\":0}",
+			"HttpResponseFansDetails", "{\"errorCode\":0,\"roleID\":[1000501],\"publicInfos\":[{\"name\":\"Krait\",\"icon\":\"\"}],\"flowers\":[3],\"gameMode\":[0],\"status\":[\"playing\"]}",
+			"HttpRequestPlayerDetaiInfo", "{\"errorCode\":0,\"gamePlayMode\":0,\"iconURL\":[]}");
+		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+		Click("m_AccountIcon");
+		RunUntil(() => Screen().Contains("MySpaceHome(Clone)/m_Fans"));
+		Click("MySpaceHome(Clone)/m_Fans");
+		RunUntil(() => Screen().Contains("m_AccountName \"Krait\""));
+	}
+
+	[Fact]
+	public void FansRowWatchButtonJoinsTheFansGameAsWitness()
+	{
+		BootFanInAFreeGame();
+		Click("m_ButtonStatus/WatchButton");
+		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
+		Assert.True(GameRuntimeMP.WitnessMode);
+		Assert.Equal((int)JoinType.JOIN_WITNESS, GameRuntimeMP.GameLogin.join);
+	}
+
+	[Fact]
+	public void PlayerDetailWatchButtonJoinsTheFansGameAsWitness()
+	{
+		BootFanInAFreeGame();
+		Click("m_PlayerSpaceButton");
+		RunUntil(() => Screen().Contains("PlayerDetailUI(Clone)/m_WatchStates/WatchButton"));
+		Click("m_WatchStates/WatchButton");
 		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
 		Assert.True(GameRuntimeMP.WitnessMode);
 		Assert.Equal((int)JoinType.JOIN_WITNESS, GameRuntimeMP.GameLogin.join);

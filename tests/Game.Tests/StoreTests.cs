@@ -221,16 +221,17 @@ public class StoreTests : IDisposable
 		Assert.Equal(1, RewardsShown());
 	}
 
+	// The common store as the turntable's lucky-coin store button opens it.
 	[Fact]
 	public void CommonStoreBuysAfterConfirmAndRefusesTooFewCoins()
 	{
 		StartGame("HttpRequestCommonStore", "{\"errorCode\":0,\"items\":[" +
 			"{\"id\":5,\"tableID\":1,\"price\":300,\"priceType\":1,\"count\":1,\"stock\":-1,\"canBuy\":true}]}",
-			"HttpRequestBuyCommonGoods", "{\"errorCode\":0,\"info\":{\"itemID\":1,\"itemCount\":1}}");
-		CommonStoreUI store = UnityPlayer.Scenes.CommonStorePrefab();
-		UILobby.Current.GoToPage(store.GetComponent<UIPage>());
-		store = UILobby.Current.CurrentPage().GetComponent<CommonStoreUI>();
-		store.Init(CommonStoreType.Lottory, 0);
+			"HttpRequestBuyCommonGoods", "{\"errorCode\":0,\"info\":{\"itemID\":1,\"itemCount\":1}}",
+			"HttpRequestSettings", "{\"errorCode\":0,\"turnTableTime\":{\"beginDate\":0,\"endDate\":2000000000}}");
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.TurnTablePrefab().GetComponent<UIPage>());
+		UIInput.Click(UILobby.Current.CurrentPage().transform.Find("LuckyStoreButton").gameObject);
+		CommonStoreUI store = UILobby.Current.CurrentPage().GetComponent<CommonStoreUI>();
 		Run(() => store.m_BlockBatching.m_ActiveObjects.Count == 1);
 		GameObject goods = store.m_BlockBatching.m_ActiveObjects[0];
 		Assert.Equal("300", goods.GetComponent<CommonGoodsItem>().m_PriceText.text);
@@ -254,14 +255,22 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void RewardAddressRefusesAnEmptyFieldAndRecordsListThePurchases()
 	{
-		StartGame("HttpRequestCommonStoreRecords", "{\"errorCode\":0,\"records\":[{\"time\":1700000000,\"id\":1,\"count\":1},{\"time\":1700000100,\"id\":2,\"count\":1}]}");
+		StartGame("HttpRequestCommonStoreRecords", "{\"errorCode\":0,\"records\":[{\"time\":1700000000,\"id\":1,\"count\":1},{\"time\":1700000100,\"id\":2,\"count\":1}]}",
+			"HttpRequestWheelInfo", "{\"errorCode\":0,\"luckyCoin\":0,\"type\":1,\"remainTimes\":1,\"startTime\":0,\"endTime\":2000000000}",
+			"HttpRequestWheelClick", "{\"errorCode\":0,\"gridID\":3,\"itemID\":3,\"itemCount\":1,\"remainTimes\":0}");
 		CommonStoreUI store = UnityPlayer.Scenes.CommonStorePrefab();
 		UILobby.Current.Popup(store.m_recordUI);
 		CommonStoreRecord records = UILobby.Current.CurrentPopup().GetComponent<CommonStoreRecord>();
 		Run(() => records.m_BlockBatching.m_ActiveObjects.Count == 2);
 		UILobby.Current.GoBack();
 
-		UILobby.Current.Popup(store.m_addressUI);
+		// the carnival's prize is a thing to send (its lottery row's Entity) and no address is known: the address popup
+		LocalPlayerDatabase.RefreshCarnivalInfo();
+		Run(() => LocalPlayerDatabase.CarnivalInfo != null);
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.CarnivalPrefab().GetComponent<UIPage>());
+		UIInput.Click(UILobby.Current.CurrentPage().transform.Find("Lottery").gameObject);
+		Run(() => RewardsShown() == 1);
+		UIInput.Click(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>().m_OK.gameObject);
 		RewardAddressUI address = UILobby.Current.CurrentPopup().GetComponent<RewardAddressUI>();
 		bool sent = false;
 		RewardAddressUI.OnRewardAddressSended = delegate { sent = true; };
@@ -347,6 +356,26 @@ public class StoreTests : IDisposable
 		Assert.Contains("Payment(month_card", output); // the order's product reached the channel's payment call
 		Assert.Same(card, UILobby.Current.CurrentPopup().GetComponent<BuyMonthCardUI>()); // no VIP award page
 		Assert.Null(LocalPlayerDatabase.MyVipInfo);
+	}
+
+	// The activity lobby's week and month card tab: its buy button pays through the channel, unanswered: unpaid.
+	[Fact]
+	public void WeekMonthCardTabBuysTheMonthCardUnpaid()
+	{
+		StartGame("HttpRequestGetCpOrderID", Order, "HttpRequestGetMyVipInfo", "{\"errorCode\":0,\"monthCardExpireTime\":0,\"weekCardExpireTime\":0}");
+		GameObject tab = UnityEngine.Object.Instantiate(UnityPlayer.Scenes.WeekMonthCardPrefab().gameObject);
+		tab.SetActive(true);
+		WeekMonthCardActivityUI card = tab.GetComponent<WeekMonthCardActivityUI>();
+		Run(() => card.m_BuyMonthCard.activeSelf);
+		string output = Output(delegate(Func<string> written)
+		{
+			UIInput.Click(card.m_BuyMonthCard);
+			Run(() => written().Contains("Payment("));
+			Wait(61f);
+		});
+		Assert.Contains("Payment(month_card", output);
+		Assert.Null(UILobby.Current.CurrentPage()); // no VIP award page
+		Assert.True(card.m_BuyMonthCard.activeSelf);
 	}
 
 	[Fact]

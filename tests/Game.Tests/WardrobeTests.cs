@@ -54,6 +54,7 @@ public class WardrobeTests
 		GameHttpManager.Inst = null;
 		GameMessageRoute.Inst = null;
 		UiClassesTests.MakeLobby();
+		UILobby.Current.m_TipsBox.m_TipsItemTemplate = new GameObject("Tip", typeof(RectTransform), typeof(Text)); // a tip's line, as the player's lobby has it
 		new GameObject("GameHttpManager").AddComponent<GameHttpManager>().URL = url;
 		GameHttpManager.m_Timeout = 600f; // the frames below run faster than real time
 		ConfirmCtrl.Inst = null;
@@ -265,6 +266,139 @@ public class WardrobeTests
 		card.OnRefreshPage();
 		Assert.False(card.m_Using.activeSelf);
 		Assert.True(card.m_DressButton.activeSelf);
+		End();
+	}
+
+	// The wardrobe's ornament tab (AdornmentStoreUI on decorations): an owned ornament's card offers Use, which dresses
+	// the selected skin in it on the server (HttpRequestChangeDress) and shows it in use.
+	[Fact]
+	public void OrnamentTabDressesTheSkinInAnOwnedOrnament()
+	{
+		Login("HttpResponsePlayerInfo", PlayerInfo(0, 0).Replace("\"ornaments\":[]", "\"ornaments\":[{\"ornamentID\":1,\"count\":1}]"));
+		AdornmentStoreUI store = OpenWardrobe(GarderobeTabIndex.Ornament).m_AdornmentStoreUI;
+		AdornmentTemplate card = null;
+		Run(() => (card = Array.Find(store.GetComponentsInChildren<AdornmentTemplate>(), c => c.m_ItemID == 1 && c.m_AdornmentType == AdornmentType.Decoration)) != null);
+		Assert.Equal("Decoration 1", card.m_ItemName.text);
+		Assert.True(card.m_UseButton.gameObject.activeSelf);
+
+		Assert.True(UIInput.Click(card.m_UseButton.gameObject));
+		Run(() => LocalPlayerDatabase.FindSkinRelationFromSkinID(1).ornamentID == 1);
+		PlayerLoopHost.Step(1f / 30f);
+		Assert.True(card.m_Using.activeSelf);
+		Assert.False(card.m_UseButton.gameObject.activeSelf);
+		End();
+	}
+
+	// The pendant tab's card of an owned pendant whose time ran out offers Renew: its confirm popup (RenewPendantUI)
+	// shows the renew row's price, and renewing asks the server (HttpRequestRenewPendant); the refreshed assets give
+	// it time again and the card offers Use.
+	[Fact]
+	public void PendantTabRenewsAnExpiredPendant()
+	{
+		string expired = "\"pendants\":[{\"pendantID\":1,\"expiredTimeStamp\":1}]";
+		Login("HttpResponsePlayerInfo", PlayerInfo(500, 0).Replace("\"pendants\":[]", expired),
+			"HttpResponseAssetsInfo", "{\"errorCode\":0,\"gold\":400,\"skinsOwned\":[{\"skinID\":1}],\"currentSkin\":{\"skinID\":1}," +
+			"\"skinRelation\":[{\"skinID\":1}],\"pendants\":[{\"pendantID\":1,\"expiredTimeStamp\":2000000000}]," + NoAssets + "}");
+		Scenes.RenewPendantPopup(ConfirmCtrl.Inst.m_RenewPendantUI);
+		LocalPlayerDatabase.Settings.isOpenHangWidget = true;
+		AdornmentStoreUI store = OpenWardrobe(GarderobeTabIndex.Pendant).m_AdornmentStoreUI;
+		AdornmentTemplate card = null;
+		Run(() => (card = Array.Find(store.GetComponentsInChildren<AdornmentTemplate>(), c => c.m_ItemID == 1)) != null);
+		Assert.True(card.m_RenewButton.gameObject.activeSelf);
+		Assert.False(card.m_UseButton.gameObject.activeSelf);
+
+		Assert.True(UIInput.Click(card.m_RenewButton.gameObject));
+		RenewPendantUI renew = UILobby.Current.CurrentPopup().GetComponent<RenewPendantUI>();
+		Assert.Equal("HangWidget 1", renew.m_NameLable.text);
+		Assert.Equal("100", renew.m_CostNum1.text);
+		Assert.True(UIInput.Click(renew.transform.Find("m_RenewOneButton").gameObject));
+		Run(() => LocalPlayerDatabase.PlayerInfo.gold == 400);
+		Assert.True(LocalPlayerDatabase.IsPendantOwnedAndCanUse(1));
+		Run(() => (card = Array.Find(store.GetComponentsInChildren<AdornmentTemplate>(), c => c.m_ItemID == 1)).m_UseButton.gameObject.activeSelf);
+		Assert.False(card.m_RenewButton.gameObject.activeSelf);
+		End();
+	}
+
+	// The piece exchange page (ExchangePieceUI): the pieces of a skin owned for ever listed; choosing them all offers
+	// Exchange, which asks first (ExChangedPieceTipsUI) and then exchanges them on the server (HttpRequestExchangePiece):
+	// the reward popup shows the universal pieces got and the refreshed assets empty the list.
+	[Fact]
+	public void ExchangePiecePageTradesChosenSkinPiecesForUniversalPieces()
+	{
+		string pieces = "\"skinsOwnedPiece\":[{\"skinID\":1,\"pieceNum\":10},{\"skinID\":0}]";
+		Login("HttpResponsePlayerInfo", PlayerInfo(0, 0).Replace("\"skinsOwned\":[{\"skinID\":1}]", "\"skinsOwned\":[{\"skinID\":1,\"expiredTimeStamp\":-1}]")
+			.Replace("\"skinsOwnedPiece\":[{\"skinID\":0}]", pieces),
+			"HttpResponseExchangePiece", "{\"errorCode\":0,\"num\":10}",
+			"HttpResponseAssetsInfo", "{\"errorCode\":0,\"skinsOwned\":[{\"skinID\":1,\"expiredTimeStamp\":-1}],\"currentSkin\":{\"skinID\":1}," +
+			"\"skinRelation\":[{\"skinID\":1}],\"pendants\":[]," + NoAssets.Replace("\"skinsOwnedPiece\":[{\"skinID\":0}]", "\"skinsOwnedPiece\":[{\"skinID\":1,\"pieceNum\":0},{\"skinID\":0,\"pieceNum\":10}]") + "}");
+		UILobby.Current.GoToPage(Scenes.ExchangePiecePage());
+		ExchangePieceUI exchange = UILobby.Current.CurrentPage().GetComponent<ExchangePieceUI>();
+		PlayerLoopHost.Step(1f / 30f);
+		ExchangePieceSkinItem row = Assert.Single(exchange.m_Content.GetComponentsInChildren<ExchangePieceSkinItem>());
+		Assert.Equal("Classic", row.m_SkinName.text);
+		Assert.False(exchange.m_ExchangeBtn.activeSelf);
+
+		Assert.True(UIInput.Click(exchange.m_AllChoseBtn.m_Items[0]));
+		Assert.True(row.m_ChoseToggle.isOn);
+		Assert.True(exchange.m_ExchangeBtn.activeSelf);
+		Assert.True(UIInput.Click(exchange.m_ExchangeBtn));
+		Assert.True(UIInput.Click(UILobby.Current.CurrentPopup().transform.Find("m_ExChangedButton").gameObject));
+		Run(() => UILobby.Current.CurrentPopup() != null && UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null);
+		var reward = UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>();
+		Assert.Equal(4, Assert.Single(reward.AllItems).GetComponent<CommonRewardDropItem>().ItemID);
+		Run(() => LocalPlayerDatabase.FindSkinPieceInfo(1).pieceNum == 0);
+		PlayerLoopHost.Step(1f / 30f);
+		Assert.Empty(exchange.m_Content.GetComponentsInChildren<ExchangePieceSkinItem>());
+		End();
+	}
+
+	// A pendant got that is no better than one owned is offered for sale by its popup (CommonHangWidgetPopupUI sends
+	// ConfirmType.Sell with "item|skill"): the sell confirm popup (ConfirmSell) shows its price, and selling asks the
+	// server (HttpRequestSellDropItem); the refreshed assets no longer hold it and add its price.
+	[Fact]
+	public void SellConfirmSellsAPendantGot()
+	{
+		Login("HttpResponsePlayerInfo", PlayerInfo(500, 0).Replace("\"pendants\":[]", "\"pendants\":[{\"pendantID\":2,\"expiredTimeStamp\":-1}]"),
+			"HttpResponseAssetsInfo", "{\"errorCode\":0,\"gold\":700,\"skinsOwned\":[{\"skinID\":1}],\"currentSkin\":{\"skinID\":1}," +
+			"\"skinRelation\":[{\"skinID\":1}],\"pendants\":[]," + NoAssets + "}");
+		Scenes.SellConfirmPopup(ConfirmCtrl.Inst.m_SellConfirmUI);
+		ConfirmCtrl.Inst.ShowConfirmUI(GameMessages.ConfirmType.Sell, 23 + "|" + 2);
+		ConfirmSell sell = UILobby.Current.CurrentPopup().GetComponent<ConfirmSell>();
+		Assert.Equal("200", sell.m_CostNum.text);
+
+		Assert.True(UIInput.Click(sell.transform.Find("m_SellButton").gameObject));
+		Run(() => LocalPlayerDatabase.PlayerInfo.gold == 700);
+		Assert.Empty(LocalPlayerDatabase.PlayerInfo.pendants);
+		Assert.Null(UILobby.Current.CurrentPopup());
+		End();
+	}
+
+	// The skin tab's dress level badge opens the dress level awards (a module, JumpModuleManager): a row a level with
+	// awards (DressLevelTable), the one the server says can be received (HttpRequestDressLevelAwards) offering Receive;
+	// receiving (HttpRequestReceiveDressLevelAwards) shows the awards and, once closed, the row as received.
+	[Fact]
+	public void DressLevelBadgeOpensAwardsThatAreReceived()
+	{
+		Login("HttpResponsePlayerInfo", PlayerInfo(0, 0),
+			"HttpResponseDressLevelAwards", "{\"errorCode\":0,\"canReceiveLevels\":[1]}",
+			"HttpResponseReceiveDressLevelAwards", "{\"errorCode\":0,\"awards\":[{\"itemID\":4,\"itemCount\":5}]}");
+		new GameObject("JumpModuleManager").AddComponent<JumpModuleManager>();
+		Scenes.ActivityModule(GameMessages.OpenModuleType.DressLevelAwards, Scenes.DressLevelAwardsPage().gameObject);
+		WardrobeUI skins = OpenWardrobe(GarderobeTabIndex.Skin).m_WardrobeUI;
+		Assert.True(UIInput.Click(skins.m_DressLevelAndRankItemUI.gameObject));
+		DressLevelAwardsUI awards = UILobby.Current.CurrentPage().GetComponent<DressLevelAwardsUI>();
+		DressLevelAwardItem[] rows = null;
+		Run(() => (rows = awards.GetComponentsInChildren<DressLevelAwardItem>()).Length == 3 && rows[0].m_Button.State == 0);
+		Assert.Equal("1", rows[0].m_DressLevelText.text);
+		Assert.Equal(2, rows[1].m_Button.State); // not reached
+
+		Assert.True(UIInput.Click(rows[0].m_Button.m_Items[0]));
+		Run(() => UILobby.Current.CurrentPopup() != null);
+		var reward = UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>();
+		Assert.Equal(4, Assert.Single(reward.AllItems).GetComponent<CommonRewardDropItem>().ItemID);
+		Assert.True(UIInput.Click(reward.m_OK.gameObject));
+		PlayerLoopHost.Step(1f / 30f);
+		Assert.Equal(1, rows[0].m_Button.State);
 		End();
 	}
 

@@ -121,7 +121,7 @@ namespace DG.Tweening
 
 		public void Kill(bool complete = false)
 		{
-			if (complete) Complete();
+			if (complete) CompleteTween();
 			if (!m_Active) return;
 			m_Active = false;
 			m_Playing = false;
@@ -130,7 +130,7 @@ namespace DG.Tweening
 
 		internal virtual void OnKilled() { }
 
-		public void Complete()
+		internal void CompleteTween()
 		{
 			if (!m_Active || m_Complete || m_Loops < 0) return;
 			Goto(FullDuration);
@@ -150,5 +150,11 @@ namespace DG.Tweening
 			m_Playing = true;
 			m_Elapsed = includeDelay ? 0f : m_Delay;
 		}
+	}
+
+	// Complete is an extension method: a tween that is not there (null) is passed over.
+	public static class TweenExtensions
+	{
+		public static void Complete(this Tween t) { if (t != null) t.CompleteTween(); }
 	}
 }

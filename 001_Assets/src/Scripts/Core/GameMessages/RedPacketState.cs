@@ -3,6 +3,6 @@ namespace GameMessages
     public enum RedPacketState
     {
         Normal,
-        Unreceived,
+        Unreceived = Normal,    // a packet the player has no state for yet: not opened, so it opens as a normal one
     }
 }

@@ -99,7 +99,7 @@ public class GradeActivityUI : UIEventListener {
             GradeActivityAwardItem item = m_List[i];
             item.gameObject.SetActive(true);
             item.SetData(info);
-            go.GetComponentInChildren<Text>().text = info.Progress.ToString();
+            go.GetComponentInChildren<Text>(true).text = info.Progress.ToString();
             go.SetActive(true);
             float value = m_ProgressX + ((float)m_ProgressW * ((float)info.Progress / (float)m_MaxStarCount));
             go.GetComponent<RectTransform>().anchoredPosition = new Vector2(value, m_ProgressIconY);

@@ -41,6 +41,7 @@ public class GameSettings : MonoBehaviour
     public DynamicTextAsset m_ProvincesTable;
     public DynamicTextAsset m_AdBlockVocabularyTable;
     public DynamicTextAsset m_AccelarateFXTable;
+    public DynamicTextAsset m_JackpotRoomsTable;
     public DynamicTextAsset m_PlayModeTable;
     public DynamicTextAsset m_SkillTable;
     public DynamicTextAsset m_FlyBeanTypeConfigTable;
@@ -280,6 +281,7 @@ public class GameSettings : MonoBehaviour
         CSVReader.LoadCSVTable<ProvinceInfo>(m_ProvincesTable.text, out LocalResources.ProvinceTable, 0);
         CSVReader.LoadCSVTable<AdBlockVocabularyInfo>(m_AdBlockVocabularyTable.text, out LocalResources.AdBlockVocabularyTable, 0);
         CSVReader.LoadCSVTable<AccelarateFXInfo>(m_AccelarateFXTable.text, out LocalResources.AccelarateFXTable);
+        CSVReader.LoadCSVTable<JackpotRoomInfo>(m_JackpotRoomsTable.text, out LocalResources.JackpotRoomsTable);
         CSVReader.LoadCSVTable<PlayModeInfo>(m_PlayModeTable.text, out LocalResources.PlayModeTable, 0);
         CSVReader.LoadCSVTable<SkillInfo>(m_SkillTable.text, out LocalResources.SkillTable);
         CSVReader.LoadCSVTable<FlyBeanConfigInfo>(m_FlyBeanTypeConfigTable.text, out LocalResources.FlyBeanTypeConfigTable);

@@ -16,7 +16,7 @@ public class ConfirmSell : MonoBehaviour
     /// <param name="onSuccess">成功后回调</param>
     public void ShowConfirmInfo(object data, Delegates.VoidCallback onSuccess = null)
     {
-        m_DressDropItemID = System.Convert.ToInt32(data.ToString());
+        m_DressDropItemID = System.Convert.ToInt32(data.ToString().Split('|')[0]);
         m_OnSuccess = onSuccess;
         DropItem item = LocalResources.DropItemTable.Find(m_DressDropItemID);
         HangWidgetInfo nfo = LocalResources.HangWidgetTable.Find(item.TypeId);

@@ -231,6 +231,6 @@ public class RedPacketContext : MonoBehaviour
         {
             return state.state;
         }
-        return RedPacketState.Normal;
+        return RedPacketState.Unreceived;
     }
 }
