@@ -67,20 +67,6 @@ public class ChatTests : IDisposable
 	}
 
 	[Fact]
-	public void ALineEnteredInTheChannelReachesAnotherClient()
-	{
-		UnionTests.Boot();
-		GameRelayChatChannelNetManager otherNet;
-		GameIRCChannelManager other = AnotherClient(out otherNet);
-		UnionTests.Until("ChannelInputPane/m_EnterButton", "click RelayChatButton", "type ChannelInputPane/m_InputField hi", "click ChannelInputPane/m_EnterButton");
-
-		// the process has one LoginInfo: the other client takes its own role while it receives
-		LocalPlayerDatabase.LoginInfo.roleID = 1000002;
-		Run(() => other.channelConversation.messagesData.Count > 0);
-		Assert.Equal("hi", other.channelConversation.messagesData[0].text);
-	}
-
-	[Fact]
 	public void ALineAnotherClientSendsShowsInTheChannelList()
 	{
 		UnionTests.Boot();

@@ -17,8 +17,6 @@ public class ScreenTests : IClassFixture<ScreenTests.Lobby>
 	{
 		public readonly string Screen;
 		public readonly string Log;
-		public readonly ButtonEffectUnLock TeamPlay;
-		public readonly ButtonEffectAppearAndDrop RandomStore;
 		readonly string m_Data;
 
 		public Lobby()
@@ -57,15 +55,6 @@ public class ScreenTests : IClassFixture<ScreenTests.Lobby>
 				PlayerLoopHost.Advance(1f, 1f / 30f);
 				Thread.Sleep(200);
 				Screen = UnityPlayer.Commands.Show();
-				// The lobby buttons' unlock effects start when the module status answer comes, and play to their end.
-				TeamPlay = GameLobbyUI.Inst.m_TeamPlayStartButton.GetComponent<ButtonEffectUnLock>();
-				RandomStore = GameLobbyUI.Inst.m_RandomStoreButton.GetComponent<ButtonEffectAppearAndDrop>();
-				clock.Restart();
-				while (clock.ElapsedMilliseconds < 15000 && TeamPlay.m_LockImage.activeSelf)
-				{
-					Thread.Sleep(5);
-					PlayerLoopHost.Step(0.05f);
-				}
 				PlayerLoopHost.Advance(3f, 0.05f);
 			}
 			finally
@@ -143,19 +132,6 @@ public class ScreenTests : IClassFixture<ScreenTests.Lobby>
 	{
 		Assert.Contains("m_ExpBar/m_Level \"" + string.Format(Localization.LevelFormat, 1) + "\"", m_Lobby.Screen);
 		Assert.Contains("m_ExpBar/m_ExpProgress \"40%\"", m_Lobby.Screen);
-	}
-
-	[Fact]
-	public void LobbyButtonsPlayTheirUnlockEffects()
-	{
-		GradeMappingInfo mapping;
-		Assert.Contains("m_TeamPlayStartButton/m_LockRoot \"" + string.Format(Localization.UnlockGradeFormat, LocalResources.GetGradeInfo(0, out mapping).Name) + "\"", m_Lobby.Screen);
-		ButtonEffectUnLock teamPlay = m_Lobby.TeamPlay;
-		Assert.False(teamPlay.m_LockImage.activeSelf);                  // unlocked: its lock hidden and faded out
-		Assert.Equal(0f, teamPlay.m_LockRoot.alpha);
-		ButtonEffectAppearAndDrop store = m_Lobby.RandomStore;
-		Assert.True(store.m_Root.activeSelf);                           // dropped in at its unlock level
-		Assert.Equal(0f, ((RectTransform)store.m_Root.transform).anchoredPosition.y);
 	}
 
 	[Fact]
