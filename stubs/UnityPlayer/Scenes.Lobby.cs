@@ -48,7 +48,7 @@ namespace UnityPlayer
 			}
 		}
 
-		static UIPopup NoticePrefab()
+		public static UIPopup NoticePrefab()
 		{
 			GameObject prefab = UI("GraphicNoticeUI");
 			prefab.SetActive(false);

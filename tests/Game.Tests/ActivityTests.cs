@@ -45,15 +45,7 @@ public class ActivityTests : IDisposable
 		ui.AddComponent<UILobby>();
 		new GameObject("Main Camera").AddComponent<Camera>();
 		new GameObject("ConfirmCtrl").AddComponent<ConfirmCtrl>();
-		GameSettings settings = new GameObject("GameSettings").AddComponent<GameSettings>();
-		foreach (FieldInfo f in typeof(GameSettings).GetFields())
-		{
-			if (f.FieldType != typeof(DynamicTextAsset)) continue;
-			DynamicTextAsset table = new DynamicTextAsset();
-			table.m_Initial = Resources.Load<TextAsset>("Tables/" + f.Name.Substring(2));
-			f.SetValue(settings, table);
-		}
-		settings.ReLoadLocalResources();
+		OfflinePlayTests.LoadTables();
 		LocalResources.GuideTable = new IdBasedList<GuideInfo>();
 		LocalResources.DropItemTable.Add(new DropItem { Id = Gems, Type = DropItemType.Diamond, Name = "Diamonds", Icon = "Icon_Gems", Frame = "Frame_Gems" });
 		GameHttpManager http = new GameObject("GameHttpManager").AddComponent<GameHttpManager>();

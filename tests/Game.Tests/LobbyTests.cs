@@ -41,15 +41,7 @@ public class LobbyTests : IDisposable
 		}
 		string url = GameServer.Server.Start(0, dir);
 
-		var go = new GameObject("GameSettings");
-		go.SetActive(false);
-		var settings = go.AddComponent<GameSettings>();
-		foreach (FieldInfo field in typeof(GameSettings).GetFields())
-		{
-			if (field.FieldType == typeof(DynamicTextAsset))
-				field.SetValue(settings, new DynamicTextAsset { m_Path = "Tables/" + field.Name.Substring(2) });
-		}
-		settings.ReLoadLocalResources();
+		OfflinePlayTests.LoadTables();
 		// no guide flags asked at login: the stand-in answers HttpRequestGetStorage without a value per field
 		LocalResources.GuideTable = new IdBasedList<GuideInfo>();
 
@@ -308,24 +300,7 @@ public class LobbyTests : IDisposable
 			"{\"errorCode\":0,\"noticeTabs\":[{\"tabName\":\"News\",\"notices\":[" +
 			"{\"guid\":\"a\",\"type\":0,\"title\":\"Update 1.2\",\"content\":\"New skins<br>New mode\",\"tabBtnName\":\"Update\",\"imagesURL\":[]}," +
 			"{\"guid\":\"b\",\"type\":0,\"title\":\"Maintenance\",\"content\":\"Sunday 2:00\",\"tabBtnName\":\"Servers\",\"imagesURL\":[]}]}]}");
-		var prefab = UiClassesTests.UIObject("GraphicNoticeUI");
-		prefab.SetActive(false);
-		prefab.AddComponent<UIPopup>();
-		prefab.AddComponent<NoticeUI>().m_Type = NoticeUI.NoticeType.Center;
-		var center = prefab.AddComponent<NoticeCenterPanel>();
-		center.m_MainTabBtnBatching.gameObject.AddComponent<UITabPage>();
-		center.m_MainTabBtnPrefab.AddComponent<UITabButton>();
-		var block = center.m_PageBlockPrefab.AddComponent<NoticePageBlock>();
-		block.m_PageBatching.gameObject.AddComponent<UITabPage>();
-		block.m_SecondTabBtnPrefab.AddComponent<UITabButton>();
-		var text = UiClassesTests.Child<RectTransform>(block.m_PagePrefab.m_State.gameObject, "Text");
-		var content = new GameObject("Content", typeof(RectTransform));
-		content.transform.SetParent(UiClassesTests.Child<RectTransform>(UiClassesTests.Child<RectTransform>(text.gameObject, "ScrollView").gameObject, "Viewport"), false);
-		UiClassesTests.Child<Text>(content, "Title");
-		UiClassesTests.Child<Text>(content, "Text");
-		UiClassesTests.Child<Text>(block.m_PagePrefab.m_OpenBtn.gameObject, "Text");
-
-		UILobby.Current.Popup(prefab.GetComponent<UIPopup>());
+		UILobby.Current.Popup(UnityPlayer.Scenes.NoticePrefab());
 		var shown = UILobby.Current.CurrentPopup().GetComponent<NoticeCenterPanel>();
 		Run(() => shown.m_PageBlockBatching.m_ActiveObjects.Count > 0);
 		PlayerLoopHost.Advance(0.2f);

@@ -57,7 +57,7 @@ public class SocialTests : IDisposable
 		UILobby.Current.m_TipsBox.m_TipsItemTemplate.AddComponent<RectTransform>();
 		UILobby.Current.m_TipsBox.m_TipsItemTemplate.AddComponent<Text>();
 		OfflineManager.Inst.IsOffline = false; // logged in online
-		LoadTables();
+		OfflinePlayTests.LoadTables();
 		RemoteTextureManager.Inst = null;
 		GameUploadManager.Inst = null;
 		GameTeamNetManager.Inst = null;
@@ -68,23 +68,6 @@ public class SocialTests : IDisposable
 		GameHttpManager.m_Timeout = 600f; // the frames below run faster than real time
 		new GameObject("GameHttpManager").AddComponent<GameHttpManager>().URL = url;
 		GameMessageRoute.Initialize("<route name=\"" + url + "\"><server url=\"" + url + "\" ip=\"127.0.0.1\" /></route>");
-	}
-
-	// The shipped tables, loaded as the loading scene does (the player's GameSettings holds them).
-	static void LoadTables()
-	{
-		GameSettings.Inst = null;
-		GameSettings settings = new GameObject("GameSettings").AddComponent<GameSettings>();
-		foreach (FieldInfo f in typeof(GameSettings).GetFields())
-		{
-			if (f.FieldType == typeof(DynamicTextAsset))
-			{
-				var table = new DynamicTextAsset();
-				table.m_Initial = Resources.Load<TextAsset>("Tables/" + f.Name.Substring(2));
-				f.SetValue(settings, table);
-			}
-		}
-		settings.ReLoadLocalResources();
 	}
 
 	static void RunUntil(Func<bool> done)

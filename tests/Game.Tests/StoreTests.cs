@@ -60,15 +60,7 @@ public class StoreTests : IDisposable
 		UILobby.Current.m_TipsBox.m_TipsItemTemplate.SetActive(false);
 		ConfirmCtrl.Inst = null;
 		new GameObject("ConfirmCtrl").AddComponent<ConfirmCtrl>();
-		GameSettings settings = new GameObject("GameSettings").AddComponent<GameSettings>();
-		foreach (FieldInfo f in typeof(GameSettings).GetFields())
-		{
-			if (f.FieldType != typeof(DynamicTextAsset)) continue;
-			DynamicTextAsset table = new DynamicTextAsset();
-			table.m_Initial = Resources.Load<TextAsset>("Tables/" + f.Name.Substring(2));
-			f.SetValue(settings, table);
-		}
-		settings.ReLoadLocalResources();
+		OfflinePlayTests.LoadTables();
 		LocalResources.GuideTable = new IdBasedList<GuideInfo>(); // no guide: the login's guide step is not these jobs'
 		GameHttpManager http = new GameObject("GameHttpManager").AddComponent<GameHttpManager>();
 		http.URL = url;
