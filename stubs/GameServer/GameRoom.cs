@@ -2,9 +2,9 @@
 // SnakeCore stand-in as LocalServerSP runs the offline one, and sent over LightNet as the Rpcs LocalServerSP builds
 // (birth and death, heads, bodies, the player's info, beans, ranks, the mini map, the killer); besides, what the online
 // scene waits for: the scene's initialisation, the player's (re)spawn and the names, answers to its asks (names,
-// medals), its quick and custom words and team commands echoed back, and at the time's end the game-over ranks (and a
-// match game's summary, a team game's team rank, a battle royale's result) and RpcGameOver; in the skill modes (mess,
-// battle royale) the snake's skill slots and, on CmdSendSkill, its cool-down. RpcSceneInitialize.json in the data folder
+// medals), its quick and custom words and team commands echoed back, its voice chat's turn to speak, and at the time's
+// end the game-over ranks (and a match game's summary, a team game's team rank, a battle royale's result) and
+// RpcGameOver; in the skill modes (mess, battle royale) the snake's skill slots and, on CmdSendSkill, its cool-down. RpcSceneInitialize.json in the data folder
 // may set the game's length ("timeTotal", seconds; 180 without it) and "sceneRadius"; RpcNameSync.json may name the
 // other snakes ("names": [{"name", "npc"}], in their order; "npc": false makes one a player, not an NPC).
 using System;
@@ -16,7 +16,7 @@ using UnityEngine;
 
 namespace GameServer
 {
-	public class GameRoom
+	public partial class GameRoom
 	{
 		const int AI_COUNT = 8;
 		const uint RANK_COUNT = 10;
@@ -36,6 +36,7 @@ namespace GameServer
 		readonly uint m_PlayerID;
 		readonly string m_PlayerName;
 		readonly object m_Login;
+		readonly string m_DataDir;
 		readonly Dictionary<uint, string> m_AINames = new Dictionary<uint, string>();
 		// The other snakes that are players, not NPCs (RpcNameSync.json's "names" with "npc": false, in the snakes' order).
 		readonly HashSet<uint> m_Players = new HashSet<uint>();
@@ -58,6 +59,7 @@ namespace GameServer
 			m_Send = send;
 			m_PlayerID = playerID;
 			m_Login = login;
+			m_DataDir = server.DataDir;
 			m_PlayerName = GameTypes.Get<string>(login, "name");
 			m_PlayMode = GameTypes.Get<int>(login, "playMode");
 
@@ -284,6 +286,11 @@ namespace GameServer
 		// The player's messages on the game's port (TCP, or UDP for CmdTurn).
 		internal void Handle(string name, object msg)
 		{
+			if (m_Watched != null)
+			{
+				Witness(name, msg);
+				return;
+			}
 			switch (name)
 			{
 				case "CmdSceneLoadComplete":
@@ -317,6 +324,15 @@ namespace GameServer
 					{
 						m_Send(Skills(true));
 					}
+					break;
+				case "CmdWantVoiceChat":
+					// The game's one voice channel is free: the player may speak, and is its speaker until CmdEndVoiceChat
+					// (a voice's data, CmdVoiceChat, goes to the other players: none here).
+					m_Send(GameTypes.Make("RpcWantVoiceChat", "isAllow", true));
+					m_Send(GameTypes.Make("RpcVoiceChatStatus", "roldID", m_PlayerID));
+					break;
+				case "CmdEndVoiceChat":
+					m_Send(GameTypes.Make("RpcVoiceChatStatus", "roldID", 0u));
 					break;
 				case "CmdTeamCommand":
 					m_Send(GameTypes.Make("RpcTeamCommandSync", "cmdID", GameTypes.Get<int>(msg, "cmdID"), "fromID", m_PlayerID,
@@ -535,7 +551,11 @@ namespace GameServer
 				over.GetType().GetField("nameInfo").SetValue(over, NameInfo(m_PlayerID));
 				m_Send(over);
 			}
-			m_Send(WithArray(GameTypes.Make("RpcGameOver"), "allNameInfos", AllNames()));
+			if (m_PlayMode == JACKPOT)
+			{
+				m_Send(JackpotSummary(ranked));
+			}
+			m_Send(WithArray(WithArray(GameTypes.Make("RpcGameOver"), "allNameInfos", AllNames()), "medalCurInfos", Medals(self)));
 			Stop();
 		}
 	}

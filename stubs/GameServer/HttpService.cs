@@ -193,6 +193,15 @@ namespace GameServer
 			}
 			object response = GameTypes.New(responseType, 0);
 			Apply(response, roleID, account, 0);
+			uint followID;
+			uint.TryParse(Text(request, "followID"), out followID);
+			int join;
+			int.TryParse(Text(request, "join"), out join);
+			string start = GameRoom.StartAnswer(requestType.Name, join, followID, response);
+			if (start != null)
+			{
+				return start;
+			}
 			UnionChat.Apply(requestType.Name, response);
 			return GameTypes.ToJson(response);
 		}

@@ -264,6 +264,7 @@ namespace GameServer
 					peer.Info = GameTypes.GetObject(msg, "playerInfo");
 					peer.Channel = Get<uint>(msg, "channelID");
 					peer.Room = "chat:" + peer.Channel;
+					ReceivedMessages.Add(name, "{\"channelID\":" + peer.Channel + ",\"roleID\":" + peer.RoleID + "}");
 					break;
 				case "CmdRelayChatChannelDeregister":
 					peer.Room = null;
@@ -388,7 +389,7 @@ namespace GameServer
 				// game and UDP service: logins, pings
 				case "CmdLogin":
 					peer.RoleID = Get<uint>(msg, "roleID");
-					peer.Game = GameRoom.Enter(m_Server, peer.RoleID, msg, m => Send(peer, m));
+					peer.Game = GameRoom.Login(m_Server, peer.RoleID, msg, m => Send(peer, m));
 					break;
 				case "CmdHeartBeat":
 					peer.RoleID = Get<uint>(msg, "roleID");

@@ -66,7 +66,7 @@ namespace GameServer
 				uint roleID;
 				if (!m_Roles.TryGetValue(account, out roleID))
 				{
-					roleID = (uint)(10001 + m_Roles.Count);
+					roleID = (uint)(1000001 + m_Roles.Count);
 					m_Roles.Add(account, roleID);
 				}
 				return roleID;

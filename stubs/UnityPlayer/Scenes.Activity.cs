@@ -1,8 +1,9 @@
-// The lobby's lotteries and activities (issue 19): the lucky toy, the carnival and turntable wheels, the activity
-// lobby with its collect word, micro payment, gold tree, time-limited task, exchange task and diamond shoot tabs, the
-// login award, the box activity, the update rebate, the grade reward page's glory road, the ad bottle and offers; the prefab
-// parts the fill rule cannot know, built as tests/Game.Tests/ActivityTests.cs uses them, and the lobby buttons'
-// wiring. The lucky toy machine's own page script is not in the first commit: LuckyToyMachine stands in for it.
+// The lobby's lotteries and activities (issue 19): the lucky toy, the carnival, turntable and jackpot wheels with their
+// records tabs, the activity lobby with its collect word, micro payment, gold tree, time-limited task, exchange task and
+// diamond shoot tabs, the login award and the encourage-login award, the box activity, the update rebate, the grade
+// reward page's glory road, the ad bottle and offers; the prefab parts the fill rule cannot know, built as
+// tests/Game.Tests/ActivityTests.cs uses them, and the lobby buttons' wiring. The lucky toy machine's own page script is
+// not in the first commit: LuckyToyMachine stands in for it.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -149,6 +150,11 @@ namespace UnityPlayer
 			login.GetComponent<Button>().onClick.AddListener(delegate { UILobby.Current.Popup(ResourcePrefabsManager.GetUIPopup(OpenModuleType.LoginAward)); });
 			login.AddComponent<LoginAwardIcon>();
 
+			// The encourage-login award icon beside it (its own component wires its button to the login popup), and the
+			// popup's receive button and reward.
+			Child(lobby.gameObject, "EncourageLoginAwardIcon", typeof(Button)).AddComponent<EncourageLoginAwardIcon>();
+			if (ConfirmCtrl.Inst != null) EncourageLoginAwardParts(ConfirmCtrl.Inst.m_OffLineLogin_UI.GetComponent<OffLineLoginUI>());
+
 			// The box activity behind its lobby button.
 			UIPage box = BoxActivityPrefab().GetComponent<UIPage>();
 			lobby.m_BoxActivityButton.gameObject.AddComponent<Button>().onClick.AddListener(delegate { UILobby.Current.GoToPage(box); });
@@ -168,6 +174,9 @@ namespace UnityPlayer
 			GameObject gradeReward = Child(lobby.gameObject, "GradeRewardButton", typeof(Button));
 			gradeReward.GetComponent<Button>().onClick.AddListener(delegate { UILobby.Current.GoToPage(ResourcePrefabsManager.GetUIPage(OpenModuleType.GradeReward)); });
 			gradeReward.AddComponent<GradeRewardButton>();
+
+			// The jackpot's wheels on its rooms page.
+			lobby.gameObject.AddComponent<JackpotAwardEntryStart>();
 
 			// The ad bottle: shown while an ad is to be had and the day's bottles last.
 			ActivityBottle(lobby.gameObject);
@@ -300,6 +309,8 @@ namespace UnityPlayer
 			ActivityWheel(prefab.m_TurnTable);
 			Button spin = Child(prefab.m_SingleLotteryBtn.gameObject, "Free", typeof(Button)).GetComponent<Button>();
 			ActivityWire(spin, prefab, "OnClickSingleLotteryForFreeBtn");
+			prefab.m_RewardPages = new TurnTableRewardPageUI[] { ActivityRecordPage<TurnTableRewardPageUI>(prefab.m_TabPage, "PublicRewards", RewardPageUI.Type.PublicReward),
+				ActivityRecordPage<TurnTableRewardPageUI>(prefab.m_TabPage, "MyRewards", RewardPageUI.Type.MyReward) };
 			return prefab;
 		}
 
@@ -311,7 +322,73 @@ namespace UnityPlayer
 			RewardAddressParts(prefab.m_RewardAddressUI);
 			ActivityWheel(prefab.m_TurnTable);
 			ActivityWire(Child(prefab.gameObject, "Lottery", typeof(Button)).GetComponent<Button>(), prefab, "OnLottery");
+			prefab.m_Pages = new RewardPageUI[] { ActivityRecordPage<RewardPageUI>(prefab.m_TabPage, "PublicRewards", RewardPageUI.Type.PublicReward),
+				ActivityRecordPage<RewardPageUI>(prefab.m_TabPage, "MyRewards", RewardPageUI.Type.MyReward) };
 			return prefab;
+		}
+
+		// A wheel's records tab: the page of winners (the row template first in its list, hidden; the rows after it) and its
+		// tab button.
+		static T ActivityRecordPage<T>(UITabPage tabs, string name, RewardPageUI.Type type) where T : RewardPageUI
+		{
+			if (tabs.OnTabChanged == null) tabs.OnTabChanged = new UnityEngine.Events.UnityEvent();
+			if (tabs.m_Buttons == null) tabs.m_Buttons = new List<UITabButton>();
+			GameObject go = Child(tabs.transform.parent.gameObject, name);
+			go.SetActive(false);
+			T page = go.AddComponent<T>();
+			page.m_Type = type;
+			page.m_RecordItemTemplate = ActivityReplace(page.m_RecordItemTemplate, Child(page.m_Container.gameObject, "Record", typeof(LotteryRecordItem)).GetComponent<LotteryRecordItem>());
+			page.m_RecordItemTemplate.m_SurperRewardIDs = new int[0];
+			page.m_RecordItemTemplate.gameObject.SetActive(false);
+			UITabButton tab = Child(tabs.gameObject, name + "Tab", typeof(Button), typeof(UITabButton)).GetComponent<UITabButton>();
+			tab.m_TabContent = go;
+			tabs.m_Buttons.Add(tab);
+			return page;
+		}
+
+		// The jackpot's three wheel entries (each a button; states 0 locked, 1 open, 2 spent, and its condition tip) and
+		// the wheel popup they open, on the given page.
+		public static JackpotAwardEntry JackpotAwardEntryParts(GameObject page)
+		{
+			GameObject go = Child(page, "JackpotAwardEntry");
+			go.SetActive(false);
+			JackpotAwardEntry entry = go.AddComponent<JackpotAwardEntry>();
+			foreach (UIStateItem wheel in new UIStateItem[] { entry.m_Normal, entry.m_Luxury, entry.m_Supremacy })
+			{
+				wheel.gameObject.AddComponent<Button>();
+				wheel.m_Items = new List<GameObject> { Child(wheel.gameObject, "Locked"), Child(wheel.gameObject, "Open"), Child(wheel.gameObject, "Spent") };
+				ActivityPath(wheel.gameObject, "TipsTemplate/Tips/Text").AddComponent<Text>();
+			}
+			entry.m_JackpotAward = ActivityReplace(entry.m_JackpotAward, JackpotAwardPrefab().GetComponent<UIPopup>());
+			entry.m_RewardPopup = ActivityReplace(entry.m_RewardPopup, ActivityRewardPopup());
+			go.SetActive(true);
+			return entry;
+		}
+
+		// The jackpot wheel popup: the wheel, its lottery button, the public and own records tabs.
+		static JackpotAwardUI JackpotAwardPrefab()
+		{
+			JackpotAwardUI prefab = ActivityPrefab<JackpotAwardUI>("JackpotAwardUI", typeof(UIPopup));
+			prefab.m_RewardPopupUI = ActivityReplace(prefab.m_RewardPopupUI, ActivityRewardPopup());
+			ActivityWheel(prefab.m_TurnTable);
+			ActivityWire(Child(prefab.gameObject, "Lottery", typeof(Button)).GetComponent<Button>(), prefab, "OnLottery");
+			JackpotRewardPageUI records = ActivityRecordPage<JackpotRewardPageUI>(prefab.m_TabPage, "PublicRewards", RewardPageUI.Type.PublicReward);
+			JackpotRewardPageUI mine = ActivityRecordPage<JackpotRewardPageUI>(prefab.m_TabPage, "MyRewards", RewardPageUI.Type.MyReward);
+			records.m_JackpotAwardUI = ActivityReplace(records.m_JackpotAwardUI, prefab);
+			mine.m_JackpotAwardUI = ActivityReplace(mine.m_JackpotAwardUI, prefab);
+			prefab.m_RewardPages = new JackpotRewardPageUI[] { records, mine };
+			return prefab;
+		}
+
+		// Puts the jackpot's wheel entries on the jackpot rooms page (the rank part builds it after this part) as the
+		// lobby starts.
+		public class JackpotAwardEntryStart : MonoBehaviour
+		{
+			void Start()
+			{
+				JackpotStartButton start = GetComponentInChildren<JackpotStartButton>(true);
+				if (start != null && start.m_JackpotRoomsUI != null) JackpotAwardEntryParts(start.m_JackpotRoomsUI.gameObject);
+			}
 		}
 
 		public static LoginAwardUI LoginAwardPrefab()
@@ -321,6 +398,14 @@ namespace UnityPlayer
 			prefab.m_RewardPopup = ActivityReplace(prefab.m_RewardPopup, ActivityRewardPopup());
 			ActivityWire(Child(prefab.gameObject, "Receive", typeof(Button)).GetComponent<Button>(), prefab, "ReceiveAward");
 			return prefab;
+		}
+
+		// The login popup's encourage-login award: its receive button and the reward it shows.
+		static void EncourageLoginAwardParts(OffLineLoginUI popup)
+		{
+			if (popup.transform.Find("ReceiveAward") != null) return;
+			popup.m_RewardPopup = ActivityReplace(popup.m_RewardPopup, ActivityRewardPopup());
+			ActivityWire(Child(popup.gameObject, "ReceiveAward", typeof(Button)).GetComponent<Button>(), popup, "ReceiveEncourageLoginAward");
 		}
 
 		public static GoldTreeActvityUI GoldTreePrefab()

@@ -3,12 +3,13 @@
 // snake prefab with its controller, and the scene's PlayMaker machine starting the player's snake and, on its death,
 // calling InGameSceneSP.OnDie.
 // The online in-game scene "InGameMP" likewise: InGameSceneMP with its snakes' prefabs and camera, the UI root with the
-// respawn panel, the rank list, the mini map, the kill counts, the custom and quick bullet-screen words, the result entry
-// (InGameOverEntry going to the free mode's InGameOverEntryUI page: InGameSummaryUI with its length-rank page and its
-// back-to-lobby button and the box won, its unlock popup and opened-box page; the match, team and battle royale result
-// pages), the skill slots, the result rows' flower buttons with their confirm popup, the scene's PotentialFriends with the
-// social part's proposed friends page, and the scene machine's game-over state: the game's rewards asked for, then the
-// result entry.
+// respawn panel, the rank list, the mini map, the kill counts, the custom and quick bullet-screen words (and the flower
+// button), the flowers given (InGameFlowerPanel), the voice message (InGameVoiceMessageUI), the result entry
+// (InGameOverEntry going to the free mode's InGameOverEntryUI page: InGameSummaryUI with its self-analysis page (medals,
+// coins with the double-gold offer, the box won, its unlock popup and opened-box page) and its length-rank page, the
+// arrows between them and its back-to-lobby button; the match, team, battle royale and jackpot result pages), the skill
+// slots, the result rows' flower buttons with their confirm popup, the scene's PotentialFriends with the social part's
+// proposed friends page, and the scene machine's game-over state: the game's rewards asked for, then the result entry.
 using GameActions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -66,6 +67,7 @@ namespace UnityPlayer
 			SlitherNodeBody body = go.AddComponent<SlitherNodeBody>();
 			body.m_Head.gameObject.AddComponent<SpriteRenderer>();
 			body.m_Tail.gameObject.AddComponent<SpriteRenderer>();
+			body.m_HangWidgetPrefabs = new[] { HangWidgetPrefab() }; // the worn pendant's rope (the wardrobe part's recipe)
 			foreach (GameObject mesh in new GameObject[] { body.m_BodyObject, body.m_GlowObject, body.m_FXObject })
 			{
 				mesh.AddComponent<MeshFilter>();
@@ -153,7 +155,7 @@ namespace UnityPlayer
 			Child(words.m_CustomWordsConfirmUI.gameObject, "ConfirmButton", typeof(Button));
 
 			// The quick words: the button that opens them and the click-away panel sit outside the panel (it hides itself),
-			// a word row has its text; no flower button here.
+			// a word row has its text; the flower button (its button, its confirm popup, the coin cost's text).
 			InGameWordsPanel quick = Child(root, "InGameWordsPanel", typeof(InGameWordsPanel)).GetComponent<InGameWordsPanel>();
 			quick.m_BulletScreen.transform.SetParent(root.transform, false);
 			quick.m_BulletScreen.name = "BulletScreenButton";
@@ -161,10 +163,21 @@ namespace UnityPlayer
 			quick.m_ClickPanel.transform.SetParent(root.transform, false);
 			quick.m_InGameWordItem.AddComponent<InGameWordsItem>();
 			Child(quick.m_InGameWordItem, "Text", typeof(Text));
-			UnityEngine.Object.DestroyImmediate(quick.m_SendFlowers);
-			quick.m_SendFlowers = null;
+			Child(quick.m_SendFlowers, "Button", typeof(Button));
+			FlowerButton flower = quick.m_SendFlowers.AddComponent<FlowerButton>();
+			UnityEngine.Object.DestroyImmediate(flower.m_FlowerConfirmUI.gameObject);
+			flower.m_FlowerConfirmUI = FlowerConfirmPrefab();
+			flower.m_CoinCost.AddComponent<Text>();
+
+			// The flowers given to the player: a sender's count shows once it passes the few first (a row's name and number),
+			// the rows past the shown ones wait hidden.
+			InGameFlowerPanel flowers = Child(root, "InGameFlowerPanel", typeof(InGameFlowerPanel)).GetComponent<InGameFlowerPanel>();
+			flowers.m_FlowerItem.AddComponent<InGameFlowerItem>();
+			flowers.m_HideContent.gameObject.SetActive(false);
 
 			SkillSlots(root);
+			VoiceMessage(root);
+			InGameScreenParts(root);
 
 			// The scene's potential friends: the players met, whose page (the social part's) the lobby opens after the game.
 			GameObject potential = new GameObject("PotentialFriends");
@@ -179,7 +192,7 @@ namespace UnityPlayer
 			potential.SetActive(true);
 
 			InGameOverEntry entry = Child(root, "InGameOverEntry", typeof(InGameOverEntry)).GetComponent<InGameOverEntry>();
-			entry.m_Entrys = new InGameOverEntryUI[] { ResultPage(root), MatchResultPage(root), BattleRoyaleResultPage(root), TeamResultPage(root) };
+			entry.m_Entrys = new InGameOverEntryUI[] { ResultPage(root), MatchResultPage(root), BattleRoyaleResultPage(root), TeamResultPage(root), JackpotResultPage(root) };
 			entry.gameObject.SetActive(false);
 			scene.OnGameEnd.AddListener(delegate
 			{
@@ -187,12 +200,14 @@ namespace UnityPlayer
 			});
 		}
 
-		// The free mode's result page (a prefab, hidden): the summary with one page, the length ranks.
+		// The free mode's result page (a prefab, hidden): the summary with two pages, the self analysis then the length
+		// ranks, and its arrows between them.
 		static InGameOverEntryUI ResultPage(GameObject parent)
 		{
 			GameObject page = Child(parent, "InGameOverSingle", typeof(UIPage), typeof(InGameOverEntryUI));
 			page.SetActive(false);
 			page.GetComponent<InGameOverEntryUI>().m_PlayMode = GameMessages.GamePlayMode.SINGLE;
+			GameObject analysis = SelfAnalysisPage(page);
 			GameObject ranks = Child(page, "LengthRank", typeof(InGameSummaryPageUI), typeof(InGameSummaryRankUI));
 			InGameSummaryRankUI rankUI = ranks.GetComponent<InGameSummaryRankUI>();
 			rankUI.m_RankType = InGameSummaryRankUI.RankType.LengthRank;
@@ -200,17 +215,54 @@ namespace UnityPlayer
 			ResultRow(rankUI.m_SelfRank);
 			rankUI.m_ResultItemTemplate.gameObject.SetActive(false);
 			InGameSummaryUI summary = page.AddComponent<InGameSummaryUI>();
-			summary.m_StartState = summary.m_EndState = InGameSummaryUI.State.ShowGrade;
-			summary.m_Pages = new InGameSummaryPageUI[] { ranks.GetComponent<InGameSummaryPageUI>() };
+			summary.m_StartState = InGameSummaryUI.State.ShowSelfAnalysis;
+			summary.m_EndState = InGameSummaryUI.State.ShowRanks;
+			summary.m_Pages = new InGameSummaryPageUI[] { analysis.GetComponent<InGameSummaryPageUI>(), ranks.GetComponent<InGameSummaryPageUI>() };
 			summary.m_GoBackLobbyButton.AddComponent<Button>();
 			summary.m_GoBackLobbyButton.AddComponent<SummaryBackButton>();
-			SummaryBox(page);
+			RankWire(summary.m_LeftButton.gameObject, summary, "OnGoBack");
+			RankWire(summary.m_RightButton.gameObject, summary, "OnGoFoward");
+			RankWire(summary.m_AnyPlaceButton.gameObject, summary, "OnClickSomeButton");
 			return page.GetComponent<InGameOverEntryUI>();
+		}
+
+		// The summary's self-analysis page: the coins won with the double-gold offer (its ad button, its multiple's words),
+		// the box won in its frame, and the four medals of the game (final length,
+		// eaten, kills, destroyed) each with its cup's states (none, gold, silver, bronze: a cup's rank in its words), its
+		// value's and best tag's states, its rank frame's.
+		static GameObject SelfAnalysisPage(GameObject parent)
+		{
+			GameObject page = Child(parent, "SelfAnalysis", typeof(InGameSummaryPageUI), typeof(InGameSelfAnalysisUI));
+			InGameSelfAnalysisUI analysis = page.GetComponent<InGameSelfAnalysisUI>();
+			InGameSummaryCoinItem coins = analysis.m_CoinItem;
+			RankWire(coins.m_AdButton, coins, "ShowAd");
+			UnityEngine.Object.DestroyImmediate(analysis.m_BoxItem.gameObject);
+			analysis.m_BoxItem = SummaryBox(Child(page, "BoxFrame"));
+			analysis.m_ShareButton.gameObject.SetActive(false);
+			analysis.m_PreviewUI.gameObject.SetActive(false);
+			for (int type = 1; type <= 4; type++)
+			{
+				InGameAnalysisItem item = Child(analysis.m_CupsLayout.gameObject, "Medal" + type, typeof(InGameAnalysisItem)).GetComponent<InGameAnalysisItem>();
+				item.m_MedalType = (GameMessages.MedalType)type;
+				UIStateItem cups = item.medalItem.m_CupItem;
+				cups.gameObject.AddComponent<CanvasGroup>();
+				cups.gameObject.AddComponent<TweenAlpha>();
+				cups.gameObject.AddComponent<TweenScale>();
+				cups.m_Items = new System.Collections.Generic.List<GameObject>();
+				for (int i = 0; i < 4; i++) cups.m_Items.Add(Child(cups.gameObject, "Cup" + i));
+				for (int i = 1; i < 4; i++) Child(cups.m_Items[i], "Rank", typeof(Text));
+				foreach (UIStateItem state in new UIStateItem[] { item.m_CurValue, item.m_BestTag, item.m_RankItem })
+				{
+					state.m_Items = new System.Collections.Generic.List<GameObject> { Child(state.gameObject, "State0", typeof(Text)), Child(state.gameObject, "State1", typeof(Text)) };
+				}
+				item.m_AnimationBg.SetActive(false);
+			}
+			return page;
 		}
 
 		// The summary's box won (the game's rewards): pressed, its unlock popup (unlock, or open once unlocked), and the page
 		// the opened box's items show on, with its close button; both prefabs (hidden).
-		static void SummaryBox(GameObject page)
+		static InGameSummaryBoxItem SummaryBox(GameObject page)
 		{
 			InGameSummaryBoxItem box = Child(page, "BoxItem", typeof(InGameSummaryBoxItem)).GetComponent<InGameSummaryBoxItem>();
 			RankWire(box.gameObject, box, "ShowBoxInfo");
@@ -226,6 +278,7 @@ namespace UnityPlayer
 				prefab.gameObject.SetActive(false);
 				prefab.transform.SetParent(null, false);
 			}
+			return box;
 		}
 
 		// The match game's result page (a prefab, hidden): the player's rank; its continue button goes back to the lobby.
@@ -252,6 +305,33 @@ namespace UnityPlayer
 			slots.m_SkillRangeEffect.gameObject.SetActive(false);
 		}
 
+		// The voice message: on its record pane the record button (its off and on states) and the speaking countdown
+		// (hidden), the volume bar's steps, the coin cost's fly-up (a prefab: its text), the playback pane with the speaker's
+		// name and the mute button (hidden).
+		static void VoiceMessage(GameObject root)
+		{
+			InGameVoiceMessageUI voice = Child(root, "InGameVoiceMessageUI", typeof(InGameVoiceMessageUI)).GetComponent<InGameVoiceMessageUI>();
+			Transform pane = (Transform)GetField(voice, "m_RecordPane");
+			foreach (string name in new string[] { "m_RecordButton", "m_MutePlayerButton" })
+			{
+				UIStateItem state = ((Component)GetField(voice, name)).gameObject.AddComponent<UIStateItem>();
+				state.m_Items = new System.Collections.Generic.List<GameObject> { Child(state.gameObject, "Off"), Child(state.gameObject, "On") };
+			}
+			((Component)GetField(voice, "m_RecordButton")).transform.SetParent(pane, false);
+			Text countdown = (Text)GetField(voice, "m_CountdownLabel");
+			countdown.transform.SetParent(pane, false);
+			countdown.gameObject.SetActive(false);
+			Image volume = (Image)GetField(voice, "m_VolumeBar");
+			for (int i = 0; i < 5; i++) Child(volume.gameObject, "Step" + i);
+			Animator cost = (Animator)GetField(voice, "m_CostFX");
+			cost.transform.SetParent(null, false);
+			Child(cost.gameObject, "Text", typeof(Text));
+			Transform playback = (Transform)GetField(voice, "m_PlaybackPane");
+			((Component)GetField(voice, "m_PlayerNameLabel")).transform.SetParent(playback, false);
+			((Component)GetField(voice, "m_MutePlayerButton")).transform.SetParent(playback, false);
+			playback.gameObject.SetActive(false);
+		}
+
 		// The battle royale's result page (a prefab, hidden): the rank, kills, score; its pages (grade, ranks) hidden until
 		// continued; the play-again row and the other award's tips each in their own frame; the player's row; its button back.
 		static InGameOverEntryUI BattleRoyaleResultPage(GameObject parent)
@@ -273,6 +353,33 @@ namespace UnityPlayer
 			over.m_BoxAwardItem.m_MessRoomsUI = MessRoomsPrefab();
 			over.m_MatchUI = over.m_BoxAwardItem.m_MessRoomsUI.GetComponent<MessRoomsUI>().m_BattleRoyaleMatchUI;
 			RankWire(Child(page, "BackButton"), over, "BackToLobdy");
+			return page.GetComponent<InGameOverEntryUI>();
+		}
+
+		// The jackpot game's result page (a prefab, hidden): the summary with its one page, the jackpot's ranks (four rows,
+		// each the player's head (its grade icon whole) and name, the beans won or lost or else the notice, the tip behind its info button), the
+		// base chip and multiplier; its button back to the lobby.
+		static InGameOverEntryUI JackpotResultPage(GameObject parent)
+		{
+			GameObject page = Child(parent, "InGameJackpotOver", typeof(UIPage), typeof(InGameOverEntryUI), typeof(InGameJackpotOver));
+			page.SetActive(false);
+			page.GetComponent<InGameOverEntryUI>().m_PlayMode = GameMessages.GamePlayMode.JACKPOT;
+			GameObject ranks = Child(page, "JackpotRanks", typeof(InGameSummaryPageUI), typeof(InGameJackpotSummaryPageUI));
+			InGameJackpotResultItem[] items = new InGameJackpotResultItem[4];
+			for (int i = 0; i < items.Length; i++)
+			{
+				items[i] = Child(ranks, "Rank" + (i + 1), typeof(InGameJackpotResultItem)).GetComponent<InGameJackpotResultItem>();
+				Child(items[i].tip.gameObject, "Text", typeof(Text));
+				HeadGrade(items[i].avatar);
+				items[i].skillInfoItems = new TalentedSkillInfoItem[0];
+			}
+			SetField(ranks.GetComponent<InGameJackpotSummaryPageUI>(), "m_Items", items);
+			InGameSummaryUI summary = page.AddComponent<InGameSummaryUI>();
+			summary.m_StartState = summary.m_EndState = InGameSummaryUI.State.ShowJackpotRank;
+			summary.m_Pages = new InGameSummaryPageUI[] { ranks.GetComponent<InGameSummaryPageUI>() };
+			summary.m_GoBackLobbyButton.AddComponent<Button>();
+			summary.m_GoBackLobbyButton.AddComponent<SummaryBackButton>();
+			RankWire(summary.m_AnyPlaceButton.gameObject, summary, "OnClickSomeButton");
 			return page.GetComponent<InGameOverEntryUI>();
 		}
 

@@ -44,6 +44,29 @@ namespace UnityPlayer
 			UIPage witness = WitnessPrefab();
 			lobby.m_WitnessButton.GetComponent<Button>().onClick.AddListener(delegate { UILobby.Current.GoToPage(witness); });
 			JackpotStart(lobby);
+			UnityEngine.SceneManagement.SceneManager.sceneLoaded -= OnInGameMPWitness;
+			UnityEngine.SceneManagement.SceneManager.sceneLoaded += OnInGameMPWitness;
+		}
+
+		// The online scene's witness part, with the scene's other parts.
+		static void OnInGameMPWitness(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+		{
+			InGameUI root = UnityEngine.Object.FindObjectOfType<InGameUI>();
+			if (scene.name == "InGameMP" && root != null && root.GetComponentInChildren<InGameSwitchPanel>(true) == null)
+				WitnessSwitchPanel(root.gameObject);
+		}
+
+		// The online scene's witness switch (it hides itself unless watching): the followed player's name, the button
+		// that opens the list of the game's players, each row following that player instead (CmdSwitchWitness).
+		public static InGameSwitchPanel WitnessSwitchPanel(GameObject root)
+		{
+			GameObject holder = Child(root, "InGameSwitchPanel");
+			holder.SetActive(false);
+			InGameSwitchPanel panel = holder.AddComponent<InGameSwitchPanel>();
+			panel.m_SwitchPanelBtn.AddComponent<Button>();
+			panel.m_SwitchItemPrefab.AddComponent<InGameSwitchItem>();
+			holder.SetActive(true);
+			return panel;
 		}
 
 		// The jackpot's lobby button (its own component) with the intro shown once, the rooms page and the match page;

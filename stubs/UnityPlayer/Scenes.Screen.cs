@@ -1,5 +1,6 @@
-// The lobby scene's parts for the screen-wide helpers (issue 25): the debug info panel that the settings' showDebugInfo
-// turns on, and a binding panel whose script runs through PaxScript (a UIDataBinder with its script forced).
+// The screen-wide helpers' parts (issue 25): the in-game debug info panel that the settings' showDebugInfo turns on
+// (with the in-game report it reads), and the red packet's record rows, whose binding script runs through PaxScript
+// (a UIDataBinder with its script forced).
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -13,13 +14,33 @@ namespace UnityPlayer
 	{
 		static partial void ScreenParts(GameLobbyUI lobby)
 		{
-			DebugInfoPrefab();
+			// The locked start buttons' states (ButtonEffectUnLock sets them): 0 unlocked, 1 locked (the lock and its grade).
+			foreach (Component button in new Component[] { lobby.m_TeamPlayStartButton, lobby.m_MessStartButton })
+				button.GetComponent<UIStateItem>().m_Items = new List<GameObject> { null, button.GetComponent<ButtonEffectUnLock>().m_LockRoot.gameObject };
+			// The backdrop's backgrounds are sprite art under a SpriteRendererGroup, the fade ChangeBackGround sets.
+			ChangeBackGround backdrop = UnityEngine.Object.FindObjectOfType<ChangeBackGround>();
+			if (backdrop != null)
+				foreach (GameObject background in backdrop.m_ResidentBackGrounds)
+				{
+					background.AddComponent<SpriteRendererGroup>();
+					new GameObject("Art", typeof(SpriteRenderer)).transform.SetParent(background.transform, false);
+				}
 		}
 
-		// DebugInfoUI: shown (active) only when the login's settings say showDebugInfo; its first child holds the text.
-		public static DebugInfoUI DebugInfoPrefab()
+		// The online game scene's: InGameReport (ping, frame rate, message delay) and DebugInfoUI, shown (active) only
+		// when the login's settings say showDebugInfo; key P cycles its text (off, the short one, the long one).
+		static void InGameScreenParts(GameObject root)
 		{
-			return new GameObject("DebugInfoUI", typeof(RectTransform)).AddComponent<DebugInfoUI>();
+			new GameObject("InGameReport").AddComponent<InGameReport>();
+			Child(root, "DebugInfoUI", typeof(DebugInfoUI));
+		}
+
+		// The red packet popup's record list: its template row is RedPacketRecordRow.
+		static void RedPacketRecords(UITemplateInitiator records)
+		{
+			UnityEngine.Object.DestroyImmediate(records.m_Template.gameObject);
+			records.m_Template = RedPacketRecordRow();
+			records.m_Template.transform.SetParent(records.transform, false);
 		}
 
 		// A red packet's record row (the first commit's RedPacketUI_RecordItem binding script), its script given as
@@ -29,17 +50,7 @@ namespace UnityPlayer
 			GameObject row = UI("RecordItem");
 			row.SetActive(false);
 			HeadItem head = Child(row, "HeadItem", typeof(HeadItem)).GetComponent<HeadItem>();
-			// The row's head shows the name only (no icon, sex, grade, VIP, space button or area in this row).
-			foreach (Component unused in new Component[] { head.m_HeadIcon, head.m_Sex, head.m_BlueVipIcon, head.m_GradeItem, head.m_LevelText, head.m_PlayerSpaceBtn, head.m_AreaText, head.m_AreaImg })
-				if (unused != null) UnityEngine.Object.DestroyImmediate(unused.gameObject);
-			head.m_HeadIcon = null;
-			head.m_Sex = null;
-			head.m_BlueVipIcon = null;
-			head.m_GradeItem = null;
-			head.m_LevelText = null;
-			head.m_PlayerSpaceBtn = null;
-			head.m_AreaText = null;
-			head.m_AreaImg = null;
+			ChatHead(head);
 			Text diamond = Child(row, "Diamond", typeof(Text)).GetComponent<Text>();
 			UIDataBinder binder = row.AddComponent<UIDataBinder>();
 			TextAsset script = new TextAsset(File.ReadAllText(GameSource("skit/Scripts/IRC/RedPacketUI_RecordItem.cs")));

@@ -1,6 +1,6 @@
 // The lobby scene's parts for the stores, purchases, VIP and real-name registration (issue 18): the store pages'
 // prefabs (the common store is the turntable's lucky-coin store, the lucky-toy store the lucky toy's), the lobby's
-// store, money and month-card buttons, the activity lobby's week and month card tab, and ConfirmCtrl's real-name,
+// store, money, month-card and pendant gift buttons, the activity lobby's week and month card tab, and ConfirmCtrl's real-name,
 // VIP and expiry popups,
 // built as tests/Game.Tests/StoreTests.cs builds them.
 using System;
@@ -22,7 +22,9 @@ namespace UnityPlayer
 
 			void Awake()
 			{
-				GetComponent<Button>().onClick.AddListener(Click);
+				Button button = GetComponent<Button>();
+				if (button != null) button.onClick.AddListener(Click);
+				else GetComponent<UISelectableButton>().onButtonClicked.AddListener(Click);
 			}
 
 			void Click()
@@ -68,6 +70,36 @@ namespace UnityPlayer
 			Child(lobby.gameObject, "ExpireTipsPanel", typeof(ExpireTipsPanelUI));
 			Child(lobby.gameObject, "VipButton", typeof(CheckVipInfo));
 			ActivityModule(OpenModuleType.WeekMonthCard, WeekMonthCardPrefab().gameObject);
+
+			// The pendant gift button (shown while the settings sell the gifts) names its module, the gift page.
+			HangWidgetGiftButton gift = lobby.m_HangWidgetGiftButton.AddComponent<HangWidgetGiftButton>();
+			gift.m_Time.transform.SetParent(Child(gift.gameObject, "TimeBg").transform, false);
+			lobby.m_HangWidgetGiftButton.AddComponent<ModuleButton>().m_ModuleType = OpenModuleType.HangWidgetGift;
+			ActivityModule(OpenModuleType.HangWidgetGift, HangWidgetGiftPrefab().gameObject);
+		}
+
+		// The pendant gift page: the gifts of the answer, each with its awards, price, buy and detail buttons.
+		public static HangWidgetGiftUI HangWidgetGiftPrefab()
+		{
+			HangWidgetGiftUI page = StorePage<HangWidgetGiftUI>("HangWidgetGiftUI");
+			page.m_Preview.gameObject.AddComponent<CanvasGroup>();
+			page.m_SkinPreview.m_SlitherPreviewPrefab = SlitherPreviewPrefab();
+			GiftHangWidgetItem gift = page.m_GiftItemPrefab;
+			gift.gameObject.AddComponent<StorePrefabButton>().m_Method = "OnClick";
+			gift.m_ColorList = new List<Color> { Color.green, Color.blue, Color.magenta, Color.yellow };
+			// the buy button with its price is the button state's first item, "purchased" its second
+			StoreButton(gift.m_BtnState, "BuyButton", "OnBuyGift");
+			Transform buy = gift.m_BtnState.transform.Find("BuyButton");
+			gift.m_BuyBtnText.transform.SetParent(buy, false);
+			gift.m_BtnState.m_Items = new List<GameObject> { buy.gameObject, Child(gift.m_BtnState.gameObject, "Purchased") };
+			StoreButton(gift, "DetailButton", "OnDetailClick");
+			StoreDetach(gift.m_ConfirmRandomGoodsUI, page.m_BoxOpenUI);
+			RandomGoodsConfirmUI detail = gift.m_ConfirmRandomGoodsUI.gameObject.AddComponent<RandomGoodsConfirmUI>();
+			StoreConfirmItemParts(detail.m_Item, detail.m_StateItem, detail.m_BestHangWidget);
+			detail.m_PreviewUI.m_SkinPreview.m_SlitherPreviewPrefab = SlitherPreviewPrefab();
+			StoreButton(detail, "CloseButton", "GoBack");
+			StoreButton(page, "CloseButton", "GoBack");
+			return page;
 		}
 
 		// The activity lobby's week and month card tab: buy, renew and get-award buttons of each card.

@@ -1,7 +1,8 @@
 // The lobby scene's parts for the union (clan) and chat (issue 21): the union pages the lobby's UnionButton opens
-// through JumpModuleManager (CreateUnionSystemUI before joining, UnionUI after), the chat popup a chat button opens
-// (RelayChatUI: the public channel's lines and input, emoji, red packets), and the chat's relay managers and voice
-// message service, as the scene and its prefabs hold them.
+// through JumpModuleManager (CreateUnionSystemUI before joining, UnionUI after: home, members, honour, piece
+// donations and wishes, news), the chat popup a chat button opens (RelayChatUI: the public channel's lines and
+// input, emoji, voice, red packets and the popup to buy one), the chat's relay managers and voice message service,
+// and ConfirmCtrl's voice recording popup for the own space, as the scene and its prefabs hold them.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -15,8 +16,8 @@ namespace UnityPlayer
 {
 	public static partial class Scenes
 	{
-		// A button's OnClick as its prefab wires it to a handler of a component above it (type and method by
-		// name; the engine copies no persistent listeners on Instantiate).
+		// A button's OnClick (or a toggle's turning on) as its prefab wires it to a handler of a component above it
+		// (type and method by name; the engine copies no persistent listeners on Instantiate).
 		public class UnionClick : MonoBehaviour
 		{
 			public string m_Type;
@@ -24,7 +25,9 @@ namespace UnityPlayer
 
 			void Awake()
 			{
-				GetComponent<Button>().onClick.AddListener(OnClick);
+				Toggle toggle = GetComponent<Toggle>();
+				if (toggle != null) toggle.onValueChanged.AddListener(delegate (bool on) { if (on) OnClick(); });
+				else GetComponent<Button>().onClick.AddListener(OnClick);
 			}
 
 			void OnClick()
@@ -67,6 +70,21 @@ namespace UnityPlayer
 			UnityEngine.Object.DestroyImmediate(button.m_Button.gameObject);
 			button.m_Button = lobby.m_UnionButton.GetComponent<Button>();
 			ChatParts(lobby);
+			if (ConfirmCtrl.Inst != null) RecordingParts(ConfirmCtrl.Inst);
+		}
+
+		// The own space's voice recording popup, ConfirmCtrl's m_RecordingUI (MySpaceHome.OnRecordClick opens it):
+		// record, stop, listen and upload over SoundRecordingUI. ConfirmCtrl outlives the lobby: made once.
+		static void RecordingParts(ConfirmCtrl confirm)
+		{
+			GameObject popup = confirm.m_RecordingUI.gameObject;
+			if (popup.GetComponent<SoundRecordingUI>() != null) return;
+			SoundRecordingUI recording = popup.AddComponent<SoundRecordingUI>();
+			recording.m_States.m_Items = new List<GameObject> { UnionUnder(recording.m_States.gameObject, "Ready"), UnionUnder(recording.m_States.gameObject, "Recording"), UnionUnder(recording.m_States.gameObject, "Recorded") };
+			UnionClicks(UnionUnder(popup, "RecordButton").transform, "SoundRecordingUI", "StartRecoring");
+			UnionClicks(UnionUnder(popup, "StopButton").transform, "SoundRecordingUI", "StopRecoring");
+			UnionClicks(UnionUnder(popup, "AuditionButton").transform, "SoundRecordingUI", "Audition");
+			UnionClicks(UnionUnder(popup, "UploadButton").transform, "SoundRecordingUI", "Upload");
 		}
 
 		// The chat's relay managers and voice message service (kept across scenes) and the lobby's chat button
@@ -161,6 +179,20 @@ namespace UnityPlayer
 			if (head.m_GradeItem.m_GradeStars != null) head.m_GradeItem.m_GradeStars.m_ItemTemplate = UnionUnder(head.m_GradeItem.m_GradeStars.gameObject, "Star", typeof(UIStateItem)).GetComponent<UIStateItem>();
 		}
 
+		// The player detail popup of the social pages, with its shield-chat button (shown when opened from the chat):
+		// shield or unshield.
+		static UIPopup ChatPlayerDetail()
+		{
+			UIPopup detail = PlayerDetailPrefab(null);
+			ShieldChatButton shield = detail.GetComponent<PlayerDetailUI>().m_ShieldChatButton;
+			if (shield.GetComponent<UnionClick>() == null)
+			{
+				UnionClicks(shield, "ShieldChatButton", "OnShieldChatButtonClick");
+				shield.m_ButtonText.m_Items = new List<GameObject> { UnionUnder(shield.m_ButtonText.gameObject, "Shield"), UnionUnder(shield.m_ButtonText.gameObject, "Shielded") };
+			}
+			return detail;
+		}
+
 		// A red packet's popup: the sender and the message with the open button, or the diamonds got.
 		public static UIPopup RedPacketPrefab()
 		{
@@ -168,6 +200,7 @@ namespace UnityPlayer
 			RedPacketUI ui = popup.GetComponent<RedPacketUI>();
 			ChatHead(ui.m_NotOpened.m_HeadItem);
 			ChatHead(ui.m_Opened.m_HeadItem);
+			RedPacketRecords(ui.m_Records);
 			UnionClicks(UnionUnder(ui.m_NotOpened.gameObject, "OpenButton").transform, "RedPacketUI", "OnOpenClicked");
 			UnionClicks(UnionUnder(popup, "CloseButton").transform, "RedPacketUI", "OnClose");
 			return popup.GetComponent<UIPopup>();
@@ -207,31 +240,27 @@ namespace UnityPlayer
 			typeof(RelayChatInputPane).GetField("m_ChannelMode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(inputs, ChannelMode.Public);
 			InputField input = (InputField)typeof(RelayChatInputPane).GetField("m_InputField", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inputs);
 			input.gameObject.AddComponent<SensitiveWordFilter>();
+			// the field sits in a box of its own, which the pane hides while it records
+			input.transform.SetParent(UnionUnder(inputPane, "InputBox").transform, false);
 			((Button)typeof(RelayChatInputPane).GetField("m_SwitchModeButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inputs)).gameObject.AddComponent<UIStateItem>();
 			UnityEngine.Object.DestroyImmediate(emoji.m_ChannelInput.gameObject);
 			emoji.m_ChannelInput = input;
 			UnityEngine.Object.DestroyImmediate(emoji.m_ChannelUI);
 			emoji.m_ChannelUI = channel;
 			UnionClicks(emoji.transform, "EmojiItem", "OnClick");
+			// the input's red packet button and the popup it opens to buy one (message, send)
+			RedPacketButton redPacketButton = UnionUnder(inputPane, "RedPacketButton", typeof(Button), typeof(RedPacketButton)).GetComponent<RedPacketButton>();
+			UnityEngine.Object.DestroyImmediate(redPacketButton.m_RedPacketSendUI.gameObject);
+			GameObject sendUI = UnionHidden("RedPacketSendUI", typeof(UIPopup), typeof(RedPacketSendUI));
+			UnionClicks(UnionUnder(sendUI, "SendButton").transform, "RedPacketSendUI", "OnSendClicked");
+			redPacketButton.m_RedPacketSendUI = sendUI.GetComponent<UIPopup>();
 			UnionClicks(UnionUnder(popup, "EmojiButton").transform, "RelayChatUI", "OnClickSelectEmoji");
 
 			// the lines: a scroll view whose rows show one line each (another's, mine, the system's)
 			GameObject pane = UnionUnder(channel, "ChannelMessages");
-			UIScrollRect scroll = UnionUnder(pane, "ScrollView", typeof(UIScrollRect)).GetComponent<UIScrollRect>();
-			scroll.vertical = true;
-			scroll.horizontal = false;
-			GameObject viewport = UnionUnder(scroll.gameObject, "Viewport");
-			((RectTransform)viewport.transform).sizeDelta = new Vector2(600f, 800f);
-			GameObject rows = UnionUnder(viewport, "Content", typeof(GridLayoutGroup));
-			((RectTransform)rows.transform).pivot = new Vector2(0.5f, 1f);
-			scroll.viewport = (RectTransform)viewport.transform;
-			scroll.content = (RectTransform)rows.transform;
-			UIDataScrollView list = UnionUnder(pane, "DataScrollView", typeof(UIDataScrollView)).GetComponent<UIDataScrollView>();
-			list.m_ScrollRect = scroll;
-			list.m_NumPerPage = 20;
-			list.m_TemplateInitiator.m_Container = rows.transform;
-			UnityEngine.Object.DestroyImmediate(list.m_TemplateInitiator.m_Template.gameObject);
+			UIDataScrollView list = UnionDataList(pane);
 			UIPopup redPacketUI = RedPacketPrefab();
+			UIPopup detail = ChatPlayerDetail();
 			GameObject row = UnionUnder(list.m_TemplateInitiator.gameObject, "MessageItem");
 			UIStateItem states = UnionUnder(row, "States", typeof(UIStateItem)).GetComponent<UIStateItem>();
 			states.m_Items = new List<GameObject>();
@@ -249,6 +278,11 @@ namespace UnityPlayer
 				FieldInfo timeField = typeof(RelayChatMessageItem).GetField("m_Time", BindingFlags.NonPublic | BindingFlags.Instance);
 				if (timeField.GetValue(item) != null) UnityEngine.Object.DestroyImmediate(((Text)timeField.GetValue(item)).gameObject);
 				timeField.SetValue(item, UnionUnder(UnionUnder(UnionUnder(line, "TimeRow"), "TimeBox"), "m_Time", typeof(Text)).GetComponent<Text>());
+				// the line's player button: the player's detail popup as the chat opens it (with the shield button)
+				PlayerSpaceButton spaceButton = (PlayerSpaceButton)typeof(RelayChatMessageItem).GetField("m_SpaceButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+				UnityEngine.Object.DestroyImmediate(spaceButton.m_PlayerDetailUI.gameObject);
+				spaceButton.m_PlayerDetailUI = detail;
+				spaceButton.m_PlayerPublicType = OpenPlayerPublicType.ChatStatusTips;
 				RecoderDisplay voice = (RecoderDisplay)typeof(RelayChatMessageItem).GetField("m_RecoderDisplay", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
 				if (voice != null) voice.gameObject.AddComponent<Button>();
 				ChatHead((HeadItem)typeof(RelayChatMessageItem).GetField("avatar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item));
@@ -270,6 +304,27 @@ namespace UnityPlayer
 			return popup.GetComponent<UIPopup>();
 		}
 
+		// A data list as LightUI's prefabs hold it: a vertical scroll view over a grid of rows, the rows copied
+		// from the template (the caller adds it under m_TemplateInitiator) as the data comes.
+		static UIDataScrollView UnionDataList(GameObject pane)
+		{
+			UIScrollRect scroll = UnionUnder(pane, "ScrollView", typeof(UIScrollRect)).GetComponent<UIScrollRect>();
+			scroll.vertical = true;
+			scroll.horizontal = false;
+			GameObject viewport = UnionUnder(scroll.gameObject, "Viewport");
+			((RectTransform)viewport.transform).sizeDelta = new Vector2(600f, 800f);
+			GameObject rows = UnionUnder(viewport, "Content", typeof(GridLayoutGroup));
+			((RectTransform)rows.transform).pivot = new Vector2(0.5f, 1f);
+			scroll.viewport = (RectTransform)viewport.transform;
+			scroll.content = (RectTransform)rows.transform;
+			UIDataScrollView list = UnionUnder(pane, "DataScrollView", typeof(UIDataScrollView)).GetComponent<UIDataScrollView>();
+			list.m_ScrollRect = scroll;
+			list.m_NumPerPage = 20;
+			list.m_TemplateInitiator.m_Container = rows.transform;
+			UnityEngine.Object.DestroyImmediate(list.m_TemplateInitiator.m_Template.gameObject);
+			return list;
+		}
+
 		static void UnionModule(string path, GameObject prefab)
 		{
 			PlayerLoopHost.RegisterResource(path, delegate
@@ -282,7 +337,7 @@ namespace UnityPlayer
 
 		static T UnionClicks<T>(T button, string type, string method) where T : Component
 		{
-			if (button.GetComponent<Button>() == null) button.gameObject.AddComponent<Button>();
+			if (button.GetComponent<Button>() == null && button.GetComponent<Toggle>() == null) button.gameObject.AddComponent<Button>();
 			UnionClick click = button.gameObject.AddComponent<UnionClick>();
 			click.m_Type = type;
 			click.m_Method = method;
@@ -380,8 +435,8 @@ namespace UnityPlayer
 			return page.GetComponent<UIPage>();
 		}
 
-		// After joining: the union page, its tabs (0 home, 1 members, 5 news; 2 honour, 3 piece donations and
-		// 4 wish are left blank) and the home's notice and icon popups.
+		// After joining: the union page, its tabs (0 home, 1 members, 2 honour, 3 piece donations and wishes,
+		// 5 news; 4, which no code names, is left blank) and the home's notice and icon popups.
 		public static UIPage UnionPrefab()
 		{
 			GameObject page = UnionHidden("UnionUI", typeof(UIPage));
@@ -403,11 +458,56 @@ namespace UnityPlayer
 			UnionMembersPage members = UnionTab<UnionMembersPage>(union.m_TabPage, "Members", "UnionMembersPage");
 			((RectTransform)members.transform).sizeDelta = new Vector2(600f, 800f);
 			UnionClicks(members.m_QuitUnionBtn.transform, "UnionMembersPage", "OnClickQiutUnion");
+			// a member row's admin button opens the member's manage popup
+			UnionClicks(members.m_MemberItemTemp.m_AdminBtn, "UnionMemberItem", "OnClickUnionManageBtn");
+			UnityEngine.Object.DestroyImmediate(members.m_MemberItemTemp.m_UnionMemberManageUI.gameObject);
+			members.m_MemberItemTemp.m_UnionMemberManageUI = UnionHidden("UnionMembersManageUI", typeof(UIPopup), typeof(UnionMembersManageUI)).GetComponent<UIPopup>();
 
-			UnionTab<Transform>(union.m_TabPage, "Honour", "UnionHonour");
-			UnionTab<UnionPieceDonatePage>(union.m_TabPage, "Donate", "UnionPieceDonatePage");
-			UnionTab<Transform>(union.m_TabPage, "Wish", "UnionWish");
-			UnionTab<UnionNewPage>(union.m_TabPage, "News", "UnionNewPage");
+			// the honour tab: its list bound by UnionUI_UnionHonour when shown (the rows' own binding script is not
+			// among the project's files: a row is a blank line)
+			GameObject honour = UnionTab<Transform>(union.m_TabPage, "Honour", "UnionHonour").gameObject;
+			UIDataScrollView honours = UnionDataList(honour);
+			UnionUnder(honours.m_TemplateInitiator.gameObject, "HonourItem", typeof(UIDataBinder));
+			honours.m_TemplateInitiator.m_Template = honours.m_TemplateInitiator.GetComponentInChildren<UIDataBinder>(true);
+			UIDataBinder honourBinder = ChatBinder(honour, "UnionUI_UnionHonour", "m_DataScrollView", honours);
+			honourBinder.m_Targets.Add(new UIDataBinder.TargetItem { obj = page, name = "m_UnionUI" });
+			GameObject empty = UnionUnder(honour, "m_Empty", typeof(Image));
+			honourBinder.m_Targets.Add(new UIDataBinder.TargetItem { obj = empty, name = "m_Empty" });
+			honourBinder.m_UpdateMode = UIDataBinder.UpdateMode.OnEnable;
+			// the piece donation tab: a row's donate button; the wish button opens the wish popup (the pieces the
+			// player could wish for; one picked asks to confirm, then wishes)
+			UnionPieceDonatePage donate = UnionTab<UnionPieceDonatePage>(union.m_TabPage, "Donate", "UnionPieceDonatePage");
+			UIStateItem donateButton = donate.m_DonateItemTemp.m_DonateBtn;
+			donateButton.m_Items = new List<GameObject>
+			{
+				UnionClicks(UnionUnder(donateButton.gameObject, "DonateButton").transform, "UnionPieceDonateItem", "OnClickDonateBtn").gameObject,
+				UnionClicks(UnionUnder(donateButton.gameObject, "GrayDonateButton").transform, "UnionPieceDonateItem", "OnGrayDonateButtonClicked").gameObject,
+			};
+			donate.m_WishBtn.m_Items = new List<GameObject>
+			{
+				UnionClicks(UnionUnder(donate.m_WishBtn.gameObject, "WishButton").transform, "UnionPieceDonatePage", "OnClickDonatePieceBtn").gameObject,
+				UnionUnder(donate.m_WishBtn.gameObject, "Wished"),
+			};
+			UnityEngine.Object.DestroyImmediate(donate.m_UnionWishPieceUI.gameObject);
+			GameObject wish = UnionHidden("UnionWishPieceUI", typeof(UIPopup), typeof(UnionWishPieceUI));
+			UnionClicks(UnionUnder(wish, "CloseButton").transform, "UnionWishPieceUI", "OnClickClose");
+			UnionWishPieceItem piece = wish.GetComponent<UnionWishPieceUI>().m_UnionWishPieceItemTemp;
+			piece.m_PieceProgressImage.gameObject.AddComponent<Image>();
+			UnionClicks(piece.m_ChoseToggle, "UnionWishPieceItem", "OnToggleClick");
+			UnityEngine.Object.DestroyImmediate(piece.m_UnionConfirmWishUI.gameObject);
+			GameObject confirmWish = UnionHidden("UnionConfirmWishUI", typeof(UIPopup), typeof(UnionConfirmWishUI));
+			UnionClicks(UnionUnder(confirmWish, "WishButton").transform, "UnionConfirmWishUI", "OnClickWishBtn");
+			piece.m_UnionConfirmWishUI = confirmWish.GetComponent<UIPopup>();
+			donate.m_UnionWishPieceUI = wish.GetComponent<UIPopup>();
+			UnionTab<Transform>(union.m_TabPage, "Fourth", "UnionFourthTab");
+			// the news tab: a row template per news type (1 to 14), each with its words
+			UnionNewPage news = UnionTab<UnionNewPage>(union.m_TabPage, "News", "UnionNewPage");
+			news.m_UnionNewItemTemp = new UnionNewItem[14];
+			for (int i = 0; i < news.m_UnionNewItemTemp.Length; i++)
+			{
+				news.m_UnionNewItemTemp[i] = UnionUnder(news.gameObject, "NewsItem" + (i + 1), typeof(UnionNewItem)).GetComponent<UnionNewItem>();
+				news.m_UnionNewItemTemp[i].gameObject.SetActive(false);
+			}
 			return page.GetComponent<UIPage>();
 		}
 	}

@@ -1,7 +1,7 @@
 // The lobby scene's wardrobe parts (issue 17): the lobby's skin panel and evolution button opening the wardrobe page
 // (GarderobeUI with its tab buttons and tab pages: skins, pendants/ornaments, evolution, clothes), the prefab parts
-// those pages instantiate (the snake preview, the skin card), and the head box page. Stands in for the scene and
-// prefab data; tests/Game.Tests/WardrobeTests.cs builds its pages through these recipes.
+// those pages instantiate (the snake preview, the skin card, its popups), the head box page and the dress level-up
+// show. Stands in for the scene and prefab data; tests/Game.Tests/WardrobeTests.cs builds its pages through these recipes.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -48,6 +48,9 @@ namespace UnityPlayer
 				Child(goldShort.gameObject, "Text", typeof(Text)).GetComponent<Text>().text = "Not enough gold";
 			if (ConfirmCtrl.Inst != null) RenewPendantPopup(ConfirmCtrl.Inst.m_RenewPendantUI);
 			if (ConfirmCtrl.Inst != null) SellConfirmPopup(ConfirmCtrl.Inst.m_SellConfirmUI);
+			if (ConfirmCtrl.Inst != null) BuyConfirmPopup(ConfirmCtrl.Inst.m_BuyConfirmUI);
+			// the dress level-up show, over the lobby (DressLevelManager starts it after a skin got raises the dress value)
+			DressLevelUpShow(lobby.transform);
 			UIPage garderobe = GarderobePage();
 
 			// The lobby's snake panel: it shows the snake in use; pressing it opens the wardrobe.
@@ -76,14 +79,14 @@ namespace UnityPlayer
 		}
 
 		// Joins the head box page to the own space's home (MySpaceHome.m_HeadPanel, opened by its head icon) once every
-		// lobby part is built: the space is reached through the lobby head's PlayerSpaceButton.
+		// lobby part is built: the space is reached through the PlayerSpaceButton on the lobby head's icon.
 		public class HeadBoxJoin : MonoBehaviour
 		{
 			public UIPage m_HeadBoxPage;
 
 			void Start()
 			{
-				PlayerSpaceButton head = GetComponent<UILobby>().m_Home.GetComponent<PlayerSpaceButton>();
+				PlayerSpaceButton head = GetComponent<UILobby>().m_Home.GetComponentInChildren<PlayerSpaceButton>(true); // on the head's icon
 				if (head == null || head.m_MySpaceUI == null) return;
 				foreach (MySpaceTabPageAnchor anchor in head.m_MySpaceUI.GetComponentsInChildren<MySpaceTabPageAnchor>(true))
 				{
@@ -170,6 +173,43 @@ namespace UnityPlayer
 			row.gameObject.SetActive(true);
 			ScrollList(awards.m_ScrollView, RowBinding(row, "DressLevelAwardsUI_ItemTemplate"));
 			return go.GetComponent<UIPage>();
+		}
+
+		// The confirm popup buying a skin with coins (ConfirmBuy, ConfirmType.Buy): its price and its buy button.
+		public static void BuyConfirmPopup(UIPopup popup)
+		{
+			if (popup == null || popup.GetComponent<ConfirmBuy>() != null) return;
+			bool active = popup.gameObject.activeSelf;
+			popup.gameObject.SetActive(false);
+			ConfirmBuy buy = popup.gameObject.AddComponent<ConfirmBuy>();
+			Child(buy.m_CostNum.gameObject, "Num", typeof(Text));
+			Child(buy.m_CostNum.gameObject, "Icon", typeof(UIStateImage));
+			PressCalls(Child(popup.gameObject, "m_BuyButton"), "OnBuy");
+			popup.gameObject.SetActive(active);
+		}
+
+		// The dress level-up show (DressLevelUpAnimationUI, a lobby object): its mask (pressed to skip a step or close), the
+		// value got, the level's progress with its old and new numbers, and the ranks near the player (DressLevelRankUI: a
+		// row, DressLevelRankAnimatItemUI on a head, copied for each rank; the rank's count), each closed until its step.
+		public static DressLevelUpAnimationUI DressLevelUpShow(Transform parent)
+		{
+			GameObject go = UI("DressLevelUpAnimationUI");
+			go.SetActive(false);
+			go.transform.SetParent(parent, false);
+			DressLevelUpAnimationUI show = go.AddComponent<DressLevelUpAnimationUI>();
+			show.m_AddValueText.transform.SetParent(show.m_AddValueContent.transform, false);
+			show.m_UINumberGrowText.transform.SetParent(show.m_UIValueGrowContent.transform, false);
+			foreach (Component part in new Component[] { show.m_DressupProgress, show.m_DressupProgressBg, show.m_LevelOld, show.m_LevelNew, show.m_LevelUpEff.transform })
+				part.transform.SetParent(show.m_LevelUp.transform, false);
+			DressLevelRankUI ranks = show.m_RankUp;
+			DressLevelRankAnimatItemUI row = ranks.m_ItemTemplate;
+			row.m_RankText.text = "{0}";
+			HeadItem head = row.gameObject.AddComponent<HeadItem>();
+			head.m_AccountNameText = row.m_NameText;
+			foreach (GameObject part in new GameObject[] { show.m_AddValueContent, show.m_UIValueGrowContent, show.m_LevelUp, ranks.gameObject })
+				part.SetActive(false);
+			go.SetActive(true);
+			return show;
 		}
 
 		// The confirm popup selling a pendant got (ConfirmSell, ConfirmType.Sell): its price and its sell button.
@@ -298,7 +338,7 @@ namespace UnityPlayer
 			}
 		}
 
-		// The prefab's parts of a skin card: its buttons, its name colours by quality, its cost's text and icon.
+		// The prefab's parts of a skin card: its buttons, its name colours by quality, its cost's text and icon, its pieces.
 		public static void SkinCard(WardrobeSkinButtons card)
 		{
 			card.m_UseBtn.AddComponent<Button>();
@@ -307,6 +347,14 @@ namespace UnityPlayer
 			card.m_SkinNameColorList = new List<Color> { Color.white, Color.white, Color.white, Color.white };
 			Child(card.m_CostNum.gameObject, "Num", typeof(Text));
 			Child(card.m_CostNum.gameObject, "Icon", typeof(UIStateImage));
+			card.m_CostNum.transform.SetParent(card.m_CostGroup.transform, false);
+			card.m_PieceLable.AddComponent<Text>(); // the pieces owned and needed, in the pieces' group
+			card.m_PieceLable.transform.SetParent(card.m_PieceGroup.transform, false);
+			// its got-a-new-skin popup (a prefab) and the popup's close button
+			GameObject gain = card.m_GainNewRoleUI.gameObject;
+			gain.SetActive(false);
+			gain.transform.SetParent(null, false);
+			PressCalls(Child(gain, "m_CloseButton"), "OnClose");
 		}
 
 		// A page's part as its own prefab holds it (the rule fills only a few levels deep): a fresh widget in the
@@ -372,6 +420,7 @@ namespace UnityPlayer
 			skins.m_SlithersSlider = slider; // Awake puts its own copy here, and in its residences' list
 			Object.DestroyImmediate(skins.m_WardrobeResidence.m_SlithersSlider.gameObject);
 			skins.m_WardrobeResidence.m_SlithersSlider = slider;
+			skins.m_WardrobeResidence.m_UIRoll.gameObject.AddComponent<SimpleGraphics>(); // the residences' roll, a touch area
 			skins.m_LayoutBoxPrefab = new DynamicPrefab { m_Initial = PrefabOf<WardrobeLayoutBox>().gameObject };
 			// its dress level badge, pressed as its prefab wires it
 			GameObject badge = skins.m_DressLevelAndRankItemUI.gameObject;
@@ -398,7 +447,10 @@ namespace UnityPlayer
 				Object.DestroyImmediate(store.m_WardrobeUI.gameObject);
 				store.m_WardrobeUI = skins; // the page's skin tab
 			}
-			store.m_DefaultTab.m_TextNormal = store.m_DefaultTab.m_TextSelected = Child(store.m_DefaultTab.gameObject, "Text", typeof(Text)).GetComponent<Text>();
+			// a group tab's name and progress, one of each for its normal and its selected look
+			AdornmentStoreTabItem tab = store.m_DefaultTab;
+			tab.m_ProgressSelect.transform.SetParent(tab.m_TextNormal.transform, false);
+			tab.m_ProgressSelected.transform.SetParent(tab.m_TextSelected.transform, false);
 
 			if (store.m_UIDataScrollView.m_TemplateInitiator.m_Template != null) Object.DestroyImmediate(store.m_UIDataScrollView.m_TemplateInitiator.m_Template.gameObject);
 			ScrollList(store.m_UIDataScrollView, AdornmentCard(store.m_UIDataScrollView.m_TemplateInitiator.gameObject));

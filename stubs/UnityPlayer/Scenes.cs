@@ -133,7 +133,10 @@ namespace UnityPlayer
 			GameObject root = UI("UILobby", typeof(UILobby), typeof(GameLobbyUI));
 			GameLobbyUI lobby = root.GetComponent<GameLobbyUI>();
 			Tips(root.GetComponent<UILobby>());
-			Child(root, "ModuleStatusTip", typeof(ModuleStatusTip));
+			DailyMedalAwardButton medals = Child(root, "ModuleStatusTip", typeof(ModuleStatusTip)).GetComponent<ModuleStatusTip>().m_DailyMedalAwardButton;
+			medals.m_maxMedals = 10;
+			Child(root, "BeanManager", typeof(BeanManager)); // the skill preview's beans
+			medals.m_progressImage.m_ItemTemplate = Child(medals.m_progressImage.gameObject, "Medal", typeof(UIStateItem)).GetComponent<UIStateItem>();
 			Add(root.GetComponent<UILobby>().m_Home, typeof(PlayerInfoUI));
 			GradeItem grade = root.GetComponent<UILobby>().m_Home.GetComponent<PlayerInfoUI>().m_Grade;
 			grade.m_GodlyGrade.AddComponent<Image>();

@@ -17,6 +17,10 @@ public class ActivityTests : IDisposable
 	public void Dispose()
 	{
 		CommonRewardPopupUI.CanShowAdButton = false;
+		if (s_DataDir != null && Directory.Exists(s_DataDir))
+		{
+			Directory.Delete(s_DataDir, true);
+		}
 		if (GameSettings.Inst != null)
 		{
 			GameSettings.Inst.ReLoadLocalResources();
@@ -232,6 +236,29 @@ public class ActivityTests : IDisposable
 	}
 
 	[Fact]
+	public void InfiniteStartAsksForTheStrengtheningAdAndOnTheNoAdAnswerStartsWithoutTheOffer()
+	{
+		UnionTests.Boot("HttpRequestBoxList", "{\"errorCode\":0,\"boxList\":[],\"adDataInfos\":[{\"type\":" + (int)ADawardType.AD_BATTLE_BUFF + ",\"adCntTdy\":2}]}");
+		UnionTests.Until("m_InfiniteButton");
+		try
+		{
+			// the lobby's infinite button: an ad is asked for first (the offer shows only if there is one); no ad, the game starts
+			UnityPlayer.Commands.Run("click m_InfiniteButton");
+			for (int frame = 0; frame < 300 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "InGameSP"; frame++)
+			{
+				PlayerLoopHost.Step(1f / 30f);
+			}
+			Assert.Equal("InGameSP", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<AdCompetitionStrengtheningUI>());
+			Assert.Equal(2, LocalPlayerDatabase.GetADdataInfo(ADawardType.AD_BATTLE_BUFF).adCntTdy);
+		}
+		finally
+		{
+			PlayerLoopHost.Reset();
+		}
+	}
+
+	[Fact]
 	public void AdBottleStaysHiddenAndUnopenedOnTheNoAdAnswer()
 	{
 		StartGame("HttpRequestBoxList", "{\"errorCode\":0,\"boxList\":[],\"adDataInfos\":[{\"type\":" + (int)ADawardType.AD_BOTTLE + ",\"adCntTdy\":2}]}");
@@ -272,6 +299,25 @@ public class ActivityTests : IDisposable
 		Assert.Equal("CommonRewardPopupUI", UILobby.Current.CurrentPopup().name.Replace("(Clone)", string.Empty));
 		Assert.Equal("Diamonds;",
 			Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+	}
+
+	[Fact]
+	public void EncourageLoginIconOpensTheLoginPopupWhoseReceiveButtonClaimsTheAward()
+	{
+		UnionTests.Boot("HttpRequestencourageLoginAward", "{\"errorCode\":0,\"awardItems\":[{\"itemID\":15,\"itemCount\":9}]}");
+		try
+		{
+			// today's award is a reward of type 2 (no skin to pick): the lobby's icon opens the login popup, which claims it
+			LocalPlayerDatabase.PlayerInfo.encourageLoginAwardType = 2;
+			UnionTests.Until("ReceiveAward", "click EncourageLoginAwardIcon");
+			string screen = UnionTests.Until("m_Amount \"x9\"", "click ReceiveAward");
+			Assert.Contains("CommonRewardPopupUI(Clone)/m_ItemContainer/m_ItemTemplate(Clone)/m_ItemName \"Sugar bean\"", screen);
+			Assert.Equal(0, LocalPlayerDatabase.PlayerInfo.encourageLoginAwardType);
+		}
+		finally
+		{
+			PlayerLoopHost.Reset();
+		}
 	}
 
 	[Fact]
@@ -524,13 +570,18 @@ public class ActivityTests : IDisposable
 	public void CarnivalSpinShowsTheAnsweredPrizeAndRefusesOnceTheTimesAreSpent()
 	{
 		StartGame("HttpRequestWheelInfo", "{\"errorCode\":0,\"luckyCoin\":0,\"type\":1,\"remainTimes\":1,\"startTime\":0,\"endTime\":2000000000}",
-			"HttpRequestWheelClick", "{\"errorCode\":0,\"gridID\":1,\"itemID\":" + Gems + ",\"itemCount\":50,\"remainTimes\":0}");
+			"HttpRequestWheelClick", "{\"errorCode\":0,\"gridID\":1,\"itemID\":" + Gems + ",\"itemCount\":50,\"remainTimes\":0}",
+			"HttpRequestWheelFlushRewardPublic", "{\"errorCode\":0,\"rewardList\":[" + Winner + "]}");
 		LocalResources.LotteryTable.Add(new LotteryItem { ItemID = Gems, ItemCount = 50, Grid = 1, Type = (int)TurnTable.TableType.Carnival });
 		LocalPlayerDatabase.RefreshCarnivalInfo();
 		Run(() => LocalPlayerDatabase.CarnivalInfo != null);
 		UILobby.Current.GoToPage(UnityPlayer.Scenes.CarnivalPrefab().GetComponent<UIPage>());
 		CarnivalUI ui = UILobby.Current.CurrentPage().GetComponent<CarnivalUI>();
 		Assert.Equal("1", ui.m_LotteryTimesText.text);
+		// the first records tab lists the winners the server answers
+		Run(() => Records(ui.m_Pages[0]).Length == 1);
+		Assert.Equal("Ann", Records(ui.m_Pages[0])[0].m_AccountNameText.text);
+		Assert.Equal("Diamonds (7)", Records(ui.m_Pages[0])[0].m_RewardText.text);
 
 		UIInput.Click(ui.transform.Find("Lottery").gameObject);
 		Run(() => UILobby.Current.CurrentPopup() != null);
@@ -548,6 +599,40 @@ public class ActivityTests : IDisposable
 		Assert.Null(UILobby.Current.CurrentPopup());
 		Text tip = UILobby.Current.m_TipsBox.transform.GetChild(UILobby.Current.m_TipsBox.transform.childCount - 1).GetComponentInChildren<Text>();
 		Assert.Equal(Localization.LotteryTimesEmptyTips, tip.text);
+	}
+
+	static readonly string Winner = "{\"roleID\":5,\"roleName\":\"Ann\",\"itemID\":" + Gems + ",\"itemCount\":7,\"time\":100,\"isSuperReward\":false}";
+
+	// The rows a wheel's records page shows.
+	static LotteryRecordItem[] Records(RewardPageUI page)
+	{
+		return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(page.m_Container.GetComponentsInChildren<LotteryRecordItem>(), r => r.gameObject.activeSelf));
+	}
+
+	[Fact]
+	public void JackpotWheelOpensFromItsEntrySpinsToTheAnsweredGridAndShowsThePrize()
+	{
+		StartGame("HttpRequestJackpotWheelInfo", "{\"errorCode\":0,\"normalStatus\":1,\"normalNeedRound\":3,\"normalRemainRound\":0}",
+			"HttpRequestJackpotWheelClick", "{\"errorCode\":0,\"gridID\":2,\"itemID\":" + Gems + ",\"itemCount\":7}",
+			"HttpRequestJackpotWheelFlushRewardPublic", "{\"errorCode\":0,\"rewardList\":[" + Winner + "]}");
+		LocalResources.LotteryTable.Add(new LotteryItem { ItemID = Gems, ItemCount = 7, Grid = 2, Type = (int)TurnTable.TableType.Normal });
+		var page = new GameObject("JackpotRoomsUI", typeof(RectTransform));
+		page.SetActive(false);
+		page.AddComponent<UIPage>();
+		UnityPlayer.Scenes.JackpotAwardEntryParts(page);
+		UILobby.Current.GoToPage(page.GetComponent<UIPage>());
+		JackpotAwardEntry entry = UILobby.Current.CurrentPage().GetComponentInChildren<JackpotAwardEntry>();
+		Run(() => entry.m_Normal.State == 1);
+
+		// the open normal wheel: its records, then a spin that stops on the answered grid and shows its prize
+		UIInput.Click(entry.m_Normal.gameObject);
+		JackpotAwardUI ui = UILobby.Current.CurrentPopup().GetComponent<JackpotAwardUI>();
+		Run(() => Records(ui.m_RewardPages[0]).Length == 1, 0.1f);
+		Assert.Equal("Ann", Records(ui.m_RewardPages[0])[0].m_AccountNameText.text);
+		UIInput.Click(ui.transform.Find("Lottery").gameObject);
+		Run(() => UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>() != null, 0.1f);
+		Assert.Equal("Diamonds;", Shown(UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>()));
+		Assert.True(ui.m_TurnTable.m_WheelItemDict[2].transform.Find("Selected").gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,7 @@ public class ChatTests : IDisposable
 	{
 		PlayerLoopHost.Reset();
 		GameRelayChatChannelNetManager.Inst = null;
+		LocalPlayerDatabase.ShieldChatRoleID.Clear();
 		GameServer.Server.Stop();
 	}
 
@@ -28,24 +30,27 @@ public class ChatTests : IDisposable
 		}
 	}
 
+	// Whether the server stand-in has taken a registration of that role in that channel (the area channel is 0,
+	// the union's 1) since the boot.
+	static bool Registered(uint roleID, int channel = 0)
+	{
+		return UnionTests.ReceivedSinceBoot().Contains("CmdRelayChatChannelRegister {\"channelID\":" + channel + ",\"roleID\":" + roleID + "}");
+	}
+
 	// Another client of the player's channel: its own relay connection and channel manager, registered as
-	// another role.
+	// another role (the process has one LoginInfo: the other takes its role while it registers), once the player
+	// is in the channel; returns when the stand-in has both in the channel.
 	static GameIRCChannelManager AnotherClient(out GameRelayChatChannelNetManager otherNet)
 	{
 		GameRelayChatChannelNetManager playerNet = GameRelayChatChannelNetManager.Inst;
-		Run(() => playerNet.IsConnected);
-		PlayerLoopHost.Advance(0.2f);
 		uint roleID = LocalPlayerDatabase.LoginInfo.roleID;
+		Run(() => Registered(roleID));
 		LocalPlayerDatabase.LoginInfo.roleID = 1000002;
 		GameRelayChatChannelNetManager.Inst = null;
 		otherNet = new GameObject("OtherNet").AddComponent<GameRelayChatChannelNetManager>();
 		GameIRCChannelManager other = new GameObject("OtherChannel").AddComponent<GameIRCChannelManager>();
 		typeof(GameIRCChannelManager).GetField("m_MaxChannelMessagesCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(other, 50);
-		GameRelayChatChannelNetManager net = otherNet;
-		Run(() => net.IsConnected);
-		// its registration reaches the stand-in before anything is sent
-		Stopwatch registering = Stopwatch.StartNew();
-		Run(() => registering.ElapsedMilliseconds > 300);
+		Run(() => Registered(1000002));
 		LocalPlayerDatabase.LoginInfo.roleID = roleID;
 		GameRelayChatChannelNetManager.Inst = playerNet;
 		return other;
@@ -66,6 +71,24 @@ public class ChatTests : IDisposable
 		Run(() => GameIRCPublicChannelManager.instance.channelConversation.messagesData.Count > 0);
 	}
 
+	// A line typed in the player's chat and entered reaches the other client of the channel.
+	[Fact]
+	public void ALineEnteredInTheChannelReachesAnotherClient()
+	{
+		UnionTests.Boot();
+		GameRelayChatChannelNetManager otherNet;
+		GameIRCChannelManager other = AnotherClient(out otherNet);
+		UnionTests.Until("InputBox/m_InputField", "click RelayChatButton");
+		UnionTests.Until("InputBox/m_InputField [input \"hi\"]", "type InputBox/m_InputField hi");
+
+		// the other client takes its own role before the line can reach it (the process has one LoginInfo, and a
+		// line of one's own role is not shown); the line goes out under the role the player registered
+		LocalPlayerDatabase.LoginInfo.roleID = 1000002;
+		UnityPlayer.Commands.Run("click ChannelInputPane/m_EnterButton");
+		Run(() => other.channelConversation.messagesData.Count > 0);
+		Assert.Equal("hi", other.channelConversation.messagesData[0].text);
+	}
+
 	[Fact]
 	public void ALineAnotherClientSendsShowsInTheChannelList()
 	{
@@ -74,6 +97,21 @@ public class ChatTests : IDisposable
 
 		string screen = UnionTests.Until("States/Other/message \"hello\"", "click RelayChatButton");
 		Assert.Contains("ChannelUITab [button]", screen);
+	}
+
+	// A line's player button opens that player's detail popup as from the chat, with the shield button: shielding
+	// keeps the player's lines out of the channel from then on and reports their last lines to the server.
+	[Fact]
+	public void ShieldingAPlayerFromAChatLineReportsAndDropsTheirLines()
+	{
+		UnionTests.Boot();
+		AnotherClientSends("spam");
+		UnionTests.Until("States/Other/message \"spam\"", "click RelayChatButton");
+
+		UnionTests.Until("m_ShieldChatButton [button]", "click States/Other/m_SpaceButton");
+		UnionTests.Until("\"" + Localization.TipsShieldSuccess + "\"", "click m_ShieldChatButton");
+		Assert.Contains(1000002u, LocalPlayerDatabase.ShieldChatRoleID);
+		Run(() => UnionTests.ReceivedSinceBoot().Any(m => m.StartsWith("HttpRequestShieldChatInfo ") && m.Contains("spam")));
 	}
 
 	// A red packet line as RedPacketContext.SendRedPacketToChat makes it: shown in the list with its message; the
@@ -96,6 +134,39 @@ public class ChatTests : IDisposable
 		UnionTests.Until("m_Opened/m_Diamond \"8\"", "click OpenButton");
 	}
 
+	// Buying a red packet from the chat's red packet button asks the server for an order and pays through the
+	// channel; the device never answers: unpaid, so no red packet is fetched or sent and the popup stays.
+	[Fact]
+	public void ARedPacketBoughtInTheChatIsNotSentUnpaid()
+	{
+		UnionTests.Boot();
+		UnionTests.Until("RedPacketSendUI(Clone)/SendButton", "click RelayChatButton", "click RedPacketButton");
+		UnionTests.Until("m_Message [input \"Lucky\"]", "type RedPacketSendUI(Clone)/m_Message Lucky", "click SendButton");
+		Run(() => UnionTests.ReceivedSinceBoot().Any(m => m.StartsWith("HttpRequestGetCpOrderID ")));
+
+		PlayerLoopHost.Advance(61f, 0.5f);
+		string screen = UnionTests.Until("RedPacketSendUI(Clone)/SendButton");
+		Assert.DoesNotContain(UnionTests.ReceivedSinceBoot(), m => m.StartsWith("HttpRequestUsableRedPackets ") || m.StartsWith("HttpRequestSendRedPacket "));
+		Assert.Empty(GameIRCPublicChannelManager.instance.channelConversation.messagesData);
+	}
+
+	// The own space's recording popup (MySpaceHome's record button, ConfirmCtrl's recording popup): recorded from
+	// the microphone (silence), uploaded to the voice host the stand-in names and saved with the server.
+	[Fact]
+	public void ASpaceVoiceMessageIsRecordedAndUploaded()
+	{
+		string server = UnionTests.Boot();
+		System.IO.File.WriteAllText(System.IO.Path.Combine(UnionTests.DataDir, "HttpResponseAudioUploadInfo.json"),
+			"{\"uploadUrl\":\"" + server + "photos/voice2\",\"sign\":\"sign2\"}");
+		UnionTests.Until("MySpaceHome(Clone)/m_AuditionNumTxt", "send PermissionListener OnAudioPermission true", "click m_AccountIcon");
+
+		UnionTests.Until("m_RecordingUI(Clone)/RecordButton", "send MySpaceHome(Clone) OnRecordClick", "click RecordButton");
+		PlayerLoopHost.Advance(3f);
+		UnionTests.Until("m_RecordingUI(Clone)/m_TimeTxt \"00:03\"", "click StopButton");
+		UnionTests.Until("\"" + Localization.UploadSucces + "\"", "click UploadButton");
+		Assert.Contains(UnionTests.ReceivedSinceBoot(), m => m.StartsWith("HttpRequestSaveAudioInfo ") && m.Contains("voice2"));
+	}
+
 	// The union chat: in a union, the union chat manager gets its server (the union's own channel) from the HTTP
 	// answer and registers; a line another member sends on that channel reaches it, and not the public channel,
 	// and the closed chat's union tab gets its unread dot.
@@ -103,8 +174,8 @@ public class ChatTests : IDisposable
 	public void AUnionLineAnotherMemberSendsReachesTheUnionChatOnly()
 	{
 		string server = UnionTests.Boot("HttpResponsePlayerInfo", UnionTests.Player(3003));
-		Run(() => GameRelayChatUnionNetManager.Inst != null && GameRelayChatUnionNetManager.Inst.IsConnected && GameRelayChatChannelNetManager.Inst.IsConnected);
-		PlayerLoopHost.Advance(0.2f);
+		uint roleID = LocalPlayerDatabase.LoginInfo.roleID;
+		Run(() => Registered(roleID) && Registered(roleID, 1));
 		UnionTests.Until("m_RetractButton", "click RelayChatButton");
 		UnityPlayer.Commands.Run("click m_RetractButton");
 
@@ -133,13 +204,16 @@ public class ChatTests : IDisposable
 		Assert.True(RelayChatUI.instance.unionUnreadDot.gameObject.activeSelf);
 	}
 
+	// The channel input masks a listed word as it is typed, and takes an emoji picked from the emoji panel.
 	[Fact]
-	public void TheChannelInputMasksAListedSensitiveWord()
+	public void TheChannelInputMasksAListedSensitiveWordAndTakesAPickedEmoji()
 	{
 		UnionTests.Boot();
-		UnionTests.Until("ChannelInputPane/m_InputField", "click RelayChatButton");
+		UnionTests.Until("InputBox/m_InputField", "click RelayChatButton");
 
-		UnionTests.Until("ChannelInputPane/m_InputField [input \"you " + Localization.SensitiveReplacement + "\"]", "type ChannelInputPane/m_InputField you badword");
+		UnionTests.Until("InputBox/m_InputField [input \"you " + Localization.SensitiveReplacement + "\"]", "type InputBox/m_InputField you badword");
+		UnionTests.Until("m_EmojiItem(Clone)/m_EmojiText \"[smile]\"", "click RelayChatUI(Clone)/EmojiButton");
+		UnionTests.Until("InputBox/m_InputField [input \"you " + Localization.SensitiveReplacement + "[smile]\"]", "click m_EmojiItem(Clone)");
 	}
 
 	// A voice message through the channel's input pane and RelayChatUI over the voice message service: the held

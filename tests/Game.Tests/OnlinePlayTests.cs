@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -55,20 +56,33 @@ public class OnlinePlayTests : IDisposable
 		Assert.Contains(GameRuntimeMP.GameOver.allNameInfos, n => n.name == "Tourist");
 	}
 
+	// The player's medals of the game (RpcGameOver): the final length's with a gold cup, the others none.
+	const string Medals = "{\"medalCurInfos\":[{\"medalType\":1,\"value\":30,\"cup\":1,\"rank\":1},{\"medalType\":2},{\"medalType\":3},{\"medalType\":4}]}";
+
+	[Fact]
+	public void ADeadPlayerIsToldWhyAndRespawns()
+	{
+		// A small scene: the snake, left alone, meets the border (or another snake) soon.
+		StartOnlineGame(60, "RpcSceneInitialize", "{\"timeTotal\":60,\"sceneRadius\":15}");
+		Run(delegate { return PlayerController.Inst != null && PlayerController.Inst.SlitherBody.Dead; });
+		Run(delegate { return Show().Contains("InGameReSpawnUI/m_KillerTips \""); });   // RpcKiller's cause
+
+		// InGameReSpawnUI sends CmdReSpawn after its delay; RpcReSpawn gives the player a new snake.
+		Run(delegate { return PlayerController.Inst != null && !PlayerController.Inst.SlitherBody.Dead && PlayerController.Inst.gameObject.activeInHierarchy; });
+		Assert.False(InGameSceneMP.Inst.IsGameOver);
+	}
+
 	[Fact]
 	public void GameEndShowsTheResultPageWithTheRewardBoxToUnlockAndOpenThenBackToLobby()
 	{
-		// The game's rewards: a box, locked; unlocking it starts its time (here over at once); opened, one item.
-		StartOnlineGame(3, "HttpResponseGameRewards", "{\"errorCode\":0,\"box\":{\"boxID\":2,\"boxPosition\":0,\"cdEndTimestamp\":0}}",
+		// The game's rewards: a box, locked; unlocking it starts its time (here over at once); opened, one item. A cup won
+		// shows the box on the self-analysis page.
+		StartOnlineGame(3, "RpcGameOver", Medals,
+			"HttpResponseGameRewards", "{\"errorCode\":0,\"box\":{\"boxID\":2,\"boxPosition\":0,\"cdEndTimestamp\":0},\"medalHisInfos\":[{\"medalType\":1},{\"medalType\":2},{\"medalType\":3},{\"medalType\":4}]}",
 			"HttpResponseBoxUnlock", "{\"errorCode\":0,\"cdEndTimestamp\":1}",
 			"HttpResponseBoxOpenByPosition", "{\"errorCode\":0,\"itemList\":[{\"itemID\":1,\"itemCount\":3}]}");
 
-		Run(delegate { return Show().Contains("m_GoBackLobbyButton [button]"); });
-		string screen = Show();
-		Assert.Contains("InGameOverSingle(Clone)/LengthRank/m_SelfRank/m_ItemName \"Tourist\"", screen);
-		Assert.Contains("m_ResultItemTemplate(Clone)/m_ItemName \"Tourist\"", screen);
-		Assert.Contains("InGameOverSingle(Clone)/BoxItem/m_BoxName \"Box 2\"", screen);   // HttpRequestGameRewards' box
-
+		Run(delegate { return Show().Contains("InGameOverSingle(Clone)/SelfAnalysis/BoxFrame/BoxItem/m_BoxName \"Box 2\""); });  // HttpRequestGameRewards' box
 		UnityPlayer.Commands.Run("click BoxItem");
 		Run(delegate { return Show().Contains("m_BoxUnLockInfoUI(Clone)/m_UnlockButton [button]"); });
 		UnityPlayer.Commands.Run("click m_UnlockButton");
@@ -78,10 +92,38 @@ public class OnlinePlayTests : IDisposable
 		UnityPlayer.Commands.Run("click m_OpenButton");
 		Run(delegate { return Show().Contains("m_BoxOpenUI(Clone)/m_ItemBatching/m_ItemTemplate(Clone)/m_ItemName \"DropItem 1\""); });
 		Assert.Contains("m_ItemTemplate(Clone)/m_Amount \"x3\"", Show());
-
 		UnityPlayer.Commands.Run("click CloseButton");
+
+		// The next page, the length ranks, is the last: its button goes back to the lobby.
+		UnityPlayer.Commands.Run("click m_RightButton");
+		Run(delegate { return Show().Contains("InGameOverSingle(Clone)/LengthRank/m_SelfRank/m_ItemName \"Tourist\""); });
+		Assert.Contains("m_ResultItemTemplate(Clone)/m_ItemName \"Tourist\"", Show());
+		Assert.Contains("InGameOverSingle(Clone)/m_GoBackLobbyButton [button]", Show());
 		UnityPlayer.Commands.Run("click m_GoBackLobbyButton");
 		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_FreeModeButton [button]"); });
+	}
+
+	[Fact]
+	public void SelfAnalysisShowsTheMedalsAndCoinsAndOffersNoDoubleGoldWithoutAnAd()
+	{
+		// One double-gold ad left today (HttpResponseBoxList's ad data); the ad service has no ad to show. The season's
+		// medal records come with the rewards (the player's default data: length average 20, best 60).
+		StartOnlineGame(3, "RpcGameOver", Medals,
+			"HttpResponseBoxList", "{\"errorCode\":0,\"adDataInfos\":[{\"type\":6,\"adCntTdy\":1,\"awardMultiple\":2}]}");
+		int gold = LocalPlayerDatabase.PlayerInfo.gold;
+
+		Run(delegate { return Show().Contains("SelfAnalysis/m_CoinItem/m_AdMultipleStr \"" + string.Format(Localization.SummaryGoldAdMultipleStr, 2) + "\""); });
+		string screen = Show();
+		Assert.Contains("SelfAnalysis/m_CoinItem/m_CoinText \"" + StringUtility.FormatAmountX(100) + "\"", screen);  // the rewards' coins
+		Assert.Contains("SelfAnalysis/m_CupsLayout/Medal1/m_CurValue/State0 \"30\"", screen);   // the game's length, under the best (60)
+		Assert.Contains("SelfAnalysis/m_CupsLayout/Medal1/m_AvgText \"" + string.Format(Localization.AnalysisAvgFormat, 20) + "\"", screen);
+
+		// The offer was looked at (reported), but with no ad its button stays hidden and no gold is doubled.
+		Run(delegate { return GameServer.ReceivedMessages.All.Any(m => m.StartsWith("HttpRequestReportEvent ") && m.Contains("\"" + (int)GameMessages.Button.SUMMARY_GOLD_MULTIPLE + "\"")); });
+		PlayerLoopHost.Advance(1f, 1f / 30f);
+		Assert.DoesNotContain("m_AdButton [button]", Show());
+		Assert.DoesNotContain(GameServer.ReceivedMessages.All, m => m.StartsWith("HttpRequestAdGoldMultiple "));
+		Assert.Equal(gold, LocalPlayerDatabase.PlayerInfo.gold);
 	}
 
 	[Fact]
@@ -93,8 +135,10 @@ public class OnlinePlayTests : IDisposable
 			"HttpResponseBatchPlayerInfo", "{\"errorCode\":0,\"requestedRoleID\":[4026531840],\"info\":[{\"name\":\"Viper\",\"icon\":\"\",\"levelInfo\":{\"level\":5}}]}");
 		PotentialFriends friends = UnityEngine.Object.FindObjectOfType<PotentialFriends>();
 		Assert.NotNull(friends);
-		Run(delegate { return Show().Contains("m_GoBackLobbyButton [button]"); });
+		Run(delegate { return Show().Contains("m_RightButton [button]"); });
 		Assert.Equal(1, friends.count);
+		UnityPlayer.Commands.Run("click m_RightButton");
+		Run(delegate { return Show().Contains("m_ResultItemTemplate(Clone)/m_ItemName \"Viper\""); });
 
 		// The player's result row has a flower button (an NPC's has none): confirmed, the flower goes (HttpRequestSendFlower).
 		UnityPlayer.Commands.Run("click m_FlowerButton/Button");
@@ -118,6 +162,52 @@ public class OnlinePlayTests : IDisposable
 
 		Assert.Contains("\"" + Localization.BulletScreenEmpty + "\"", Show());
 		Assert.Equal(gold, LocalPlayerDatabase.PlayerInfo.gold);          // nothing paid for words never sent
+	}
+
+	[Fact]
+	public void VoiceMessageIsPaidForRecordedAndSent()
+	{
+		StartOnlineGame(60, "HttpResponseSettings", "{\"errorCode\":0,\"voiceChatCostCoin\":10}");
+		// The device grants the microphone (it records silence); CmdWantVoiceChat is allowed, the coins go.
+		UnityPlayer.Commands.Run("send PermissionListener OnAudioPermission true");
+		File.WriteAllText(Path.Combine(s_Data, "HttpResponseAudioUploadInfo.json"), "{\"uploadUrl\":\"" + s_Server + "photos/voice1\",\"sign\":\"sign1\"}");
+		int gold = LocalPlayerDatabase.PlayerInfo.gold;
+
+		UnityPlayer.Commands.Run("click m_RecordButton");
+		Run(delegate { return Show().Contains("m_CountdownLabel \"" + string.Format(Localization.YouAreSpeaking, 3) + "\""); });
+		Run(delegate { return LocalPlayerDatabase.PlayerInfo.gold == gold - 10; });
+		InGameVoiceMessageUI voice = UnityEngine.Object.FindObjectOfType<InGameVoiceMessageUI>();
+		Assert.True(voice.IsPlayerSpeaking);                                 // RpcVoiceChatStatus: the player speaks
+
+		// After its 3 s the record is uploaded (to the host HttpRequestAudioUploadInfo names) and sent (CmdVoiceChat); CmdEndVoiceChat frees the channel again.
+		Run(delegate { return Show().Contains("\"" + Localization.VoiceSend + "\""); });
+		Run(delegate { return !voice.IsPlayerSpeaking; });
+	}
+
+	[Fact]
+	public void FlowersSentInTheGameShowTheSendersCountOnceItPassesFive()
+	{
+		StartOnlineGame(60);
+		// The player's snake shown (at its first head sync) and started: the flower button knows its receiver.
+		Run(delegate { return PlayerController.Inst != null && PlayerController.Inst.gameObject.activeInHierarchy; });
+		PlayerLoopHost.Advance(0.1f, 1f / 30f);
+		// The quick words' flower button, each flower confirmed; each sent flower goes as the word 0 (CmdSendWords), which
+		// the server echoes (RpcWitnessWords) to InGameFlowerPanel. A sender's row waits hidden for its first five.
+		UnityPlayer.Commands.Run("click BulletScreenButton");
+		for (int sent = 1; sent <= 6; sent++)
+		{
+			UnityPlayer.Commands.Run("click m_SendFlowers/Button");
+			Run(delegate { return Show().Contains("FlowerConfirmUI(Clone)/ConfirmButton [button]"); });
+			UnityPlayer.Commands.Run("click FlowerConfirmUI(Clone)/ConfirmButton");
+			Run(delegate
+			{
+				InGameFlowerItem row = InGameFlowerPanel.Inst.m_HideContent.GetComponentInChildren<InGameFlowerItem>(true);
+				return sent == 6 || (row != null && row.m_Num == sent);
+			});
+		}
+
+		Run(delegate { return Show().Contains("InGameFlowerPanel/m_ShowContent/m_FlowerItem(Clone)/m_NumText \"6\""); });
+		Assert.Contains("InGameFlowerPanel/m_ShowContent/m_FlowerItem(Clone)/m_NameText \"Tourist\"", Show());
 	}
 
 	[Fact]
@@ -167,6 +257,32 @@ public class OnlinePlayTests : IDisposable
 		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_FreeModeButton [button]"); });
 	}
 
+	[Fact]
+	public void JackpotGameEndShowsTheJackpotRanksThenBackToLobby()
+	{
+		// The jackpot open from an hour ago for a day (server time), its intro seen before; the room entered, the match
+		// server matches on the client's third beat (20 s), and the game starts.
+		int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		Boot(3, "HttpRequestJackpotInfo", "{\"errorCode\":0,\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + "}");
+		LocalPlayerDatabase.SetPrefValue("JackpotIntro", true);
+		GameRuntimeMP.JackpotCancelledTime = 0;   // no match cancelled in this run (an earlier test's may linger)
+		UnityPlayer.Commands.Run("click JackpotStartButton");
+		Run(delegate { return Show().Contains("JackpotRoomsUI(Clone)/m_Container/Room1/EnterButton") && LocalPlayerDatabase.JackpotInfo != null; });
+		UnityPlayer.Commands.Run("click Room1/EnterButton");
+		Run(delegate { return Show().Contains("JackpotMatchUI(Clone)/m_CostTipsTxt"); });
+		PlayerLoopHost.Advance(20.5f, 0.1f);
+		WaitForPlayerSnake();
+		Assert.True(GameRuntimeMP.JackpotMode);
+
+		// RpcJackpotGameOverSummary: the player alone among players here, neither winning nor losing beans.
+		Run(delegate { return Show().Contains("InGameJackpotOver(Clone)/JackpotRanks/Rank1/avatar/m_AccountNameText \"Tourist\""); });
+		string screen = Show();
+		Assert.Contains("InGameJackpotOver(Clone)/JackpotRanks/m_BaseChip \"" + StringUtility.FormatAmount(100) + "\"", screen);
+		Assert.DoesNotContain("JackpotRanks/Rank2/", screen);
+		UnityPlayer.Commands.Run("click m_GoBackLobbyButton");
+		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_FreeModeButton [button]"); });
+	}
+
 	// The player booted against a fresh stand-in (a device that has logged in before logs in at boot), then the
 	// lobby's free-mode button clicked; returns once the player's snake is in the online game.
 	static void StartOnlineGame(int gameSeconds, params string[] answers)
@@ -193,6 +309,7 @@ public class OnlinePlayTests : IDisposable
 	{
 		PlayerLoopHost.Reset();
 		AccountTests.NewStart();
+		PlayerPrefs.DeleteKey("FlowerAutoConfirm");   // flowers confirmed one by one, as the device's first time
 		GameNetManager.Inst = null;
 		EnterMainGame.Inst = null;
 		string data = Path.Combine(Path.GetTempPath(), "onlineplay-" + Guid.NewGuid().ToString("N"));
@@ -207,12 +324,16 @@ public class OnlinePlayTests : IDisposable
 			File.WriteAllText(Path.Combine(data, answers[i] + ".json"), answers[i + 1]);
 		}
 		string server = GameServer.Server.Start(0, data);
+		s_Data = data;
+		s_Server = server;
 		OfflineManager.Inst.IsHistoryLogined = true;
 		OfflineManager.Inst.LastLoginIsFB = false;
 		UnityPlayer.Scenes.Register(server);
 		PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
 		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_AccountName \"Tourist\""); });
 	}
+
+	static string s_Data, s_Server;
 
 	static string Show()
 	{

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using GameMessages;
 using UnityEngine;
@@ -16,35 +17,32 @@ public class RankTests : IDisposable
 	string m_Data;
 	string m_Url;
 
+	LightNet.LightTcpClient m_OtherPlayer;
+
 	public void Dispose()
 	{
+		if (m_OtherPlayer != null) m_OtherPlayer.Close(false);
+		if (GameNetManager.Inst != null) GameNetManager.Inst.Disconnect();
 		GameServer.Server.Stop();
+		PlayerLoopHost.RegisterScene("RankTests.End", delegate { });   // the game's objects go as a scene change takes them
+		PlayerLoopHost.LoadScene("RankTests.End");
 		PlayerLoopHost.Reset();
 		PlayerPrefs.DeleteAll();   // the guide keys and unlock effects seen here
 		AccountTests.NewStart();
+		GameRuntimeMP.GameLogin = null;   // the games joined here, as a new start has none
+		GameNetManager.Inst = null;
+		EnterMainGame.Inst = null;
 		Directory.Delete(m_Data, true);
 	}
 
-	// The player's data folder plus the given files (name, json, ...), the stand-in on it, and the player booted
-	// to the lobby, logged in at boot as a device that has logged in before.
+	// The player booted to the lobby as the union tests boot it (the player's data folder plus the given files, the
+	// stand-in on it, logged in at boot), from no guide keys seen and no match info.
 	void Boot(params string[] files)
 	{
-		m_Data = Path.Combine(Path.GetTempPath(), "ranktests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(m_Data);
-		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data")))
-			File.Copy(file, Path.Combine(m_Data, Path.GetFileName(file)));
-		for (int i = 0; i + 1 < files.Length; i += 2)
-			File.WriteAllText(Path.Combine(m_Data, files[i] + ".json"), files[i + 1]);
-		m_Url = GameServer.Server.Start(0, m_Data);
-		PlayerLoopHost.Reset();
 		PlayerPrefs.DeleteAll();
-		AccountTests.NewStart();
 		LocalPlayerDatabase.MatchInfo = null;
-		OfflineManager.Inst.IsHistoryLogined = true;
-		OfflineManager.Inst.LastLoginIsFB = false;
-		UnityPlayer.Scenes.Register(m_Url);
-		PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
-		RunUntil(() => GameLobbyUI.Inst != null && Screen().Contains("m_AccountName \"Tourist\""));
+		m_Url = UnionTests.Boot(files);
+		m_Data = UnionTests.DataDir;
 	}
 
 	static string Screen()
@@ -66,6 +64,21 @@ public class RankTests : IDisposable
 	static void Click(string name)
 	{
 		UnityPlayer.Commands.Run("click " + name);
+	}
+
+	// Another player in a free game on the stand-in's game server, logged in through the game's own LightNet client
+	// (as that player's device would): the game room of the player to watch.
+	void OtherPlayerInAGame(uint roleID, string name)
+	{
+		m_OtherPlayer = new LightNet.LightTcpClient();
+		bool connected = false;
+		m_OtherPlayer.OnConnected = delegate { connected = true; };
+		m_OtherPlayer.Initialize(8192, 131072);
+		m_OtherPlayer.Connect(System.Net.IPAddress.Loopback, GameServer.Server.LightNetPort(m_Url));
+		RunUntil(() => { m_OtherPlayer.Run(); return connected; });
+		m_OtherPlayer.Send(LightNet.LightMessageEncoder.PackMessage(new CmdLogin { roleID = roleID, name = name, inGameSkinInfo = new InGameSkinInfo() }));
+		m_OtherPlayer.Send(LightNet.LightMessageEncoder.PackMessage(new CmdSceneLoadComplete()));
+		m_OtherPlayer.Send(LightNet.LightMessageEncoder.PackMessage(new CmdTurn { targetDir = Vector2.left }));   // away from the near border
 	}
 
 	// The stand-in's settings answer with the battle royale open all day (server time, UTC-5) and team games
@@ -94,7 +107,7 @@ public class RankTests : IDisposable
 			"{\"roleID\":1000101,\"param1\":980,\"headInfo\":{\"roleID\":1000101,\"name\":\"Viper\",\"icon\":\"\"}}," +
 			"{\"roleID\":1000102,\"param1\":760,\"headInfo\":{\"roleID\":1000102,\"name\":\"Cobra\",\"icon\":\"\"}}," +
 			"{\"roleID\":1000103,\"param1\":555,\"headInfo\":{\"roleID\":1000103,\"name\":\"Mamba\",\"icon\":\"\"}}," +
-			"{\"roleID\":10001,\"param1\":12,\"headInfo\":{\"roleID\":10001,\"name\":\"Tourist\",\"icon\":\"\"}}]}");
+			"{\"roleID\":1000001,\"param1\":12,\"headInfo\":{\"roleID\":1000001,\"name\":\"Tourist\",\"icon\":\"\"}}]}");
 
 		Click("RanksButton");
 		RunUntil(() => Screen().Contains("SelfRankItem/m_Account") && Screen().Contains("m_Account \"Mamba\""));
@@ -115,7 +128,7 @@ public class RankTests : IDisposable
 	public void MatchRankListShowsTodaysRanksInOrderAndMeNotInRank()
 	{
 		Boot("HttpRequestMatchInfo", "{\"errorCode\":0,\"matchLevel\":1}",
-			"HttpRequestRanks", "{\"errorCode\":0,\"selfRank\":0,\"roleID\":[1000301,1000302,10001],\"param1\":[3200,2100,0],\"param2\":[0,0,0]," +
+			"HttpRequestRanks", "{\"errorCode\":0,\"selfRank\":0,\"roleID\":[1000301,1000302,1000001],\"param1\":[3200,2100,0],\"param2\":[0,0,0]," +
 			"\"headInfos\":[{\"name\":\"Boa\",\"icon\":\"\"},{\"name\":\"Adder\",\"icon\":\"\"},{\"name\":\"Tourist\",\"icon\":\"\"}]}");
 		RunUntil(() => LocalPlayerDatabase.MatchInfo != null);
 		PlayerLoopHost.Step(1f / 30f);
@@ -238,22 +251,26 @@ public class RankTests : IDisposable
 	}
 
 	[Fact]
-	public void MatchButtonShowsMyMatchRanksAndTheTopPlayersThenStartsTheMatchGame()
+	public void MatchButtonShowsMyMatchRanksTheDaysSummaryAndTheTopPlayersThenStartsTheMatchGame()
 	{
 		Boot("HttpRequestMatchInfo", "{\"errorCode\":0,\"preStartDate\":1700000000,\"preEndDate\":2000000000,\"finalDate\":2000000000," +
 				"\"openHour\":1700000000,\"closeHour\":2000000000,\"matchTimes\":2,\"matchTimesTotal\":10,\"matchLevel\":1}",
 			"HttpRequestMatchRankInfo", "{\"errorCode\":0,\"beansToday\":320,\"rankToday\":5,\"beansTotal\":900,\"rankTotal\":12," +
-				"\"maxRank\":100,\"maxRankToday\":100,\"topRanks\":[{\"roleID\":1000301,\"accountName\":\"Boa\"},{\"roleID\":1000302,\"accountName\":\"Adder\"}]}");
+				"\"maxRank\":100,\"maxRankToday\":100,\"topRanks\":[{\"roleID\":1000301,\"accountName\":\"Boa\"},{\"roleID\":1000302,\"accountName\":\"Adder\"}]}",
+			"HttpRequestMatchSummary", "{\"errorCode\":0,\"statusShow\":true,\"status\":2,\"coinsReward\":50,\"totalBeans\":880}");
 		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
 
 		RunUntil(() => LocalPlayerDatabase.MatchInfo != null);   // the button opens at the level the match info gives
 		PlayerLoopHost.Step(1f / 30f);
 		Click("m_MatchButton");
-		RunUntil(() => Screen().Contains("MatchUI(Clone)/MyInfoAll/m_Rank"));
+		RunUntil(() => Screen().Contains("MatchUI(Clone)/MyInfoAll/m_Rank") && Screen().Contains("m_BeansNum"));
 		string screen = Screen();
 		Assert.Contains("m_TimeCountdown \"" + string.Format(Localization.MatchTimes, 2, 10) + "\"", screen);
-		Assert.Contains("MyInfoDay/m_Rank \"5\"", screen);
+		Assert.Contains("MyInfoAll/m_Rank \"12\"", screen);
 		Assert.Contains("MyInfoAll/m_Bean \"900\"", screen);
+		// The day's result reported (into the final): its summary popup with the day's beans and the coins won.
+		Assert.Contains("m_MatchSummaryUI(Clone)/m_BeansNum \"880\"", screen);
+		Assert.Contains("m_MatchSummaryUI(Clone)/m_CoinsNum \"50\"", screen);
 		Assert.True(screen.IndexOf("m_AccountName \"Boa\"") < screen.IndexOf("m_AccountName \"Adder\""), screen);
 
 		Click("m_StartButton");
@@ -267,6 +284,7 @@ public class RankTests : IDisposable
 		Boot("HttpRequestWitnessList", "{\"errorCode\":0,\"witnessList\":[{\"roleID\":1000401,\"publicInfo\":{\"name\":\"Cobra\",\"icon\":\"\"}," +
 			"\"maxAccelerateSecTdy\":40,\"witnessCount\":7,\"gameOverTime\":2000000000}]}");
 		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+		OtherPlayerInAGame(1000401, "Cobra");
 
 		Click("m_WitnessButton");
 		RunUntil(() => Screen().Contains("WitnessUI(Clone)/m_Container/m_WitnessItemPrefab(Clone)/m_HeadItem/m_AccountNameText \"Cobra\""));
@@ -321,15 +339,15 @@ public class RankTests : IDisposable
 		}
 	}
 
-	// A fan in a free game, from the own space's fans count: the fan's row and the fan's detail popup each have
-	// a watch button that joins the fan's game as a witness.
-	void BootFanInAFreeGame()
+	// A fan in a free game (its game room on the stand-in), from the own space's fans count: the fan's row, the fan's
+	// detail popup and the fan's space each have a watch button that joins the fan's game as a witness.
+	void BootFanInAFreeGame(params string[] more)
 	{
 		string me = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "HttpResponsePlayerInfo.json")).Replace("\"fansNum\": 0", "\"fansNum\": 1");
-		Boot("HttpResponsePlayerInfo", me, "HttpResponseRelationCount", "{\"errorCode\":0,\"followNum\":0,\"fansNum\":1,\"friendNum\":0}",
+		Boot(new[] { "HttpResponsePlayerInfo", me, "HttpResponseRelationCount", "{\"errorCode\":0,\"followNum\":0,\"fansNum\":1,\"friendNum\":0}",
 			"HttpResponseFansDetails", "{\"errorCode\":0,\"roleID\":[1000501],\"publicInfos\":[{\"name\":\"Krait\",\"icon\":\"\"}],\"flowers\":[3],\"gameMode\":[0],\"status\":[\"playing\"]}",
-			"HttpRequestPlayerDetaiInfo", "{\"errorCode\":0,\"gamePlayMode\":0,\"iconURL\":[]}");
-		PlayerLoopHost.RegisterScene("InGameMP", delegate { });
+			"HttpRequestPlayerDetaiInfo", "{\"errorCode\":0,\"gamePlayMode\":0,\"iconURL\":[]}"}.Concat(more).ToArray());
+		OtherPlayerInAGame(1000501, "Krait");
 		Click("m_AccountIcon");
 		RunUntil(() => Screen().Contains("MySpaceHome(Clone)/m_Fans"));
 		Click("MySpaceHome(Clone)/m_Fans");
@@ -356,5 +374,35 @@ public class RankTests : IDisposable
 		RunUntil(() => SceneManager.GetActiveScene().name == "InGameMP");
 		Assert.True(GameRuntimeMP.WitnessMode);
 		Assert.Equal((int)JoinType.JOIN_WITNESS, GameRuntimeMP.GameLogin.join);
+	}
+
+	// The fan's own space (from the detail popup) has the watch button too: the game scene follows the fan's snake in
+	// the fan's running game; the switch panel lists the game's other players and follows the one chosen.
+	[Fact]
+	public void SpaceWatchButtonWatchesTheFansGameAndSwitchesToAnotherPlayerInIt()
+	{
+		string players = "";
+		foreach (string name in new[] { "Viper", "Adder", "Boa", "Cobra", "Mamba", "Python", "Asp", "Taipan" })
+			players += (players.Length > 0 ? "," : "") + "{\"name\":\"" + name + "\",\"npc\":false}";
+		BootFanInAFreeGame("RpcNameSync", "{\"names\":[" + players + "]}", "RpcSceneInitialize", "{\"timeTotal\":120,\"sceneRadius\":150}");
+		Click("m_PlayerSpaceButton");
+		RunUntil(() => Screen().Contains("PlayerDetailUI(Clone)/m_PlayerSpaceButton"));
+		Click("PlayerDetailUI(Clone)/m_PlayerSpaceButton");
+		RunUntil(() => Screen().Contains("m_Watch/WatchButton"));
+		Click("m_Watch/WatchButton");
+		RunUntil(() => Screen().Contains("InGameSwitchPanel/m_WitnessNameText \"Krait\"") && Screen().Contains("InGameRankUI/m_Rank/"));
+		Assert.Equal(1000501u, InGameSceneMP.Inst.PlayerID);   // the fan's snake followed
+		Assert.True(GameRuntimeMP.WitnessMode);
+
+		Click("m_SwitchPanelBtn");
+		string row = "m_SwitchItemPrefab(Clone)/m_NameText \"";
+		RunUntil(() => Screen().Contains(row));
+		string screen = Screen();
+		int at = screen.IndexOf(row) + row.Length;
+		string other = screen.Substring(at, screen.IndexOf('"', at) - at);   // the first row: the best ranked other player
+		Assert.NotEqual("Krait", other);
+		Click("m_SwitchItemPrefab(Clone)");
+		RunUntil(() => Screen().Contains("InGameSwitchPanel/m_WitnessNameText \"" + other + "\""));
+		Assert.Equal(other, InGameSceneMP.Inst.FindSlither(InGameSceneMP.Inst.PlayerID).name);
 	}
 }

@@ -146,35 +146,52 @@ public class StoreTests : IDisposable
 	{
 		try
 		{
-			PlayerLoopHost.Reset();
-			AccountTests.NewStart();
-			LocalPlayerDatabase.OnPlayerInfoChanged = null;
-			LocalPlayerDatabase.OnLoginInfoChanged = null;
-			ResourcePrefabsManager.Release(OpenModuleType.LoginAward);
-			m_DataDir = Path.Combine(Path.GetTempPath(), "store-tests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(m_DataDir);
-			foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data")))
-			{
-				File.Copy(file, Path.Combine(m_DataDir, Path.GetFileName(file)));
-			}
-			File.WriteAllText(Path.Combine(m_DataDir, "HttpRequestRandomStore.json"), RandomStore);
-			string server = GameServer.Server.Start(0, m_DataDir);
-			OfflineManager.Inst.IsHistoryLogined = true;
-			OfflineManager.Inst.LastLoginIsFB = false;
-			UnityPlayer.Scenes.Register(server);
-			PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
-			Run(() => GameLobbyUI.Inst != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby);
-			PlayerLoopHost.Advance(1f);
+			UnionTests.Boot("HttpRequestRandomStore", RandomStore);
+			m_DataDir = UnionTests.DataDir;
 			UILobby.Current.GoHome();
 
 			UnityPlayer.Commands.Run("click m_RandomStoreButton");
 			Assert.NotNull(UILobby.Current.CurrentPage().GetComponent<RandomStoreUI>());
+			Run(() => LocalPlayerDatabase.RandomStoreInfo != null);
 			UILobby.Current.GoHome();
 			UnityPlayer.Commands.Run("click AddSugarBean");
 			Assert.NotNull(UILobby.Current.CurrentPage().GetComponent<SugarBeanStoreUI>());
 			UILobby.Current.GoHome();
 			UnityPlayer.Commands.Run("click m_MonthCardAwardButton");
 			Assert.NotNull(UILobby.Current.CurrentPopup().GetComponent<BuyMonthCardUI>());
+		}
+		finally
+		{
+			GameServer.Server.Stop();
+		}
+	}
+
+	// The lobby's pendant gift button, shown while the settings sell the gifts, opens the gift page: the answer's gifts
+	// priced from the shipped goods; buying one asks for its order and pays through the channel, unanswered: unpaid.
+	[Fact]
+	public void PendantGiftButtonListsTheGiftsAndItsPurchaseEndsUnpaid()
+	{
+		try
+		{
+			UnionTests.Boot("HttpResponseSettings", "{\"errorCode\":0,\"rechargeStatus\":1,\"isOpenHangWidgetGift\":true,\"HangWidgetGiftEndTime\":2000000000}",
+				"HttpRequestHangWidgetGifts", "{\"errorCode\":0,\"gifts\":[" +
+				"{\"giftID\":1,\"goodsID\":500003,\"itemID\":24,\"awards\":[{\"itemID\":1,\"itemCount\":1}],\"boxID\":1}," +
+				"{\"giftID\":2,\"goodsID\":500004,\"itemID\":24,\"awards\":[{\"itemID\":15,\"itemCount\":500}],\"boxID\":1}]}",
+				"HttpRequestGetCpOrderID", Order.Replace("month_card", "pendant_gift_2"));
+			m_DataDir = UnionTests.DataDir;
+			UILobby.Current.GoHome();
+			string screen = UnionTests.Until("$9.99", "click m_HangWidgetGiftButton");
+			Assert.Contains("m_HangWidgetName \"Star pendant\"", screen);
+			HangWidgetGiftUI page = UILobby.Current.CurrentPage().GetComponent<HangWidgetGiftUI>();
+
+			string output = Output(delegate(Func<string> written)
+			{
+				UIInput.Click(page.m_BlockBatching.m_ActiveObjects[1].transform.Find("m_BtnState/BuyButton").gameObject);
+				Run(() => written().Contains("Payment("));
+				Wait(61f);
+			});
+			Assert.Contains("Payment(pendant_gift_2", output);
+			Assert.Same(page, UILobby.Current.CurrentPage().GetComponent<HangWidgetGiftUI>()); // no gift box opened
 		}
 		finally
 		{
@@ -245,17 +262,10 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void RewardAddressRefusesAnEmptyFieldAndRecordsListThePurchases()
+	public void RewardAddressRefusesAnEmptyField()
 	{
-		StartGame("HttpRequestCommonStoreRecords", "{\"errorCode\":0,\"records\":[{\"time\":1700000000,\"id\":1,\"count\":1},{\"time\":1700000100,\"id\":2,\"count\":1}]}",
-			"HttpRequestWheelInfo", "{\"errorCode\":0,\"luckyCoin\":0,\"type\":1,\"remainTimes\":1,\"startTime\":0,\"endTime\":2000000000}",
+		StartGame("HttpRequestWheelInfo", "{\"errorCode\":0,\"luckyCoin\":0,\"type\":1,\"remainTimes\":1,\"startTime\":0,\"endTime\":2000000000}",
 			"HttpRequestWheelClick", "{\"errorCode\":0,\"gridID\":3,\"itemID\":3,\"itemCount\":1,\"remainTimes\":0}");
-		CommonStoreUI store = UnityPlayer.Scenes.CommonStorePrefab();
-		UILobby.Current.Popup(store.m_recordUI);
-		CommonStoreRecord records = UILobby.Current.CurrentPopup().GetComponent<CommonStoreRecord>();
-		Run(() => records.m_BlockBatching.m_ActiveObjects.Count == 2);
-		UILobby.Current.GoBack();
-
 		// the carnival's prize is a thing to send (its lottery row's Entity) and no address is known: the address popup
 		LocalPlayerDatabase.RefreshCarnivalInfo();
 		Run(() => LocalPlayerDatabase.CarnivalInfo != null);

@@ -21,6 +21,15 @@ public class UnionTests : IDisposable
 	// The data folder the stand-in answers from (read at each request).
 	internal static string DataDir;
 
+	// How many requests the stand-in had taken before the boot (its log spans the test run).
+	static int s_Booted;
+
+	// The requests the stand-in took since the boot.
+	internal static string[] ReceivedSinceBoot()
+	{
+		return GameServer.ReceivedMessages.All.Skip(s_Booted).ToArray();
+	}
+
 	// The player booted to its lobby (logged in at boot, as a device that logged in before) against a stand-in
 	// answering from the player's own data and the given files (name, json, ...); returns the server's URL.
 	internal static string Boot(params string[] files)
@@ -31,6 +40,7 @@ public class UnionTests : IDisposable
 			File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
 		for (int i = 0; i + 1 < files.Length; i += 2)
 			File.WriteAllText(Path.Combine(dir, files[i] + ".json"), files[i + 1]);
+		s_Booted = GameServer.ReceivedMessages.All.Count;
 		string server = GameServer.Server.Start(0, dir);
 		PlayerLoopHost.Reset();
 		AccountTests.NewStart();
@@ -68,7 +78,7 @@ public class UnionTests : IDisposable
 		Stopwatch clock = Stopwatch.StartNew();
 		while (clock.ElapsedMilliseconds < 5000)
 		{
-			if (GameServer.ReceivedMessages.All.Any(m => m.StartsWith(request + " ") && m.Contains(words))) return true;
+			if (ReceivedSinceBoot().Any(m => m.StartsWith(request + " ") && m.Contains(words))) return true;
 			Thread.Sleep(5);
 			PlayerLoopHost.Step(1f / 30f);
 		}
@@ -139,5 +149,55 @@ public class UnionTests : IDisposable
 		Until("ChangeUnionIconUI(Clone)/Icon2/Toggle [toggle on]", "click ChangeUnionIconUI(Clone)/Icon2/Toggle");
 		UnityPlayer.Commands.Run("click HomeIconButton");
 		Assert.True(Received("HttpRequestChangeUnionIcon", "\"2\""));
+	}
+
+	// The union page's honour tab: its binding (UnionUI_UnionHonour) asks for the union's honours and lists one
+	// row per rank answered.
+	[Fact]
+	public void UnionHonourTabListsTheHonoursAnswered()
+	{
+		Boot("HttpResponsePlayerInfo", Player(3003),
+			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1}",
+			"HttpRequestUnionHonour", "{\"rank\":[1,3],\"session\":[5,6]}");
+		Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "click m_UnionButton");
+
+		UnityPlayer.Commands.Run("click HonourTab");
+		LightUI.UIDataScrollView honours = UILobby.Current.CurrentPage().transform.Find("UnionHonour").GetComponentInChildren<LightUI.UIDataScrollView>();
+		Stopwatch clock = Stopwatch.StartNew();
+		while (honours.m_TemplateInitiator.m_Container.childCount == 0 && clock.ElapsedMilliseconds < 20000)
+		{
+			Thread.Sleep(5);
+			PlayerLoopHost.Step(1f / 30f);
+		}
+		Assert.Equal(2, honours.ItemCount);
+		Assert.Equal(2, honours.m_TemplateInitiator.m_Container.childCount);
+	}
+
+	// The piece donation tab lists the members' piece requests; donating to one sends the donation.
+	[Fact]
+	public void UnionDonateTabListsPieceRequestsAndADonationIsSent()
+	{
+		Boot("HttpResponsePlayerInfo", Player(3003),
+			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1}",
+			"HttpResponseUnionPieceDonateList", "{\"unionDonatePieceList\":[{\"pieceDonateId\":7,\"player\":{\"roleID\":1000003,\"name\":\"Viper\"},\"pieceID\":101,\"canDonate\":5,\"totalPieces\":10,\"getPieces\":3}]}");
+		Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "click m_UnionButton");
+
+		string screen = Until("m_DonateItemTemp(Clone)/m_PiecePro \"3/10\"", "click DonateTab");
+		Assert.Contains("m_DonateItemTemp(Clone)/m_AccountName \"Viper\"", screen);
+		UnityPlayer.Commands.Run("click m_DonateItemTemp(Clone)/m_DonateBtn/DonateButton");
+		Assert.True(Received("HttpRequestUnionPieceDonate", "\"donatePieceID\":7"));
+	}
+
+	// The news tab lists the union's news, each in the words of its type.
+	[Fact]
+	public void UnionNewsTabShowsTheNewsInTheirTypesWords()
+	{
+		Boot("HttpResponsePlayerInfo", Player(3003),
+			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1}",
+			"HttpResponseUnionNews", "{\"unionNews\":[{\"playerInfo\":{\"roleID\":1000003,\"name\":\"Viper\"},\"type\":2,\"time\":1700000000}]}");
+		Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "click m_UnionButton");
+
+		string screen = Until("NewsItem2(Clone)/m_News \"" + string.Format(Localization.UnionNewsQuitUnion, "Viper") + "\"", "click NewsTab");
+		Assert.Contains("NewsItem2(Clone)/m_AccountName \"Viper\"", screen);
 	}
 }

@@ -124,6 +124,51 @@ public class WardrobeTests
 		End();
 	}
 
+	// A skin composed from its pieces on the skin tab's card (BuySkin by pieces) shows the got-a-new-skin popup; once it is
+	// closed, the dress value the skin raised (DressLevelManager, on the refreshed assets) asks for the ranks near the
+	// player (HttpRequestDressLevelRanksNearMe), and the lobby's level-up show plays: the value got, the level's rise,
+	// the ranks near the player; pressing its mask at the end closes it.
+	[Fact]
+	public void ComposedSkinPlaysTheDressLevelUpShowWithTheRanksNearMe()
+	{
+		Func<uint, string, int, string> rank = (id, name, place) => "{\"roleID\":" + id + ",\"rank\":" + place +
+			",\"headInfo\":{\"roleID\":" + id + ",\"name\":\"" + name + "\",\"reservedParams\":[2," + place + "]}}";
+		Login("HttpResponsePlayerInfo", PlayerInfo(0, 0).Replace("\"skinsOwnedPiece\":[{\"skinID\":0}]", "\"skinsOwnedPiece\":[{\"skinID\":3,\"pieceNum\":30},{\"skinID\":0}]"),
+			"HttpResponseAssetsInfo", "{\"errorCode\":0,\"skinsOwned\":[{\"skinID\":1},{\"skinID\":3}],\"currentSkin\":{\"skinID\":1},\"skinRelation\":[{\"skinID\":1},{\"skinID\":3}]," +
+			"\"pendants\":[],\"charmValue\":20,\"charmLevel\":2,\"charmRank\":3," + NoAssets + "}",
+			"HttpResponseDressLevelRanksNearMe", "{\"errorCode\":0,\"ranks\":[" + rank(1000001, "tester", 3) + "," + rank(2000001, "Viper", 4) + "]}");
+		DressLevelUpAnimationUI show = Scenes.DressLevelUpShow(UILobby.Current.transform);
+		UILobby.Current.gameObject.AddComponent<ModuleStatusTip>(); // the lobby's status bar, refreshed on a level up
+		WardrobeUI skins = OpenWardrobe(GarderobeTabIndex.Skin).m_WardrobeUI;
+		WardrobeSkinButtons card = skins.m_WardrobeSkinButtons;
+		skins.NextSlither();
+		skins.NextSlither();
+		Run(() => card.m_SkinName.text == "Dragon");
+		Assert.True(UIInput.Click(card.m_ComposeBtn));
+		Run(() => UILobby.Current.CurrentPopup() != null && UILobby.Current.CurrentPopup().GetComponent<GainNewRoleUI>() != null);
+		Run(() => LocalPlayerDatabase.IsSkinOwned(3)); // the refreshed assets, before the popup is closed
+
+		Assert.True(UIInput.Click(UILobby.Current.CurrentPopup().transform.Find("m_CloseButton").gameObject));
+		Run(() => show.m_AddValueContent.activeSelf);
+		Assert.True(show.m_Bg.gameObject.activeSelf);
+		Assert.Equal("20", show.m_AddValueText.text);
+		PlayerLoopHost.Advance(4f);
+		Assert.True(show.m_LevelUp.activeSelf);
+		Assert.Equal("1", show.m_LevelOld.text);
+		Assert.Equal("2", show.m_LevelNew.text);
+		PlayerLoopHost.Advance(4f);
+		Assert.True(show.m_RankUp.gameObject.activeSelf);
+		Assert.Equal("3", show.m_RankUp.m_RankText.GetComponent<Text>().text);
+		DressLevelRankAnimatItemUI[] rows = show.m_RankUp.GetComponentsInChildren<DressLevelRankAnimatItemUI>();
+		Assert.Equal(new[] { "Viper", "tester" }, Array.ConvertAll(rows, r => r.m_NameText.text));
+		Assert.Equal("3", rows[1].m_RankText.text);
+
+		PlayerLoopHost.Advance(2f); // the ranks moved
+		Assert.True(UIInput.Click(show.m_Bg.gameObject));
+		Assert.False(show.m_Bg.gameObject.activeSelf);
+		End();
+	}
+
 	// The wardrobe's pendant tab (AdornmentStoreUI): its list of pendant cards (AdornmentTemplate); one bought with
 	// coins through its confirm popup (HttpRequestBuyAdornment), the refreshed assets show it owned and the reward
 	// popup shows it, then it is worn on the selected skin (ChangePendant).
@@ -221,18 +266,18 @@ public class WardrobeTests
 		File.WriteAllText(Path.Combine(s_DataDir, "HttpResponsePlayerInfo.json"), answer(1, 500, pointOrnament));
 		File.WriteAllText(Path.Combine(s_DataDir, "HttpResponseAssetsInfo.json"), answer(1, 500, pointOrnament));
 		ActivePointItem point = Array.Find(evolution.GetComponentsInChildren<ActivePointItem>(), p => p.m_ActivateBtn.gameObject.activeSelf);
+		GameMessages.HttpResponsePlayerInfo before = LocalPlayerDatabase.PlayerInfo;
 		Assert.True(UIInput.Click(point.m_ActivateBtn.gameObject));
-		Run(() => LocalPlayerDatabase.CheckEvolutionPointActiveStatus(1));
-		DateTime settled = DateTime.UtcNow.AddSeconds(0.5); // the player's info refreshed after it too
-		Run(() => DateTime.UtcNow > settled);
+		Run(() => LocalPlayerDatabase.PlayerInfo != before); // the assets, then the player's info (a new answer), refreshed after it
+		PlayerLoopHost.Step(1f / 30f);
+		Assert.True(LocalPlayerDatabase.CheckEvolutionPointActiveStatus(1));
 		Assert.False(point.m_ActivateBtn.gameObject.activeSelf);
 
 		File.WriteAllText(Path.Combine(s_DataDir, "HttpResponseAssetsInfo.json"), answer(2, 400, pointOrnament));
 		Assert.True(UIInput.Click(evolution.m_CostCoinBtn));
-		Run(() => LocalPlayerDatabase.PlayerInfo.skinsOwned[0].level == 2);
-		PlayerLoopHost.Step(1f / 30f);
+		Run(() => evolution.m_LevelText.text == string.Format(Localization.LevelFormat2, 2));
+		Assert.Equal(2, LocalPlayerDatabase.PlayerInfo.skinsOwned[0].level);
 		Assert.Equal(400, LocalPlayerDatabase.PlayerInfo.gold);
-		Assert.Equal(string.Format(Localization.LevelFormat2, 2), evolution.m_LevelText.text);
 		End();
 	}
 
