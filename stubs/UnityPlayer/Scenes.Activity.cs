@@ -253,12 +253,22 @@ namespace UnityPlayer
 			return popup;
 		}
 
+		// The pendant popup a draw or a purchase shows: its buttons' layout and the item's parts.
+		static void HangWidgetPopupParts(CommonHangWidgetPopupUI popup)
+		{
+			ActivityPath(popup.m_Buttons, "Layout");
+			popup.m_ItemTemplate.gameObject.AddComponent<TweenScale>();
+			popup.m_ItemTemplate.gameObject.AddComponent<DropItemUI>();
+			popup.m_ItemTemplate.m_QualityEffect.AddComponent<UIStateItem>();
+		}
+
 		public static LuckyToyOpenUI LuckyToyOpenPrefab()
 		{
 			LuckyToyOpenUI prefab = ActivityPrefab<LuckyToyOpenUI>("LuckyToyOpenUI", typeof(UIPage));
 			ActivityDetach(prefab.m_GainNewRoleUI, prefab.m_HangWidgetPopup);
 			prefab.m_StoreUI = ActivityReplace(prefab.m_StoreUI, LuckyToyStorePrefab());
 			ActivityPath(prefab.m_Buttons, "Layout");
+			HangWidgetPopupParts(prefab.m_HangWidgetPopup);
 			// the buy-more tip sits two levels down the page (AddItems hides its grandparent)
 			prefab.m_BuyMoreText.transform.SetParent(ActivityPath(prefab.gameObject, "BuyMore/Tip").transform, false);
 			ActivityPath(prefab.m_SingleBtn.gameObject, "Price/Price1/SinglePrice").AddComponent<Text>();

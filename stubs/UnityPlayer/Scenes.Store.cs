@@ -156,6 +156,7 @@ namespace UnityPlayer
 			Child(template.m_DiscountMask.gameObject, "Discount", typeof(Text));
 			StoreRewardParts(store.m_RewardPopup);
 			StoreDetach(store.m_RewardPopup, store.m_HangWidgetPopup, store.m_RandomGoodsRefreshUI, store.m_DiamondStoreUI, template.m_ConfirmRandomGoodsUI);
+			HangWidgetPopupParts(store.m_HangWidgetPopup);
 			RandomGoodsConfirmUI confirm = template.m_ConfirmRandomGoodsUI.gameObject.AddComponent<RandomGoodsConfirmUI>();
 			StoreConfirmItemParts(confirm.m_Item, confirm.m_StateItem, confirm.m_BestHangWidget);
 			confirm.m_PreviewUI.m_SkinPreview.m_SlitherPreviewPrefab = SlitherPreviewPrefab();
@@ -175,6 +176,7 @@ namespace UnityPlayer
 			StoreGoodsParts(template, "Normal", "Ad", "SoldOut");
 			StoreRewardParts(store.m_RewardPopup);
 			StoreDetach(store.m_RewardPopup, store.m_HangWidgetPopup, store.m_addressUI, store.m_recordUI, template.m_ConfirmCommonGoodsUI);
+			HangWidgetPopupParts(store.m_HangWidgetPopup);
 			CommonGoodsConfirmUI confirm = template.m_ConfirmCommonGoodsUI.gameObject.AddComponent<CommonGoodsConfirmUI>();
 			StoreConfirmItemParts(confirm.m_Item, confirm.m_StateItem, confirm.m_BestHangWidget);
 			confirm.m_PreviewUI.m_SkinPreview.m_SlitherPreviewPrefab = SlitherPreviewPrefab();

@@ -164,6 +164,21 @@ public class ActivityTests : IDisposable
 		Assert.False(ui.m_MultipleBtn.gameObject.activeSelf);
 	}
 
+	// A pendant drawn comes up in the pendant popup with the skill it brings.
+	[Fact]
+	public void LuckyToyPendantDrawnShowsThePendantPopup()
+	{
+		StartGame("HttpRequestLuckyToyInfo", "{\"errorCode\":0,\"infos\":[{\"id\":1,\"singlePrice\":10,\"multiplePrice\":90,\"ticketCount\":2}]}",
+			"HttpRequestPlayLuckyToy", "{\"errorCode\":0,\"awards\":[],\"items\":" + Items(1, 23) + "}");
+		LocalPlayerDatabase.RefreshLuckyToyInfo();
+		Run(() => LocalPlayerDatabase.LuckyToyInfo != null);
+		UILobby.Current.GoToPage(UnityPlayer.Scenes.LuckyToyPage(UnityPlayer.Scenes.LuckyToyOpenPrefab()));
+		UIInput.Click(UILobby.Current.CurrentPage().GetComponent<UnityPlayer.Scenes.LuckyToyMachine>().m_OnceButton.gameObject);
+		CommonHangWidgetPopupUI popup = null;
+		Run(() => (popup = UnityEngine.Object.FindObjectOfType<CommonHangWidgetPopupUI>()) != null && popup.m_Tips.text != "", 0.1f);
+		Assert.Equal(LocalResources.SkillTable.Find(300061).DescObtain, popup.m_Tips.text);
+	}
+
 	static string Shown(CommonRewardPopupUI popup)
 	{
 		string names = string.Empty;

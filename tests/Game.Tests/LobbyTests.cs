@@ -140,18 +140,11 @@ public class LobbyTests : IDisposable
 	// the lobby's start-up popups closed. Returns the stand-in's URL.
 	static string BootPlayerLobby()
 	{
-		PlayerLoopHost.Reset();
-		AccountTests.NewStart();
 		LocalPlayerDatabase.OnPlayerInfoChanged = null;
 		LocalPlayerDatabase.OnLoginInfoChanged = null;
 		// the module prefab an earlier test loaded is gone with its engine
 		ResourcePrefabsManager.Release(OpenModuleType.LoginAward);
-		string server = GameServer.Server.Start(0, Path.Combine(AppContext.BaseDirectory, "Data"));
-		OfflineManager.Inst.IsHistoryLogined = true;
-		OfflineManager.Inst.LastLoginIsFB = false;
-		UnityPlayer.Scenes.Register(server);
-		PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
-		Run(() => GameLobbyUI.Inst != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby);
+		string server = UnionTests.Boot();
 		PlayerLoopHost.Advance(1f);
 		UILobby.Current.GoHome();
 		return server;

@@ -307,30 +307,11 @@ public class OnlinePlayTests : IDisposable
 	// and the given answers (name, JSON pairs).
 	static void Boot(int gameSeconds, params string[] answers)
 	{
-		PlayerLoopHost.Reset();
-		AccountTests.NewStart();
 		PlayerPrefs.DeleteKey("FlowerAutoConfirm");   // flowers confirmed one by one, as the device's first time
 		GameNetManager.Inst = null;
 		EnterMainGame.Inst = null;
-		string data = Path.Combine(Path.GetTempPath(), "onlineplay-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(data);
-		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data"), "*.json"))
-		{
-			File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
-		}
-		File.WriteAllText(Path.Combine(data, "RpcSceneInitialize.json"), "{\"timeTotal\":" + gameSeconds + "}");
-		for (int i = 0; i + 1 < answers.Length; i += 2)
-		{
-			File.WriteAllText(Path.Combine(data, answers[i] + ".json"), answers[i + 1]);
-		}
-		string server = GameServer.Server.Start(0, data);
-		s_Data = data;
-		s_Server = server;
-		OfflineManager.Inst.IsHistoryLogined = true;
-		OfflineManager.Inst.LastLoginIsFB = false;
-		UnityPlayer.Scenes.Register(server);
-		PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
-		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_AccountName \"Tourist\""); });
+		s_Server = UnionTests.Boot(new[] { "RpcSceneInitialize", "{\"timeTotal\":" + gameSeconds + "}" }.Concat(answers).ToArray());
+		s_Data = UnionTests.DataDir;
 	}
 
 	static string s_Data, s_Server;

@@ -1,8 +1,3 @@
-using System;
-using System.Diagnostics;
-using System.IO;
-using System.Threading;
-using UnityEngine;
 using Xunit;
 
 // The start as the player sets it going: its scene table boots IntroUI, the loading scene's LoadingUI logs in
@@ -12,24 +7,10 @@ public class PlayerBootTests
 	[Fact]
 	public void TouristLoginThroughLoadingUIReachesGameLobbyUI()
 	{
-		string server = GameServer.Server.Start(0, Path.Combine(AppContext.BaseDirectory, "Data"));
 		try
 		{
-			PlayerLoopHost.Reset();
-			GameMessageRoute.Inst = null;
 			// A device that has logged in before (what OffLineLoginUI.LoginFromTourist records) logs in at boot.
-			OfflineManager.Inst.IsHistoryLogined = true;
-			OfflineManager.Inst.LastLoginIsFB = false;
-			UnityPlayer.Scenes.Register(server);
-			PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
-
-			Stopwatch clock = Stopwatch.StartNew();
-			while (clock.ElapsedMilliseconds < 30000 && !UnityPlayer.Commands.Show().Contains("m_AccountName \"Tourist\""))
-			{
-				Thread.Sleep(5);
-				PlayerLoopHost.Step(1f / 30f);
-			}
-
+			UnionTests.Boot();
 			string screen = UnityPlayer.Commands.Show();
 			Assert.NotNull(GameLobbyUI.Inst);
 			Assert.Equal(UnityPlayer.Scenes.Lobby, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);

@@ -24,39 +24,21 @@ public class ScreenTests : IClassFixture<ScreenTests.Lobby>
 
 		public Lobby()
 		{
-			m_Data = Path.Combine(Path.GetTempPath(), "screen-tests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(m_Data);
-			foreach (string f in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data"), "*.json"))
-				File.Copy(f, Path.Combine(m_Data, Path.GetFileName(f)));
-			string info = Path.Combine(m_Data, "HttpResponsePlayerInfo.json");
 			// A player at level 1 with 40 of 100 experience who gave no area, only an IP; settings that unlock the random
-			// store at level 1 (the team play button unlocks at grade 0, the player's).
-			JObject player = JObject.Parse(File.ReadAllText(info));
+			// store at level 1 (the team play button unlocks at grade 0, the player's); who got how much of a red packet.
+			JObject player = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "HttpResponsePlayerInfo.json")));
 			player["publicInfo"]["area"] = "";
 			player["publicInfo"]["levelInfo"]["curExp"] = 40;
-			File.WriteAllText(info, player.ToString());
-			File.WriteAllText(Path.Combine(m_Data, "HttpResponseSettings.json"), "{\"errorCode\":0,\"randomStoreUnlockLevel\":1}");
-			// Who got how much of a red packet.
-			File.WriteAllText(Path.Combine(m_Data, "HttpRequestRedPacketRecords.json"), "{\"records\":[{\"diamond\":88,\"head\":{\"name\":\"Ann\"}}]}");
 
 			TextWriter console = Console.Out;
 			StringWriter output = new StringWriter();
 			Console.SetOut(output);
 			try
 			{
-				string server = GameServer.Server.Start(0, m_Data);
-				PlayerLoopHost.Reset();
-				AccountTests.NewStart();
-				OfflineManager.Inst.IsHistoryLogined = true;
-				OfflineManager.Inst.LastLoginIsFB = false;
-				UnityPlayer.Scenes.Register(server);
-				PlayerLoopHost.LoadScene(UnityPlayer.Scenes.Intro);
+				UnionTests.Boot("HttpResponsePlayerInfo", player.ToString(), "HttpResponseSettings", "{\"errorCode\":0,\"randomStoreUnlockLevel\":1}",
+					"HttpRequestRedPacketRecords", "{\"records\":[{\"diamond\":88,\"head\":{\"name\":\"Ann\"}}]}");
+				m_Data = UnionTests.DataDir;
 				Stopwatch clock = Stopwatch.StartNew();
-				while (clock.ElapsedMilliseconds < 30000 && !UnityPlayer.Commands.Show().Contains("m_AccountName \"Tourist\""))
-				{
-					Thread.Sleep(5);
-					PlayerLoopHost.Step(1f / 30f);
-				}
 				PlayerLoopHost.Advance(1f, 1f / 30f);
 				Thread.Sleep(200);
 				Screen = UnityPlayer.Commands.Show();
