@@ -231,6 +231,8 @@ namespace GameServer
 			GameTypes.Set(info, "skinID", SkinID);
 			if (id == m_PlayerID)
 			{
+				// A team game's player is in the first team.
+				GameTypes.Set(info, "teamOrderID", m_PlayMode == TEAM ? 1 : 0);
 				object skin = GameTypes.GetObject(m_Login, "inGameSkinInfo");
 				foreach (string field in new string[] { "hangWidgetID", "decorationID", "tailPipeID", "wingsID" })
 				{
@@ -335,8 +337,10 @@ namespace GameServer
 					m_Send(GameTypes.Make("RpcVoiceChatStatus", "roldID", 0u));
 					break;
 				case "CmdTeamCommand":
-					m_Send(GameTypes.Make("RpcTeamCommandSync", "cmdID", GameTypes.Get<int>(msg, "cmdID"), "fromID", m_PlayerID,
-						"to", GameTypes.Get<int>(msg, "teamOrderID"), "cdTimestamp", Server.Now));
+					// A gather (cmdID 1) is at its commander's snake; an attack names the team attacked.
+					int cmdID = GameTypes.Get<int>(msg, "cmdID");
+					m_Send(GameTypes.Make("RpcTeamCommandSync", "cmdID", cmdID, "fromID", m_PlayerID,
+						"to", cmdID == 1 ? (int)m_PlayerID : GameTypes.Get<int>(msg, "teamOrderID"), "cdTimestamp", Server.Now));
 					break;
 			}
 		}

@@ -8,8 +8,9 @@
 // (InGameOverEntry going to the free mode's InGameOverEntryUI page: InGameSummaryUI with its self-analysis page (medals,
 // coins with the double-gold offer, the box won, its unlock popup and opened-box page) and its length-rank page, the
 // arrows between them and its back-to-lobby button; the match, team, battle royale and jackpot result pages), the skill
-// slots, the result rows' flower buttons with their confirm popup, the scene's PotentialFriends with the social part's
-// proposed friends page, and the scene machine's game-over state: the game's rewards asked for, then the result entry.
+// slots, the team commands (InGameTeamCmdUI) with the system words and slogans that show them and the guide arrows, the
+// result rows' flower buttons with their confirm popup, the scene's PotentialFriends with the social part's proposed
+// friends page, and the scene machine's game-over state: the game's rewards asked for, then the result entry.
 using GameActions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -176,6 +177,7 @@ namespace UnityPlayer
 			flowers.m_HideContent.gameObject.SetActive(false);
 
 			SkillSlots(root);
+			TeamCommand(root);
 			VoiceMessage(root);
 			InGameScreenParts(root);
 
@@ -303,6 +305,48 @@ namespace UnityPlayer
 			slots.m_TotalSkillCountTxt.transform.SetParent(Child(slots.gameObject, "SkillCount").transform, false);
 			slots.m_UseSkillGuide.SetActive(false);
 			slots.m_SkillRangeEffect.gameObject.SetActive(false);
+		}
+
+		// The team commands: the gather button (its state image the team's colour) and an attack button for each of the
+		// three teams, each pressed sending its command; the system words that show a command (their text fading in a
+		// canvas group, the icon of its kind) and the team game's slogans for it (art items: 32 gather, 33 attack), the
+		// mini map's command mark, and the guide arrows (an arrow item with its direction maths and a colour a team).
+		static void TeamCommand(GameObject root)
+		{
+			InGameTeamCmdUI teamCmd = Child(root, "InGameTeamCmdUI", typeof(InGameTeamCmdUI)).GetComponent<InGameTeamCmdUI>();
+			teamCmd.m_CdButtons = new UICdButton[4];
+			for (int i = 0; i < teamCmd.m_CdButtons.Length; i++)
+			{
+				UICdButton cd = Child(teamCmd.m_BtnPanel.gameObject, i == 0 ? "GatherButton" : "AttackButton" + i, typeof(UICdButton)).GetComponent<UICdButton>();
+				int param = i;
+				cd.m_Button.gameObject.AddComponent<Button>().onClick.AddListener(delegate { teamCmd.OnCmdButtonClick(param); });
+				if (i == 0) Child(cd.gameObject, "Team", typeof(UIStateImage));
+				teamCmd.m_CdButtons[i] = cd;
+			}
+
+			InGameSysInfo sysInfo = Child(root, "InGameSysInfo", typeof(InGameSysInfo)).GetComponent<InGameSysInfo>();
+			sysInfo.m_Content.AddComponent<CanvasGroup>();
+			Child(sysInfo.m_Content, "Text", typeof(Text));
+			InGameSlogans slogans = sysInfo.m_InGameSlogans;
+			slogans.m_TeamModeTopSlogans = new InGameSlogans.SloganStruct[]
+			{
+				new InGameSlogans.SloganStruct { msgID = 32, msgSprite = new Sprite { name = "TeamGather" } },
+				new InGameSlogans.SloganStruct { msgID = 33, msgSprite = new Sprite { name = "TeamAttack" } },
+			};
+			foreach (GameObject prefab in new GameObject[] { slogans.m_TeamModeTopSloganPrefab, slogans.m_TopSloganPrefab })
+			{
+				prefab.AddComponent<Image>();
+				prefab.SetActive(false);
+			}
+
+			InGameMiniMap miniMap = root.GetComponentInChildren<InGameMiniMap>();
+			miniMap.m_TeamCommandObj.AddComponent<UIStateImage>();
+
+			InGameGuideArrowUI arrows = Child(root, "InGameGuideArrowUI", typeof(InGameGuideArrowUI)).GetComponent<InGameGuideArrowUI>();
+			InGameGuideArrowItem arrow = arrows.m_ArrowPrefab;
+			if (arrow.m_Math != null) UnityEngine.Object.DestroyImmediate(arrow.m_Math.gameObject);
+			arrow.m_Math = arrow.GetComponent<InGameDirectionMath>();
+			arrow.m_Colors = new Color[] { Color.red, Color.green, Color.yellow, Color.white };
 		}
 
 		// The voice message: on its record pane the record button (its off and on states) and the speaking countdown

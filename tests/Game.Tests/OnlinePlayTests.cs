@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // Online play as a user starts it from the player: the lobby's free-mode button (GameLobbyUI.OnStartGameClicked ->
@@ -16,6 +17,11 @@ public class OnlinePlayTests : IDisposable
 {
 	// The game's objects go as a scene change takes them (OnDestroy: InGameScene.Inst and the static listeners leave).
 	public void Dispose()
+	{
+		EndOnlineGame();
+	}
+
+	internal static void EndOnlineGame()
 	{
 		if (GameNetManager.Inst != null)
 		{
@@ -141,7 +147,8 @@ public class OnlinePlayTests : IDisposable
 		Run(delegate { return Show().Contains("m_ResultItemTemplate(Clone)/m_ItemName \"Viper\""); });
 
 		// The player's result row has a flower button (an NPC's has none): confirmed, the flower goes (HttpRequestSendFlower).
-		UnityPlayer.Commands.Run("click m_FlowerButton/Button");
+		FlowerButton flower = UnityEngine.Object.FindObjectsOfType<FlowerButton>().First(f => f.transform.parent.GetComponentsInChildren<Text>().Any(t => t.text == "Viper"));
+		UnityEngine.EventSystems.UIInput.Click(flower.GetComponentInChildren<Button>().gameObject);
 		Run(delegate { return Show().Contains("FlowerConfirmUI(Clone)/ConfirmButton [button]"); });
 		UnityPlayer.Commands.Run("click FlowerConfirmUI(Clone)/ConfirmButton");
 		Run(delegate { return Show().Contains("\"" + string.Format(Localization.TipsFlowerSent, "Viper") + "\""); });
@@ -255,6 +262,34 @@ public class OnlinePlayTests : IDisposable
 		Assert.Contains("InGameTeamOver(Clone)/m_SelfRank/m_CupImage/Rank" + rank + " \"" + rank + "\"", Show());
 		UnityPlayer.Commands.Run("click ContinueButton");
 		Run(delegate { return SceneManager.GetActiveScene().name == UnityPlayer.Scenes.Lobby && Show().Contains("m_FreeModeButton [button]"); });
+	}
+
+	[Fact]
+	public void TeamCommandButtonsSendTheCommandAndTheTeamGameShowsIt()
+	{
+		Boot(60, "HttpResponseSettings", "{\"errorCode\":0,\"isTeamplayMatch\":true}");
+		LocalPlayerDatabase.SetPrefValue("TeamplayIntro", true);
+		UnityPlayer.Commands.Run("click m_TeamPlayStartButton");
+		Run(delegate { return Show().Contains("m_JoinTeamplayButton"); });
+		UnityPlayer.Commands.Run("click m_JoinTeamplayButton");
+		WaitForPlayerSnake();
+		Assert.Equal(1, InGameSceneMP.Inst.PlayerNameInfo.teamOrderID);      // the server's team number for the player
+
+		// Gather (CmdTeamCommand 1), echoed by the server (RpcTeamCommandSync): the system words name the commander in the
+		// team's colour, and the team game's slogan for it comes up.
+		UnityPlayer.Commands.Run("click GatherButton/m_Button");
+		string gather = string.Format(LocalResources.BulletScreenTable.Get(32).ContentOther, LocalResources.TeamLocalTable.Get(1).Color, "Tourist");
+		Run(delegate { return Show().Contains("InGameSysInfo/m_Content/Text \"" + gather + "\""); });
+		Image slogan = InGameSlogans.Inst.m_Efrfect.GetComponentInChildren<Image>();
+		Assert.Equal(InGameSlogans.Inst.m_TeamModeTopSlogans[0].msgSprite, slogan.sprite);
+
+		// Attack the third team (its button; the player's own team's hides once the snake is shown): the words name the
+		// team attacked.
+		Run(delegate { return !Show().Contains("AttackButton1/"); });
+		UnityPlayer.Commands.Run("click AttackButton3/m_Button");
+		TeamLocalInfo team3 = LocalResources.TeamLocalTable.Get(3);
+		string attack = string.Format(LocalResources.BulletScreenTable.Get(33).ContentOther, LocalResources.TeamLocalTable.Get(1).Color, "Tourist", team3.Color, team3.Name);
+		Run(delegate { return Show().Contains("InGameSysInfo/m_Content/Text \"" + attack + "\""); });
 	}
 
 	[Fact]

@@ -183,16 +183,7 @@ public class ScreenInGameTests : IDisposable
 {
 	public void Dispose()
 	{
-		if (GameNetManager.Inst != null) GameNetManager.Inst.Disconnect();
-		GameServer.Server.Stop();
-		PlayerLoopHost.RegisterScene("ScreenInGameTests.End", delegate { });
-		PlayerLoopHost.LoadScene("ScreenInGameTests.End");
-		PlayerLoopHost.Reset();
-		GameRuntimeMP.GameLogin = null;
-		GameNetManager.Inst = null;
-		EnterMainGame.Inst = null;
-		GameHttpManager.Inst = null;
-		GameMessageRoute.Inst = null;
+		OnlinePlayTests.EndOnlineGame();
 		Directory.Delete(UnionTests.DataDir, true);
 	}
 

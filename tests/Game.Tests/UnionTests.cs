@@ -85,6 +85,15 @@ public class UnionTests : IDisposable
 		return false;
 	}
 
+	// The player booted in union 3003 ("Mambas", where the player is an officer), with the given answers too, and
+	// the union's own page opened from the lobby.
+	static void OpenMyUnion(params string[] answers)
+	{
+		Boot(new[] { "HttpResponsePlayerInfo", Player(3003),
+			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1}" }.Concat(answers).ToArray());
+		Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "click m_UnionButton");
+	}
+
 	static string Union(int id, string name, string notice, int members)
 	{
 		return "{\"id\":" + id + ",\"name\":\"" + name + "\",\"grade\":1,\"members\":" + members + ",\"notice\":\"" + notice + "\",\"icon\":\"1\",\"membersInfo\":[]}";
@@ -133,10 +142,7 @@ public class UnionTests : IDisposable
 	[Fact]
 	public void UnionMembersTabCountsTheMembersOnlineAndTheNoticeAndIconAreChanged()
 	{
-		Boot("HttpResponsePlayerInfo", Player(3003),
-			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1}",
-			"HttpResponseUnionMembersList", "{\"onlineMembers\":1,\"unionMembersList\":[{\"player\":{\"roleID\":1000002},\"curUnionJob\":1},{\"player\":{\"roleID\":1000003},\"curUnionJob\":5}]}");
-		Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "click m_UnionButton");
+		OpenMyUnion("HttpResponseUnionMembersList", "{\"onlineMembers\":1,\"unionMembersList\":[{\"player\":{\"roleID\":1000002},\"curUnionJob\":1},{\"player\":{\"roleID\":1000003},\"curUnionJob\":5}]}");
 
 		string screen = Until("UnionMembersPage/m_MembersNum \"1/2\"", "click MembersTab");
 		Assert.Equal(2, screen.Split(new[] { "m_MemberItemTemp(Clone)/m_AdminBtn" }, StringSplitOptions.None).Length - 1);
@@ -156,10 +162,7 @@ public class UnionTests : IDisposable
 	[Fact]
 	public void UnionHonourTabListsTheHonoursAnswered()
 	{
-		Boot("HttpResponsePlayerInfo", Player(3003),
-			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1}",
-			"HttpRequestUnionHonour", "{\"rank\":[1,3],\"session\":[5,6]}");
-		Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "click m_UnionButton");
+		OpenMyUnion("HttpRequestUnionHonour", "{\"rank\":[1,3],\"session\":[5,6]}");
 
 		UnityPlayer.Commands.Run("click HonourTab");
 		LightUI.UIDataScrollView honours = UILobby.Current.CurrentPage().transform.Find("UnionHonour").GetComponentInChildren<LightUI.UIDataScrollView>();
@@ -177,10 +180,7 @@ public class UnionTests : IDisposable
 	[Fact]
 	public void UnionDonateTabListsPieceRequestsAndADonationIsSent()
 	{
-		Boot("HttpResponsePlayerInfo", Player(3003),
-			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1}",
-			"HttpResponseUnionPieceDonateList", "{\"unionDonatePieceList\":[{\"pieceDonateId\":7,\"player\":{\"roleID\":1000003,\"name\":\"Viper\"},\"pieceID\":101,\"canDonate\":5,\"totalPieces\":10,\"getPieces\":3}]}");
-		Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "click m_UnionButton");
+		OpenMyUnion("HttpResponseUnionPieceDonateList", "{\"unionDonatePieceList\":[{\"pieceDonateId\":7,\"player\":{\"roleID\":1000003,\"name\":\"Viper\"},\"pieceID\":101,\"canDonate\":5,\"totalPieces\":10,\"getPieces\":3}]}");
 
 		string screen = Until("m_DonateItemTemp(Clone)/m_PiecePro \"3/10\"", "click DonateTab");
 		Assert.Contains("m_DonateItemTemp(Clone)/m_AccountName \"Viper\"", screen);
@@ -192,10 +192,7 @@ public class UnionTests : IDisposable
 	[Fact]
 	public void UnionNewsTabShowsTheNewsInTheirTypesWords()
 	{
-		Boot("HttpResponsePlayerInfo", Player(3003),
-			"HttpResponsePlayerUnionInfo", "{\"unionPublicinfo\":" + Union(3003, "Mambas", "Be kind", 2) + ",\"curUnionJob\":1}",
-			"HttpResponseUnionNews", "{\"unionNews\":[{\"playerInfo\":{\"roleID\":1000003,\"name\":\"Viper\"},\"type\":2,\"time\":1700000000}]}");
-		Until("MyUnionHomeUI/m_UnionNameText \"Mambas\"", "click m_UnionButton");
+		OpenMyUnion("HttpResponseUnionNews", "{\"unionNews\":[{\"playerInfo\":{\"roleID\":1000003,\"name\":\"Viper\"},\"type\":2,\"time\":1700000000}]}");
 
 		string screen = Until("NewsItem2(Clone)/m_News \"" + string.Format(Localization.UnionNewsQuitUnion, "Viper") + "\"", "click NewsTab");
 		Assert.Contains("NewsItem2(Clone)/m_AccountName \"Viper\"", screen);
