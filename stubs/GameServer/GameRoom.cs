@@ -385,22 +385,9 @@ namespace GameServer
 				{
 					SnakeCore.UpdateScene(m_SceneID, time);
 					Tick();
-					if (time - lastPos >= 0.05f)
+					if (QuerySyncs(time, ref lastPos, ref lastRank) && SnakeCore.GetAICount(m_SceneID) < AI_COUNT)
 					{
-						lastPos = time;
-						Query("RpcSlitherHeadSync", SnakeCore.QueryPlayerHeadSyncData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
-						Query("RpcPlayerInfoSync", SnakeCore.QueryPlayerInfoSyncData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
-						Query("RpcSlitherBodySync", SnakeCore.QueryPlayerBodySyncData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
-					}
-					if (time - lastRank >= 1f)
-					{
-						lastRank = time;
-						Query("RpcRankSync", SnakeCore.QueryRankSyncData(m_SceneID, RANK_COUNT, m_Buffer, (uint)m_Buffer.Length));
-						Query("RpcMiniMapSync", SnakeCore.QueryMiniMapSyncData(m_SceneID, RANK_COUNT, m_Buffer, (uint)m_Buffer.Length));
-						if (SnakeCore.GetAICount(m_SceneID) < AI_COUNT)
-						{
-							AddAI(m_AINames.Count);
-						}
+						AddAI(m_AINames.Count);
 					}
 					if (time - lastRefresh >= 5f)
 					{
@@ -431,10 +418,36 @@ namespace GameServer
 				SnakeCore.GetSlitherInfo(m_SceneID, m_PlayerID, out info);
 				m_Send(GameTypes.Make("RpcKiller", "killer", info.lastKillerID));
 			}
+			QueryFrame();
+		}
+
+		// The view's births, deaths and beans of the frame.
+		void QueryFrame()
+		{
 			Query("RpcSlitherBirthDeathSync", SnakeCore.QueryPlayerBirthDeath(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
 			Query("RpcBeanSpawned", SnakeCore.QueryPlayerBeanSpawnData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
 			Query("RpcBeanDevoured", SnakeCore.QueryPlayerBeanDevouredData(m_SceneID, m_ViewID, true, m_Buffer, (uint)m_Buffer.Length));
 			Query("RpcBeanDevoured", SnakeCore.QueryPlayerBeanDevouredData(m_SceneID, m_ViewID, false, m_Buffer, (uint)m_Buffer.Length));
+		}
+
+		// The view's positions every 0.05 s, the ranks and the mini map every second (then true).
+		bool QuerySyncs(float time, ref float lastPos, ref float lastRank)
+		{
+			if (time - lastPos >= 0.05f)
+			{
+				lastPos = time;
+				Query("RpcSlitherHeadSync", SnakeCore.QueryPlayerHeadSyncData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
+				Query("RpcPlayerInfoSync", SnakeCore.QueryPlayerInfoSyncData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
+				Query("RpcSlitherBodySync", SnakeCore.QueryPlayerBodySyncData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
+			}
+			if (time - lastRank < 1f)
+			{
+				return false;
+			}
+			lastRank = time;
+			Query("RpcRankSync", SnakeCore.QueryRankSyncData(m_SceneID, RANK_COUNT, m_Buffer, (uint)m_Buffer.Length));
+			Query("RpcMiniMapSync", SnakeCore.QueryMiniMapSyncData(m_SceneID, RANK_COUNT, m_Buffer, (uint)m_Buffer.Length));
+			return true;
 		}
 
 		// The core's bytes are the Rpc's binary body: read as the game's decoder reads them, then sent.

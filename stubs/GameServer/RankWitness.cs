@@ -135,23 +135,8 @@ namespace GameServer
 						Follow(m_Following);   // the followed player is back in the game
 					}
 					m_FollowingAlive = alive;
-					Query("RpcSlitherBirthDeathSync", SnakeCore.QueryPlayerBirthDeath(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
-					Query("RpcBeanSpawned", SnakeCore.QueryPlayerBeanSpawnData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
-					Query("RpcBeanDevoured", SnakeCore.QueryPlayerBeanDevouredData(m_SceneID, m_ViewID, true, m_Buffer, (uint)m_Buffer.Length));
-					Query("RpcBeanDevoured", SnakeCore.QueryPlayerBeanDevouredData(m_SceneID, m_ViewID, false, m_Buffer, (uint)m_Buffer.Length));
-					if (time - lastPos >= 0.05f)
-					{
-						lastPos = time;
-						Query("RpcSlitherHeadSync", SnakeCore.QueryPlayerHeadSyncData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
-						Query("RpcPlayerInfoSync", SnakeCore.QueryPlayerInfoSyncData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
-						Query("RpcSlitherBodySync", SnakeCore.QueryPlayerBodySyncData(m_SceneID, m_ViewID, m_Buffer, (uint)m_Buffer.Length));
-					}
-					if (time - lastRank >= 1f)
-					{
-						lastRank = time;
-						Query("RpcRankSync", SnakeCore.QueryRankSyncData(m_SceneID, RANK_COUNT, m_Buffer, (uint)m_Buffer.Length));
-						Query("RpcMiniMapSync", SnakeCore.QueryMiniMapSyncData(m_SceneID, RANK_COUNT, m_Buffer, (uint)m_Buffer.Length));
-					}
+					QueryFrame();
+					QuerySyncs(time, ref lastPos, ref lastRank);
 				}
 				Thread.Sleep(16);
 			}
