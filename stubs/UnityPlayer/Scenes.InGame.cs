@@ -20,6 +20,18 @@ namespace UnityPlayer
 {
 	public static partial class Scenes
 	{
+		// The game's camera (orthographic, looking down z, following the player's head) and the in-game UI's root.
+		static GameObject InGameRoot(InGameScene scene)
+		{
+			scene.m_Camera = new GameObject("Main Camera", typeof(Camera)).GetComponent<Camera>();
+			scene.m_Camera.tag = "MainCamera";
+			scene.m_Camera.orthographic = true;
+			GameObject root = UI("InGameUI", typeof(UILobby), typeof(InGameUI));
+			Tips(root.GetComponent<UILobby>());
+			Add(root.GetComponent<UILobby>().m_Dimmer, typeof(Button));
+			return root;
+		}
+
 		static void InGameSPParts(InGameSceneSP scene)
 		{
 			// The snakes (the game's SlitherNodeBody, whose meshes make a dying snake visible): Slither before the body (whose
@@ -29,14 +41,7 @@ namespace UnityPlayer
 			scene.m_PlayerPrefab.m_Path = "InGameSP/Player";
 			scene.m_OtherPrefab.m_Path = "InGameSP/Other";
 
-			// The game's camera: orthographic, looking down z, following the player's head.
-			scene.m_Camera = new GameObject("Main Camera", typeof(Camera)).GetComponent<Camera>();
-			scene.m_Camera.tag = "MainCamera";
-			scene.m_Camera.orthographic = true;
-
-			GameObject root = UI("InGameUI", typeof(UILobby), typeof(InGameUI));
-			Tips(root.GetComponent<UILobby>());
-			Add(root.GetComponent<UILobby>().m_Dimmer, typeof(Button));
+			GameObject root = InGameRoot(scene);
 			InGameInfiniteUI infinite = Child(root, "InGameInfiniteUI", typeof(InGameInfiniteUI)).GetComponent<InGameInfiniteUI>();
 			infinite.m_Score.text = "0";
 
@@ -110,13 +115,7 @@ namespace UnityPlayer
 			scene.m_PlayerPrefab.m_Path = "InGameMP/Player";
 			scene.m_OtherPrefab.m_Path = "InGameMP/Other";
 			scene.m_WidthToView = new AnimationCurve();
-			scene.m_Camera = new GameObject("Main Camera", typeof(Camera)).GetComponent<Camera>();
-			scene.m_Camera.tag = "MainCamera";
-			scene.m_Camera.orthographic = true;
-
-			GameObject root = UI("InGameUI", typeof(UILobby), typeof(InGameUI));
-			Tips(root.GetComponent<UILobby>());
-			Add(root.GetComponent<UILobby>().m_Dimmer, typeof(Button));
+			GameObject root = InGameRoot(scene);
 			InGameReSpawnUI respawn = Child(root, "InGameReSpawnUI", typeof(InGameReSpawnUI)).GetComponent<InGameReSpawnUI>();
 			respawn.m_Container.AddComponent<CanvasGroup>();
 			respawn.m_ReSpawnButton.transform.SetParent(respawn.m_Container.transform, false);
