@@ -68,7 +68,13 @@ namespace UnityPlayer
 
 			StoreConfirmParts(ConfirmCtrl.Inst, card.GetComponent<UIPopup>());
 			Child(lobby.gameObject, "ExpireTipsPanel", typeof(ExpireTipsPanelUI));
-			Child(lobby.gameObject, "VipButton", typeof(CheckVipInfo));
+			// The VIP button pops up its award popup, a prefab of its own: the week and month card panel, filled from the
+			// player's VIP info.
+			CheckVipInfo vip = Child(lobby.gameObject, "VipButton", typeof(CheckVipInfo)).GetComponent<CheckVipInfo>();
+			StoreDetach(vip.m_AwardPage);
+			WeekMonthCardParts(vip.m_AwardPage.gameObject);
+			StoreButton(vip.m_AwardPage, "CloseButton", "GoBack");
+			vip.m_VipBtn.onClick.AddListener(delegate { UILobby.Current.Popup(vip.m_AwardPage); });
 			ActivityModule(OpenModuleType.WeekMonthCard, WeekMonthCardPrefab().gameObject);
 
 			// The pendant gift button (shown while the settings sell the gifts) names its module, the gift page.
@@ -102,11 +108,17 @@ namespace UnityPlayer
 			return page;
 		}
 
-		// The activity lobby's week and month card tab: buy, renew and get-award buttons of each card.
+		// The activity lobby's week and month card tab.
 		public static WeekMonthCardActivityUI WeekMonthCardPrefab()
 		{
 			GameObject go = UI("WeekMonthCardUI");
 			go.SetActive(false);
+			return WeekMonthCardParts(go);
+		}
+
+		// The week and month card panel: buy, renew and get-award buttons of each card.
+		static WeekMonthCardActivityUI WeekMonthCardParts(GameObject go)
+		{
 			WeekMonthCardActivityUI page = go.AddComponent<WeekMonthCardActivityUI>();
 			StoreRewardParts(page.m_RewardPopup);
 			StoreDetach(page.m_RewardPopup, page.m_AwardPage);
@@ -151,6 +163,8 @@ namespace UnityPlayer
 		public static RandomStoreUI RandomStorePrefab()
 		{
 			RandomStoreUI store = StorePage<RandomStoreUI>("RandomStoreUI");
+			// the page's exit tween: the lobby hides it once the fade ends, so OnExitUI still refills an active page
+			Add(store, typeof(UITweenElement), typeof(UITweenAlpha));
 			RandomGoodsItem template = store.m_RandomGoodsItemPrefab;
 			StoreGoodsParts(template, "Normal", "Ad", "Discount", "Sold");
 			Child(template.m_DiscountMask.gameObject, "Discount", typeof(Text));

@@ -175,8 +175,8 @@ public class StoreTests : IDisposable
 		{
 			UnionTests.Boot("HttpResponseSettings", "{\"errorCode\":0,\"rechargeStatus\":1,\"isOpenHangWidgetGift\":true,\"HangWidgetGiftEndTime\":2000000000}",
 				"HttpRequestHangWidgetGifts", "{\"errorCode\":0,\"gifts\":[" +
-				"{\"giftID\":1,\"goodsID\":500003,\"itemID\":24,\"awards\":[{\"itemID\":1,\"itemCount\":1}],\"boxID\":1}," +
-				"{\"giftID\":2,\"goodsID\":500004,\"itemID\":24,\"awards\":[{\"itemID\":15,\"itemCount\":500}],\"boxID\":1}]}",
+				"{\"giftID\":1,\"goodsID\":500003,\"itemID\":13,\"awards\":[{\"itemID\":1,\"itemCount\":1}],\"boxID\":1}," +
+				"{\"giftID\":2,\"goodsID\":500004,\"itemID\":13,\"awards\":[{\"itemID\":15,\"itemCount\":500}],\"boxID\":1}]}",
 				"HttpRequestGetCpOrderID", Order.Replace("month_card", "pendant_gift_2"));
 			m_DataDir = UnionTests.DataDir;
 			UILobby.Current.GoHome();
@@ -235,8 +235,8 @@ public class StoreTests : IDisposable
 	public void CommonStoreBuysAfterConfirmAndRefusesTooFewCoins()
 	{
 		StartGame("HttpRequestCommonStore", "{\"errorCode\":0,\"items\":[" +
-			"{\"id\":5,\"tableID\":1,\"price\":300,\"priceType\":1,\"count\":1,\"stock\":-1,\"canBuy\":true}]}",
-			"HttpRequestBuyCommonGoods", "{\"errorCode\":0,\"info\":{\"itemID\":1,\"itemCount\":1}}",
+			"{\"id\":5,\"tableID\":14,\"price\":300,\"priceType\":1,\"count\":1,\"stock\":-1,\"canBuy\":true}]}",
+			"HttpRequestBuyCommonGoods", "{\"errorCode\":0,\"info\":{\"itemID\":14,\"itemCount\":1}}",
 			"HttpRequestSettings", "{\"errorCode\":0,\"turnTableTime\":{\"beginDate\":0,\"endDate\":2000000000}}");
 		UILobby.Current.GoToPage(UnityPlayer.Scenes.TurnTablePrefab().GetComponent<UIPage>());
 		UIInput.Click(UILobby.Current.CurrentPage().transform.Find("LuckyStoreButton").gameObject);
@@ -265,7 +265,7 @@ public class StoreTests : IDisposable
 	public void RewardAddressRefusesAnEmptyField()
 	{
 		StartGame("HttpRequestWheelInfo", "{\"errorCode\":0,\"luckyCoin\":0,\"type\":1,\"remainTimes\":1,\"startTime\":0,\"endTime\":2000000000}",
-			"HttpRequestWheelClick", "{\"errorCode\":0,\"gridID\":3,\"itemID\":3,\"itemCount\":1,\"remainTimes\":0}");
+			"HttpRequestWheelClick", "{\"errorCode\":0,\"gridID\":3,\"itemID\":34,\"itemCount\":1,\"remainTimes\":0}");
 		// the carnival's prize is a thing to send (its lottery row's Entity) and no address is known: the address popup
 		LocalPlayerDatabase.RefreshCarnivalInfo();
 		Run(() => LocalPlayerDatabase.CarnivalInfo != null);

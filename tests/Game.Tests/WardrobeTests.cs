@@ -124,6 +124,22 @@ public class WardrobeTests
 		End();
 	}
 
+	// The store's rows as the wardrobe reads them (StoreTable through InitStoreInfoData): each skin sold for ever has
+	// its row and drop item under the id skinID * 10 + 4 (the ornament tab's lookup) and a seven-day row (the piece exchange's).
+	[Fact]
+	public void EachSoldSkinHasItsForeverRowByIdAndASevenDayRow()
+	{
+		OfflinePlayTests.LoadTables();
+		LocalPlayerDatabase.SkinStoreInfo = null;
+		LocalPlayerDatabase.InitStoreInfoData();
+		foreach (StoreItem row in LocalResources.StoreTable.FindAll(r => r.expiredTime == StoreData.BuyForeverSec))
+		{
+			Assert.Equal(row.skinID, LocalPlayerDatabase.FindSkinStoreItemInfoFromID(row.skinID * 10 + 4).skinID);
+			Assert.Equal(row.skinID * 10 + 4, LocalPlayerDatabase.GetSkinForeverDropItem(row.skinID).Id);
+			Assert.NotNull(LocalPlayerDatabase.FindSkinStoreItemInfo(row.skinID, StoreData.BuySevenDaySec));
+		}
+	}
+
 	// A skin composed from its pieces on the skin tab's card (BuySkin by pieces) shows the got-a-new-skin popup; once it is
 	// closed, the dress value the skin raised (DressLevelManager, on the refreshed assets) asks for the ranks near the
 	// player (HttpRequestDressLevelRanksNearMe), and the lobby's level-up show plays: the value got, the level's rise,
