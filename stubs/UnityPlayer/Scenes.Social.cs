@@ -12,8 +12,9 @@ namespace UnityPlayer
 {
 	public static partial class Scenes
 	{
-		// A button's persistent listener as its prefab wires it (the engine copies no listeners on Instantiate):
-		// calls m_Method (with m_Arg, an int, if given) on the nearest component named m_Target up the hierarchy.
+		// A button's (or an input field's end of edit) persistent listener as its prefab wires it (the engine copies
+		// no listeners on Instantiate): calls m_Method (with m_Arg, an int, if given) on the nearest component named
+		// m_Target up the hierarchy.
 		public class PrefabClick : MonoBehaviour
 		{
 			public string m_Target;
@@ -22,7 +23,9 @@ namespace UnityPlayer
 
 			void Awake()
 			{
-				GetComponent<Button>().onClick.AddListener(Call);
+				InputField field = GetComponent<InputField>();
+				if (field != null) field.onEndEdit.AddListener(delegate { Call(); });
+				else GetComponent<Button>().onClick.AddListener(Call);
 			}
 
 			void Call()
@@ -133,10 +136,10 @@ namespace UnityPlayer
 			states.m_Items = new System.Collections.Generic.List<GameObject> { watchable == 0 ? watch : other, watchable == 0 ? other : watch };
 		}
 
-		// A click on the object calls target's method (the prefab's persistent listener).
+		// A click on the object (an input field's end of edit) calls target's method (the prefab's persistent listener).
 		static void Click(GameObject button, string target, string method, string arg = null)
 		{
-			if (button.GetComponent<Button>() == null) button.AddComponent<Button>();
+			if (button.GetComponent<Button>() == null && button.GetComponent<InputField>() == null) button.AddComponent<Button>();
 			PrefabClick click = button.AddComponent<PrefabClick>();
 			click.m_Target = target;
 			click.m_Method = method;
@@ -323,9 +326,8 @@ namespace UnityPlayer
 			SpaceButton(detail.m_PhotoSpaceButton, space, null);
 			detail.m_PhotoSpaceButton.m_OpenMySpaceTabIndex = 1;
 			FollowButtons(detail.m_FollowStateItem);
-			PChild(detail.m_FlowerButton.gameObject, "Button", typeof(Button));
-			Drop(detail.m_FlowerButton.m_FlowerConfirmUI);
-			detail.m_FlowerButton.m_FlowerConfirmUI = FlowerConfirmPrefab();
+			FlowerParts(detail.m_FlowerButton);
+			Click(detail.m_FollowChatBtn.gameObject, "FollowChat", "OnFollowChatBtnClicked");
 			detail.m_PrasiedIcon.AddComponent<UIStateImage>();
 			WatchStates(detail.m_WatchStates, 0, "PlayerDetailUI");   // its state: 0 in a free game
 			s_PlayerDetail = popup.GetComponent<UIPopup>();
@@ -395,16 +397,22 @@ namespace UnityPlayer
 			home.m_SlitherPreviewPrefab = new DynamicPrefab { m_Initial = preview };
 			Grade(home.m_PlayerInfoUI.m_Grade);
 			FollowButtons(home.m_FollowStatus);
+			Click(home.m_Description.gameObject, "MySpaceHome", "OnChangeDescription");
 			WatchStates(home.m_Watch, 1, "MySpaceHome");   // its state: 1 in a game
-			PChild(home.m_FlowerButton.gameObject, "Button", typeof(Button));
-			Drop(home.m_FlowerButton.m_FlowerConfirmUI);
-			home.m_FlowerButton.m_FlowerConfirmUI = FlowerConfirmPrefab();
+			FlowerParts(home.m_FlowerButton);
 			home.m_FlowerPanel = Part(home, home.m_FlowerPanel, "m_FlowerPanel");
 			MySpaceFlowerPrefab(home.m_FlowerPanel, space);
 			return home;
 		}
 
-		// 5. Flowers: the confirmation popup, the space's flower panel and its rank lists.
+		// 5. Flowers: a flower button's own button and confirmation popup, the space's flower panel and its rank lists.
+		static void FlowerParts(FlowerButton flower)
+		{
+			PChild(flower.gameObject, "Button", typeof(Button));
+			Drop(flower.m_FlowerConfirmUI);
+			flower.m_FlowerConfirmUI = FlowerConfirmPrefab();
+		}
+
 		public static UIPopup FlowerConfirmPrefab()
 		{
 			GameObject confirm = Hidden("FlowerConfirmUI");

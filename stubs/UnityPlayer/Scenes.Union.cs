@@ -101,7 +101,7 @@ namespace UnityPlayer
 				managers.AddComponent<GameRelayChatUnionNetManager>();
 				FieldInfo maxLines = typeof(GameIRCChannelManager).GetField("m_MaxChannelMessagesCount", BindingFlags.NonPublic | BindingFlags.Instance);
 				maxLines.SetValue(managers.AddComponent<GameIRCPublicChannelManager>(), 50);
-				managers.AddComponent<GameIRCPeerManager>();
+				SetField(managers.AddComponent<GameIRCPeerManager>(), "m_MaxPeerMessagePerConversation", 50);
 				maxLines.SetValue(managers.AddComponent<GameIRCUnionManager>(), 50);
 				UnityEngine.Object.DontDestroyOnLoad(managers);
 				managers.SetActive(true);
@@ -267,41 +267,75 @@ namespace UnityPlayer
 			foreach (string who in new string[] { "Other", "Mine", "System" })
 			{
 				GameObject line = UnionUnder(states.gameObject, who, typeof(Animator), typeof(RelayChatPublicMessageItem));
-				RelayChatPublicMessageItem item = line.GetComponent<RelayChatPublicMessageItem>();
-				Text message = (Text)typeof(RelayChatMessageItem).GetField("message", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
-				if (message == null)
-				{
-					message = UnionUnder(line, "message", typeof(Text)).GetComponent<Text>();
-					typeof(RelayChatMessageItem).GetField("message", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(item, message);
-				}
-				// the time sits in a row of its own that shows when the line needs its time
-				FieldInfo timeField = typeof(RelayChatMessageItem).GetField("m_Time", BindingFlags.NonPublic | BindingFlags.Instance);
-				if (timeField.GetValue(item) != null) UnityEngine.Object.DestroyImmediate(((Text)timeField.GetValue(item)).gameObject);
-				timeField.SetValue(item, UnionUnder(UnionUnder(UnionUnder(line, "TimeRow"), "TimeBox"), "m_Time", typeof(Text)).GetComponent<Text>());
-				// the line's player button: the player's detail popup as the chat opens it (with the shield button)
-				PlayerSpaceButton spaceButton = (PlayerSpaceButton)typeof(RelayChatMessageItem).GetField("m_SpaceButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
-				UnityEngine.Object.DestroyImmediate(spaceButton.m_PlayerDetailUI.gameObject);
-				spaceButton.m_PlayerDetailUI = detail;
-				spaceButton.m_PlayerPublicType = OpenPlayerPublicType.ChatStatusTips;
-				RecoderDisplay voice = (RecoderDisplay)typeof(RelayChatMessageItem).GetField("m_RecoderDisplay", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
-				if (voice != null) voice.gameObject.AddComponent<Button>();
-				ChatHead((HeadItem)typeof(RelayChatMessageItem).GetField("avatar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item));
-				RelayChatRedPacketItem redPacket = (RelayChatRedPacketItem)typeof(RelayChatMessageItem).GetField("m_RedPacketItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
-				if (redPacket != null)
-				{
-					UnionClicks(redPacket, "RelayChatRedPacketItem", "OnClick");
-					UnityEngine.Object.DestroyImmediate(redPacket.m_RedPacketUI.gameObject);
-					redPacket.m_RedPacketUI = redPacketUI;
-				}
+				ChatLine(line.GetComponent<RelayChatPublicMessageItem>(), detail, redPacketUI);
 				states.m_Items.Add(line);
 			}
 			list.m_TemplateInitiator.m_Template = ChatBinder(row, "RelayChatUI_PublicMessageItem", "m_PublicMessageItem", states);
 			UIDataBinder display = ChatBinder(pane, "RelayChatUI_DisplayPane", "m_DataScrollView", list);
 			display.m_UpdateMode = UIDataBinder.UpdateMode.OnEnable;
 			pane.AddComponent<ChatPaneRequests>();
+			PeerChatParts(peer, detail, redPacketUI);
 			peer.SetActive(false);
 			union.SetActive(false);
 			return popup.GetComponent<UIPopup>();
+		}
+
+		// A chat line as its prefab holds it: its words, its time in a row of its own, its player button, head,
+		// voice and red packet.
+		static RelayChatMessageItem ChatLine(RelayChatMessageItem item, UIPopup detail, UIPopup redPacketUI)
+		{
+			GameObject line = item.gameObject;
+			Text message = (Text)typeof(RelayChatMessageItem).GetField("message", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+			if (message == null)
+			{
+				message = UnionUnder(line, "message", typeof(Text)).GetComponent<Text>();
+				typeof(RelayChatMessageItem).GetField("message", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(item, message);
+			}
+			// the time sits in a row of its own that shows when the line needs its time
+			FieldInfo timeField = typeof(RelayChatMessageItem).GetField("m_Time", BindingFlags.NonPublic | BindingFlags.Instance);
+			if (timeField.GetValue(item) != null) UnityEngine.Object.DestroyImmediate(((Text)timeField.GetValue(item)).gameObject);
+			timeField.SetValue(item, UnionUnder(UnionUnder(UnionUnder(line, "TimeRow"), "TimeBox"), "m_Time", typeof(Text)).GetComponent<Text>());
+			// the line's player button: the player's detail popup as the chat opens it (with the shield button)
+			PlayerSpaceButton spaceButton = (PlayerSpaceButton)typeof(RelayChatMessageItem).GetField("m_SpaceButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+			UnityEngine.Object.DestroyImmediate(spaceButton.m_PlayerDetailUI.gameObject);
+			spaceButton.m_PlayerDetailUI = detail;
+			spaceButton.m_PlayerPublicType = OpenPlayerPublicType.ChatStatusTips;
+			RecoderDisplay voice = (RecoderDisplay)typeof(RelayChatMessageItem).GetField("m_RecoderDisplay", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+			if (voice != null) voice.gameObject.AddComponent<Button>();
+			ChatHead((HeadItem)typeof(RelayChatMessageItem).GetField("avatar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item));
+			RelayChatRedPacketItem redPacket = (RelayChatRedPacketItem)typeof(RelayChatMessageItem).GetField("m_RedPacketItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+			if (redPacket != null)
+			{
+				UnionClicks(redPacket, "RelayChatRedPacketItem", "OnClick");
+				UnityEngine.Object.DestroyImmediate(redPacket.m_RedPacketUI.gameObject);
+				redPacket.m_RedPacketUI = redPacketUI;
+			}
+			return item;
+		}
+
+		// The peer tab (RelayChatPeerUI): the private conversations' list, a row a friend that keeps its lines (mine
+		// and the friend's) until the selected one's are shown, the shown lines, the input, and the settings (shown
+		// on asking).
+		static void PeerChatParts(GameObject peer, UIPopup detail, UIPopup redPacketUI)
+		{
+			RelayChatPeerUI peerUI = peer.AddComponent<RelayChatPeerUI>();
+			RelayChatConversationItem row = UnionClicks(((RelayChatConversationListPane)GetField(peerUI, "m_ListPane")).m_ItemTemplate, "RelayChatConversationItem", "OnClicked");
+			row.gameObject.SetActive(false);
+			Drop(row.m_PlayerMessagePrefab);
+			Drop(row.m_OtherMessagePrefab);
+			row.m_PlayerMessagePrefab = ChatLine(UnionHidden("Mine", typeof(Animator), typeof(RelayChatMessageItem)).GetComponent<RelayChatMessageItem>(), detail, redPacketUI);
+			row.m_OtherMessagePrefab = ChatLine(UnionHidden("Other", typeof(Animator), typeof(RelayChatMessageItem)).GetComponent<RelayChatMessageItem>(), detail, redPacketUI);
+			RelayChatDisplayPane display = (RelayChatDisplayPane)GetField(peerUI, "m_DisplayPane");
+			foreach (string field in new string[] { "m_ItemPlayerPrefab", "m_ItemOtherPrefab", "m_ScrollView" }) Drop((Component)GetField(display, field));
+			SetField(display, "m_ItemPlayerPrefab", row.m_PlayerMessagePrefab);
+			SetField(display, "m_ItemOtherPrefab", row.m_OtherMessagePrefab);
+			UIScrollRect lines = (UIScrollRect)GetField(display, "m_ContentRect");
+			lines.content = (RectTransform)UnionUnder(lines.gameObject, "Content").transform;
+			lines.verticalScrollbar = UnionUnder(lines.gameObject, "Scrollbar", typeof(Scrollbar)).GetComponent<Scrollbar>();
+			lines.verticalScrollbar.handleRect = (RectTransform)UnionUnder(lines.verticalScrollbar.gameObject, "Handle").transform;
+			RelayChatPeerSettingPane settings = (RelayChatPeerSettingPane)GetField(peerUI, "m_SettingPane");
+			ChatHead(settings.avatar);
+			settings.gameObject.SetActive(false);
 		}
 
 		// A data list as LightUI's prefabs hold it: a vertical scroll view over a grid of rows, the rows copied
@@ -463,12 +497,13 @@ namespace UnityPlayer
 			UnityEngine.Object.DestroyImmediate(members.m_MemberItemTemp.m_UnionMemberManageUI.gameObject);
 			members.m_MemberItemTemp.m_UnionMemberManageUI = UnionHidden("UnionMembersManageUI", typeof(UIPopup), typeof(UnionMembersManageUI)).GetComponent<UIPopup>();
 
-			// the honour tab: its list bound by UnionUI_UnionHonour when shown (the rows' own binding script is not
-			// among the project's files: a row is a blank line)
+			// the honour tab: its list bound by UnionUI_UnionHonour when shown, each row (rank and sessions) by
+			// UnionUI_UnionHonourItem
 			GameObject honour = UnionTab<Transform>(union.m_TabPage, "Honour", "UnionHonour").gameObject;
 			UIDataScrollView honours = UnionDataList(honour);
-			UnionUnder(honours.m_TemplateInitiator.gameObject, "HonourItem", typeof(UIDataBinder));
-			honours.m_TemplateInitiator.m_Template = honours.m_TemplateInitiator.GetComponentInChildren<UIDataBinder>(true);
+			GameObject honourRow = UnionUnder(honours.m_TemplateInitiator.gameObject, "HonourItem");
+			honours.m_TemplateInitiator.m_Template = ChatBinder(honourRow, "UnionUI_UnionHonourItem", "m_Rank", UnionUnder(honourRow, "m_Rank", typeof(Text)).GetComponent<Text>());
+			honours.m_TemplateInitiator.m_Template.m_Targets.Add(new UIDataBinder.TargetItem { obj = UnionUnder(honourRow, "m_Sessions", typeof(Text)).GetComponent<Text>(), name = "m_Sessions" });
 			UIDataBinder honourBinder = ChatBinder(honour, "UnionUI_UnionHonour", "m_DataScrollView", honours);
 			honourBinder.m_Targets.Add(new UIDataBinder.TargetItem { obj = page, name = "m_UnionUI" });
 			GameObject empty = UnionUnder(honour, "m_Empty", typeof(Image));
@@ -506,6 +541,7 @@ namespace UnityPlayer
 			for (int i = 0; i < news.m_UnionNewItemTemp.Length; i++)
 			{
 				news.m_UnionNewItemTemp[i] = UnionUnder(news.gameObject, "NewsItem" + (i + 1), typeof(UnionNewItem)).GetComponent<UnionNewItem>();
+				FlowerParts(news.m_UnionNewItemTemp[i].m_FlowerButton);
 				news.m_UnionNewItemTemp[i].gameObject.SetActive(false);
 			}
 			return page.GetComponent<UIPage>();

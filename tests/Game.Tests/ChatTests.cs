@@ -99,6 +99,45 @@ public class ChatTests : IDisposable
 		Assert.Contains("ChannelUITab [button]", screen);
 	}
 
+	// A friend's client on the peer chat relay: registered as the friend's role, it pulls the lines pended for it.
+	class FriendPeer : GameRelayChatPeerNetBehaviour
+	{
+		public GameRelayChatPeerNetManager m_Net;
+		public readonly System.Collections.Generic.List<string> m_Lines = new System.Collections.Generic.List<string>();
+
+		public override void OnPeerPend(GameMessages.RpcRelayChatPeerPend msg) { m_Net.Send(new GameMessages.CmdRelayChatPeerPull()); }
+
+		public override void OnPeerReceive(GameMessages.RpcRelayChatPeerReceive msg) { foreach (GameMessages.RelayChatPeerEntryInfo entry in msg.entryInfo) m_Lines.Add(entry.data); }
+
+		public override void OnPeerServerReassign(GameMessages.RpcRelayChatPeerServerReassign msg) { }
+	}
+
+	// A friend's detail, opened from their chat line, starts a private chat: its whisper button opens the chat's
+	// peer tab on the conversation with them, and a line entered there reaches the friend's client.
+	[Fact]
+	public void AFriendsWhisperButtonStartsAPrivateChatThatReachesThem()
+	{
+		string server = UnionTests.Boot("HttpResponseFollowList", "{\"followIDs\":[1000002],\"friendIDs\":[1000002]}");
+		AnotherClientSends("hello");
+		GameRelayChatPeerNetManager playerNet = GameRelayChatPeerNetManager.Inst;
+		GameRelayChatPeerNetManager.Inst = null;
+		GameObject friendObject = new GameObject("FriendPeer");
+		GameRelayChatPeerNetManager.Inst = friendObject.AddComponent<GameRelayChatPeerNetManager>();
+		FriendPeer friend = friendObject.AddComponent<FriendPeer>();
+		friend.m_Net = GameRelayChatPeerNetManager.Inst;
+		GameRelayChatPeerNetManager.Inst = playerNet;
+		friend.m_Net.Connect("127.0.0.1", GameServer.Server.LightNetPort(server));
+		Run(() => friend.m_Net.IsConnected);
+		friend.m_Net.Send(new GameMessages.CmdRelayChatPeerRegister { roleID = 1000002, authKey = "key1000002", playerInfo = LocalPlayerDatabase.PlayerInfo.publicInfo });
+
+		UnionTests.Until("States/Other/message \"hello\"", "click RelayChatButton");
+		UnionTests.Until("m_FollowChatBtn [button]", "click States/Other/m_SpaceButton");
+		UnionTests.Until("m_PeerUI/m_InputPane/m_InputField", "click m_FollowChatBtn");
+		Assert.Equal(1000002u, GameIRCPeerManager.instance.selectedPeerConversation.roleID);
+		UnionTests.Until("m_PeerUI/m_DisplayPane/m_ContentRect/Content/Mine/message \"hi\"", "type m_PeerUI/m_InputPane/m_InputField hi", "click m_PeerUI/m_InputPane/m_EnterButton");
+		Run(() => friend.m_Lines.Contains("hi"));
+	}
+
 	// A line's player button opens that player's detail popup as from the chat, with the shield button: shielding
 	// keeps the player's lines out of the channel from then on and reports their last lines to the server.
 	[Fact]

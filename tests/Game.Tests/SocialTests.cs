@@ -201,6 +201,19 @@ public class SocialTests : IDisposable
 		Assert.Equal("5", home.m_Fans.text);
 	}
 
+	// 2. The own space's description: typed, it is saved with the server when the edit ends, and shown on coming
+	// back to the home tab.
+	[Fact]
+	public void TheOwnSpaceDescriptionTypedIsSavedAndShownOnComingBack()
+	{
+		UnionTests.Boot();
+		UnionTests.Until("MySpaceHome(Clone)/m_Description [input \"\"]", "click m_AccountIcon");
+		UnityPlayer.Commands.Run("type m_Description Hello there");
+		UnityPlayer.Commands.Run("click PhotoTab");
+		RunUntil(() => Array.Exists(UnionTests.ReceivedSinceBoot(), m => m.StartsWith("HttpRequestChangeDescription ") && m.Contains("Hello there")));
+		UnionTests.Until("MySpaceHome(Clone)/m_Description [input \"Hello there\"]", "click HomeTab");
+	}
+
 	// 4. Notes board: the own board lists the notes; an empty note is refused, a written one is sent and shown,
 	// then deleted from its "more" menu; the board's permission is changed.
 	[Fact]

@@ -158,22 +158,15 @@ public class UnionTests : IDisposable
 	}
 
 	// The union page's honour tab: its binding (UnionUI_UnionHonour) asks for the union's honours and lists one
-	// row per rank answered.
+	// row per rank answered, each showing its rank and sessions (UnionUI_UnionHonourItem).
 	[Fact]
-	public void UnionHonourTabListsTheHonoursAnswered()
+	public void UnionHonourTabShowsEachRankAndSessionsAnswered()
 	{
 		OpenMyUnion("HttpRequestUnionHonour", "{\"rank\":[1,3],\"session\":[5,6]}");
 
-		UnityPlayer.Commands.Run("click HonourTab");
-		LightUI.UIDataScrollView honours = UILobby.Current.CurrentPage().transform.Find("UnionHonour").GetComponentInChildren<LightUI.UIDataScrollView>();
-		Stopwatch clock = Stopwatch.StartNew();
-		while (honours.m_TemplateInitiator.m_Container.childCount == 0 && clock.ElapsedMilliseconds < 20000)
-		{
-			Thread.Sleep(5);
-			PlayerLoopHost.Step(1f / 30f);
-		}
-		Assert.Equal(2, honours.ItemCount);
-		Assert.Equal(2, honours.m_TemplateInitiator.m_Container.childCount);
+		string screen = Until("HonourItem(Clone)/m_Sessions \"6\"", "click HonourTab");
+		foreach (string words in new[] { "m_Rank \"1\"", "m_Sessions \"5\"", "m_Rank \"3\"" })
+			Assert.Contains("HonourItem(Clone)/" + words, screen);
 	}
 
 	// The piece donation tab lists the members' piece requests; donating to one sends the donation.
@@ -196,5 +189,6 @@ public class UnionTests : IDisposable
 
 		string screen = Until("NewsItem2(Clone)/m_News \"" + string.Format(Localization.UnionNewsQuitUnion, "Viper") + "\"", "click NewsTab");
 		Assert.Contains("NewsItem2(Clone)/m_AccountName \"Viper\"", screen);
+		Assert.Contains("NewsItem2(Clone)/m_FlowerButton/Button [button]", screen);
 	}
 }

@@ -49,6 +49,19 @@ internal class UnionUI_UnionHonour
             });
     }
 }
+
+internal class UnionUI_UnionHonourItem
+{
+    public LightUI.UIDataBinder m_Host;
+    public Text m_Rank;
+    public Text m_Sessions;
+
+    public void Bind(LightUI.CommonDataCollection args)
+    {
+        m_Rank.text = args["rank"].ToString();
+        m_Sessions.text = args["sessions"].ToString();
+    }
+}
 #endregion
 
 public class ChangeUnionIconUI : MonoBehaviour

@@ -85,6 +85,17 @@ public class PlayerDetailUI : MonoBehaviour
             && LocalPlayerDatabase.PlayerInfo.publicInfo.grade >= LocalPlayerDatabase.Settings.teamplayUnlockGrade);
 			m_TeamInviteButton.SetPublicInfo (info, roleID);
 
+				// 悄悄话按钮
+				m_FollowChatBtn.SetFollowInfo (roleID, isNpc);
+				m_FollowChatBtn.OnClickedBtn = () => {
+						PeerConversationData conversation = GameIRCPeerManager.instance.peerConversationStore.peerConversations.Find (x => x.roleID == roleID) ?? new PeerConversationData (roleID, info, new System.Collections.Generic.List<ConversationMessageData> ());
+						GameIRCPeerManager.instance.AddPeerConversation (conversation);
+						GameIRCPeerManager.instance.selectedPeerConversation = conversation;
+						GetComponent<UIPopup> ().GoBack ();
+						RelayChatButton.Inst.OnButtonClicked ();
+						RelayChatButton.Inst.ChangeChannel (ChannelMode.Private);
+				};
+
 				m_FlowerButton.gameObject.SetActive (isSelf && (isInGame || type == OpenPlayerPublicType.SendFlower));
 				m_FlowerButton.SetFlowerInfo (roleID, info.name, false);
 
