@@ -24,7 +24,9 @@ namespace UnityPlayer
 				else if (args[i] == "--data") data = args[++i];
 			}
 			// The stand-in's answers the player's own boot needs (the player's info, the guide flags) unless --data names others.
-			if (server == null) server = GameServer.Server.Start(0, data ?? Path.Combine(AppContext.BaseDirectory, "Data"));
+			// It also hosts the asset bundles' update list, whatever game server --server names.
+			Scenes.UpdateURL = GameServer.Server.Start(0, data ?? Path.Combine(AppContext.BaseDirectory, "Data"));
+			if (server == null) server = Scenes.UpdateURL;
 			Console.WriteLine("Game server: " + server);
 
 			BlockingCollection<string> lines = new BlockingCollection<string>();

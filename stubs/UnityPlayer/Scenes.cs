@@ -84,13 +84,16 @@ namespace UnityPlayer
 			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "InGameSP") InGameSPParts(scene);
 		}
 
+		// The asset bundles' host (the player's own stand-in), or null: the game server's.
+		public static string UpdateURL;
+
 		static void BuildLoading(string serverUrl)
 		{
 			LoadingUI loading = UI("LoadingUI", typeof(UILobby), typeof(AssetBundleUpdater), typeof(LoadingUI)).GetComponent<LoadingUI>();
 			Tips(loading.GetComponent<UILobby>());
 			loading.m_LoadingScene = Loading;
 			loading.m_LobbyScene = Lobby;
-			loading.GetComponent<AssetBundleUpdater>().m_UpdateURL = serverUrl;
+			loading.GetComponent<AssetBundleUpdater>().m_UpdateURL = UpdateURL ?? serverUrl;
 			loading.m_ReleaseURL = serverUrl;
 			loading.m_AndroidDevelopURL = serverUrl;
 			loading.m_IOSDevelopURL = serverUrl;
