@@ -167,7 +167,7 @@ namespace GameServer
 			string file = DataFile(requestType.Name) ?? DataFile(responseType.Name);
 			if (file != null)
 			{
-				return File.ReadAllText(file);
+				return MailParcels.Answer(requestType.Name, request, File.ReadAllText(file));
 			}
 			string photos = SocialPhotos.Answer(m_Server, requestType.Name, request);
 			if (photos != null)

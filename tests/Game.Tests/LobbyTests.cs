@@ -415,4 +415,35 @@ public class LobbyTests : IDisposable
 		var rewardShown = UILobby.Current.CurrentPopup().GetComponent<CommonRewardPopupUI>();
 		Assert.Equal("DropItem 1", rewardShown.m_ItemContainer.GetComponentInChildren<CommonRewardDropItem>().m_ItemName.text);
 	}
+
+	// The system mails of a mail parcel answer (maxID the highest), each a title.
+	static string MailParcel(params string[] titles)
+	{
+		int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		string mails = "";
+		for (int i = 0; i < titles.Length; i++)
+			mails += (i > 0 ? "," : "") + "{\"mailID\":" + (i + 1) + ",\"typeID\":0,\"title\":\"" + titles[i] + "\",\"sendTime\":" + now + ",\"expireTime\":" + (now + 86400) + ",\"items\":[]}";
+		return "{\"systemParcel\":{\"maxID\":" + titles.Length + ",\"lastTime\":" + now + ",\"mails\":[" + mails + "]},\"privateParcel\":{\"typeID\":1,\"mails\":[]}}";
+	}
+
+	// The mail page asks again with the highest ids it has and MailParcel.Update appends the answer: reopened after
+	// a new mail came, it lists the new one beside the earlier ones, each once.
+	[Fact]
+	public void MailPageReopenedAddsTheNewMailOnly()
+	{
+		try
+		{
+			UnionTests.Boot("HttpRequestMailParcel", MailParcel("Gift", "Hello"));
+			UnionTests.Until("Content/20/m_Title \"Hello\"", "key Escape", "click m_MailButton");
+			File.WriteAllText(Path.Combine(UnionTests.DataDir, "HttpRequestMailParcel.json"), MailParcel("Gift", "Hello", "News"));
+			UnionTests.Until("m_MailButton [button]", "key Escape");
+			string screen = UnionTests.Until("Content/30/m_Title \"News\"", "click m_MailButton");
+			Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(screen, "m_ScrollRect/Content/[0-9]+/m_Title").Count);
+		}
+		finally
+		{
+			GameServer.Server.Stop();
+			PlayerLoopHost.RegisterScene("Lobby", delegate { });   // the player's lobby goes as Dispose's scene change takes it
+		}
+	}
 }
