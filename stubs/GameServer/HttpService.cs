@@ -179,6 +179,11 @@ namespace GameServer
 			{
 				return match;
 			}
+			string order = PaymentOrders.Answer(requestType.Name, Text(request, "goodsID"), responseType);
+			if (order != null)
+			{
+				return order;
+			}
 
 			uint roleID;
 			uint.TryParse(Text(request, "roleID"), out roleID);

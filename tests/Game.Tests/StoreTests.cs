@@ -360,6 +360,29 @@ public class StoreTests : IDisposable
 		Assert.Null(LocalPlayerDatabase.MyVipInfo);
 	}
 
+	// The player's month card with no order in the data folder: the stand-in makes one as the server does, so
+	// PaymentUtility.DoPay hands the channel a new order and the product the goods table gives goods 200001.
+	[Fact]
+	public void MonthCardButtonPaysANewOrderForTheGoodsProduct()
+	{
+		try
+		{
+			UnionTests.Boot();
+			m_DataDir = UnionTests.DataDir;
+			UILobby.Current.GoHome();
+			string output = Output(delegate(Func<string> written)
+			{
+				UnionTests.Until("BuyMonthCardUI(Clone)/BuyButton", "click m_MonthCardAwardButton", "click BuyButton");
+				Run(() => written().Contains("Payment("));
+			});
+			Assert.Contains("Payment(month_card, order-", output);
+		}
+		finally
+		{
+			GameServer.Server.Stop();
+		}
+	}
+
 	// The activity lobby's week and month card tab: its buy button pays through the channel, unanswered: unpaid.
 	[Fact]
 	public void WeekMonthCardTabBuysTheMonthCardUnpaid()
