@@ -167,7 +167,7 @@ namespace GameServer
 			string file = DataFile(requestType.Name) ?? DataFile(responseType.Name);
 			if (file != null)
 			{
-				return MailParcels.Answer(requestType.Name, request, File.ReadAllText(file));
+				return PlayerInfos.Answer(m_Server, requestType.Name, request, MailParcels.Answer(requestType.Name, request, File.ReadAllText(file)));
 			}
 			string photos = SocialPhotos.Answer(m_Server, requestType.Name, request);
 			if (photos != null)
@@ -208,7 +208,7 @@ namespace GameServer
 				return start;
 			}
 			UnionChat.Apply(requestType.Name, response);
-			return GameTypes.ToJson(response);
+			return PlayerInfos.Answer(m_Server, requestType.Name, request, GameTypes.ToJson(response));
 		}
 
 		// Fields a caller reads back from the stand-in: its own address, the caller's role, an auth key, the time.

@@ -73,6 +73,22 @@ namespace GameServer
 			}
 		}
 
+		// The account that got a role on this stand-in, or null.
+		internal string AccountOf(uint roleID)
+		{
+			lock (m_Roles)
+			{
+				foreach (KeyValuePair<string, uint> role in m_Roles)
+				{
+					if (role.Value == roleID)
+					{
+						return role.Key;
+					}
+				}
+				return null;
+			}
+		}
+
 		internal static int Now
 		{
 			get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
