@@ -345,8 +345,9 @@ namespace GameServer
 			}
 		}
 
-		// The player's snake, new or again after a death, as LocalServerSP's CreatePlayer makes it; RpcReSpawn goes
-		// before the new view's first news (the core's lock keeps the order).
+		// The player's snake, new or again after a death, inside the scene (centred at radius, radius) heading inward:
+		// the first on its left side, a later one where the core finds room; RpcReSpawn goes before the new view's first
+		// news (the core's lock keeps the order).
 		void ReSpawn(bool first)
 		{
 			lock (s_Core)
@@ -356,9 +357,9 @@ namespace GameServer
 					return;
 				}
 				Vector2 pos;
-				Vector2 center = first ? new Vector2(m_Params.radius - 20f, m_Params.radius) : Vector2.zero;
+				Vector2 center = first ? new Vector2(m_Params.radius * 0.3f, m_Params.radius) : Vector2.zero;
 				SnakeCore.FindBestFitPosition(m_SceneID, 3f, 10, true, center, out pos);
-				SnakeCore.CreateSlitherPlayer(m_SceneID, m_PlayerID, 0.2f, (uint)SkinID, pos, Vector2.right);
+				SnakeCore.CreateSlitherPlayer(m_SceneID, m_PlayerID, 0.2f, (uint)SkinID, pos, (new Vector2(m_Params.radius, m_Params.radius) - pos).normalized);
 				m_Send(WithArray(GameTypes.Make("RpcNameSync"), "names", AllNames()));
 				object respawn = GameTypes.Make("RpcReSpawn", "playerID", m_PlayerID);
 				respawn.GetType().GetField("playerNameInfo").SetValue(respawn, NameInfo(m_PlayerID));
