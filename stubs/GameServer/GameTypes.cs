@@ -47,6 +47,8 @@ namespace GameServer
 					s_Name2Type[type.Name] = type;
 				}
 			}
+			// Some messages take their sender's login in a field initializer (CmdLoginUdp's roleID): the copy decodes with one.
+			Game.GetType("LocalPlayerDatabase").GetField("LoginInfo").SetValue(null, New(Game.GetType("GameMessages.HttpResponseLogin"), 0));
 		}
 
 		static MethodInfo Method(string type, string name)
