@@ -434,6 +434,7 @@ public class LobbyTests : IDisposable
 		try
 		{
 			UnionTests.Boot("HttpRequestMailParcel", MailParcel("Gift", "Hello"));
+			Run(() => LocalPlayerDatabase.MailParcel != null);   // the lobby's own ask at its start, answered
 			UnionTests.Until("Content/20/m_Title \"Hello\"", "key Escape", "click m_MailButton");
 			File.WriteAllText(Path.Combine(UnionTests.DataDir, "HttpRequestMailParcel.json"), MailParcel("Gift", "Hello", "News"));
 			UnionTests.Until("m_MailButton [button]", "key Escape");
