@@ -2,7 +2,7 @@
 // SnakeCore stand-in as LocalServerSP runs the offline one, and sent over LightNet as the Rpcs LocalServerSP builds
 // (birth and death, heads, bodies, the player's info, beans, ranks, the mini map, the killer); besides, what the online
 // scene waits for: the scene's initialisation, the player's (re)spawn and the names, answers to its asks (names,
-// medals), its quick and custom words and team commands echoed back, its voice chat's turn to speak, and at the time's
+// medals), its quick and custom words (to its witnesses too) and team commands echoed back, its voice chat's turn to speak, and at the time's
 // end the game-over ranks (and a match game's summary, a team game's team rank, a battle royale's result) and
 // RpcGameOver; in the skill modes (mess, battle royale) the snake's skill slots and, on CmdSendSkill, its cool-down. RpcSceneInitialize.json in the data folder
 // may set the game's length ("timeTotal", seconds; 180 without it) and "sceneRadius"; RpcNameSync.json may name the
@@ -231,8 +231,8 @@ namespace GameServer
 			GameTypes.Set(info, "skinID", SkinID);
 			if (id == m_PlayerID)
 			{
-				// A team game's player is in the first team.
-				GameTypes.Set(info, "teamOrderID", m_PlayMode == TEAM ? 1 : 0);
+				// The player is in the first team (in any game: the room's other snakes are no team-mates of the player).
+				GameTypes.Set(info, "teamOrderID", 1);
 				object skin = GameTypes.GetObject(m_Login, "inGameSkinInfo");
 				foreach (string field in new string[] { "hangWidgetID", "decorationID", "tailPipeID", "wingsID" })
 				{
@@ -316,10 +316,8 @@ namespace GameServer
 					m_Send(GameTypes.Make("RpcMedalInfo"));
 					break;
 				case "CmdSendWords":
-					m_Send(GameTypes.Make("RpcWitnessWords", "type", 1, "id", m_PlayerID, "name", m_PlayerName, "wordID", GameTypes.Get<int>(msg, "wordID")));
-					break;
 				case "CmdSendCustomWords":
-					m_Send(GameTypes.Make("RpcCustomWitnessWords", "id", m_PlayerID, "name", m_PlayerName, "words", GameTypes.Get<string>(msg, "words")));
+					Words(name, msg);
 					break;
 				case "CmdSendSkill":
 					if (SkillMode)
@@ -342,6 +340,26 @@ namespace GameServer
 					m_Send(GameTypes.Make("RpcTeamCommandSync", "cmdID", cmdID, "fromID", m_PlayerID,
 						"to", cmdID == 1 ? (int)m_PlayerID : GameTypes.Get<int>(msg, "teamOrderID"), "cdTimestamp", Server.Now));
 					break;
+			}
+		}
+
+		// Quick or custom words (a flower is the word 0) said in a game, by its player or a witness: to its player and
+		// each of its witnesses.
+		void Words(string name, object msg)
+		{
+			object words = name == "CmdSendWords"
+				? GameTypes.Make("RpcWitnessWords", "type", 1, "id", m_PlayerID, "name", m_PlayerName, "wordID", GameTypes.Get<int>(msg, "wordID"))
+				: GameTypes.Make("RpcCustomWitnessWords", "id", m_PlayerID, "name", m_PlayerName, "words", GameTypes.Get<string>(msg, "words"));
+			GameRoom game = m_Watched ?? this;
+			lock (s_Rooms)
+			{
+				foreach (GameRoom room in s_Rooms)
+				{
+					if (room == game || room.m_Watched == game)
+					{
+						room.m_Send(words);
+					}
+				}
 			}
 		}
 

@@ -2,8 +2,8 @@
 // gives that back (followID); a game login that joins as a witness (join JOIN_WITNESS) watches the running game room
 // of the player it follows: the scene's initialisation, the names, the followed snake as its view's player
 // (RpcReSpawn) and the game's news from a view of its own, until that game ends (RpcGameOver with its names);
-// CmdSwitchWitness follows another snake of the same game. A start request to watch a player who is in no game here
-// is answered with an error (errorCode 1).
+// CmdSwitchWitness follows another snake of the same game; its words go to the game's player and witnesses. A start
+// request to watch a player who is in no game here is answered with an error (errorCode 1).
 using System;
 using System.Threading;
 
@@ -69,7 +69,7 @@ namespace GameServer
 			return witness;
 		}
 
-		// A witness's messages: the scene loaded (the view starts), names asked, another snake to follow.
+		// A witness's messages: the scene loaded (the view starts), names asked, another snake to follow, words said.
 		void Witness(string name, object msg)
 		{
 			switch (name)
@@ -91,6 +91,10 @@ namespace GameServer
 					break;
 				case "CmdWantMedalInfo":
 					m_Send(GameTypes.Make("RpcMedalInfo"));
+					break;
+				case "CmdSendWords":
+				case "CmdSendCustomWords":
+					Words(name, msg);
 					break;
 			}
 		}

@@ -1,16 +1,17 @@
-// The offline in-game scene's UI and state machine, as the scene "InGameSP" sets them (stands in for the scene data):
-// the UI root the pages go to, the screen fade, the infinite mode's score and time, its result page, the player's
-// snake prefab with its controller, and the scene's PlayMaker machine starting the player's snake and, on its death,
-// calling InGameSceneSP.OnDie.
+// The offline in-game scene's UI and state machine, as the scene "InGameSP" (and the guide's, "Guide") sets them
+// (stands in for the scene data): the UI root the pages go to, the screen fade, the infinite mode's score and time, its
+// result page, the player's snake prefab with its controller, and the scene's PlayMaker machine starting the player's
+// snake and, on its death, calling InGameSceneSP.OnDie.
 // The online in-game scene "InGameMP" likewise: InGameSceneMP with its snakes' prefabs and camera, the UI root with the
-// respawn panel, the rank list, the mini map, the kill counts, the custom and quick bullet-screen words (and the flower
-// button), the flowers given (InGameFlowerPanel), the voice message (InGameVoiceMessageUI), the result entry
-// (InGameOverEntry going to the free mode's InGameOverEntryUI page: InGameSummaryUI with its self-analysis page (medals,
-// coins with the double-gold offer, the box won, its unlock popup and opened-box page) and its length-rank page, the
-// arrows between them and its back-to-lobby button; the match, team, battle royale and jackpot result pages), the skill
-// slots, the team commands (InGameTeamCmdUI) with the system words and slogans that show them and the guide arrows, the
-// result rows' flower buttons with their confirm popup, the scene's PotentialFriends with the social part's proposed
-// friends page, and the scene machine's game-over state: the game's rewards asked for, then the result entry.
+// respawn panel (shown by the machine's dead state), the rank list, the mini map, the kill counts, the custom and quick
+// bullet-screen words (and the flower button), the bullet screen the room's words fly across, the flowers given
+// (InGameFlowerPanel), the voice message (InGameVoiceMessageUI), the result entry (InGameOverEntry going to the free
+// mode's InGameOverEntryUI page: InGameSummaryUI with its self-analysis page (medals, coins with the double-gold offer,
+// the box won, its unlock popup and opened-box page) and its length-rank page, the arrows between them and its
+// back-to-lobby button; the match, team, battle royale and jackpot result pages), the skill slots, the team commands
+// (InGameTeamCmdUI) with the system words and slogans that show them and the guide arrows, the result rows' flower
+// buttons with their confirm popup, the scene's PotentialFriends with the social part's proposed friends page, and the
+// scene machine's game-over state: the game's rewards asked for, then the result entry.
 using GameActions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -20,12 +21,13 @@ namespace UnityPlayer
 {
 	public static partial class Scenes
 	{
-		// The game's camera (orthographic, looking down z, following the player's head) and the in-game UI's root.
+		// The game's camera (PlayerCamera: orthographic, looking down z, following the player's head) and the in-game UI's root.
 		static GameObject InGameRoot(InGameScene scene)
 		{
-			scene.m_Camera = new GameObject("Main Camera", typeof(Camera)).GetComponent<Camera>();
+			scene.m_Camera = new GameObject("Main Camera", typeof(Camera), typeof(PlayerCamera)).GetComponent<Camera>();
 			scene.m_Camera.tag = "MainCamera";
 			scene.m_Camera.orthographic = true;
+			scene.m_LoadingGameTips.gameObject.SetActive(false); // the fade to the lobby: a prefab, copied on the way back
 			GameObject root = UI("InGameUI", typeof(UILobby), typeof(InGameUI));
 			Tips(root.GetComponent<UILobby>());
 			Add(root.GetComponent<UILobby>().m_Dimmer, typeof(Button));
@@ -62,7 +64,7 @@ namespace UnityPlayer
 		// The machine's first state, once the scene is awake: the player's snake.
 		static void OnInGameSPLoaded(Scene loaded, LoadSceneMode mode)
 		{
-			if (loaded.name == "InGameSP" && InGameSceneSP.Inst != null)
+			if ((loaded.name == "InGameSP" || loaded.name == "Guide") && InGameSceneSP.Inst != null)
 				InGameSceneSP.Inst.GetComponent<PlayMakerFSM>().StartAction(new CreatePlayerSlitherSP { firstInCenter = true });
 		}
 
@@ -86,6 +88,12 @@ namespace UnityPlayer
 		static void OnPlayerDeadSP()
 		{
 			if (InGameSceneSP.Inst != null && InGameScene.Inst == InGameSceneSP.Inst) InGameSceneSP.Inst.OnDie();
+		}
+
+		// The online machine's dead state: the player's respawn panel (the cause of death) shows until the new snake hides it.
+		static void OnPlayerDeadMP()
+		{
+			if (InGameReSpawnUI.Inst != null && InGameScene.Inst == InGameSceneMP.Inst && !GameRuntimeMP.WitnessMode) InGameReSpawnUI.Inst.m_Container.SetActive(true);
 		}
 
 		// A button as its prefab wires it to the summary's back-to-lobby (the engine copies no persistent listeners).
@@ -119,7 +127,10 @@ namespace UnityPlayer
 			InGameReSpawnUI respawn = Child(root, "InGameReSpawnUI", typeof(InGameReSpawnUI)).GetComponent<InGameReSpawnUI>();
 			respawn.m_Container.AddComponent<CanvasGroup>();
 			respawn.m_ReSpawnButton.transform.SetParent(respawn.m_Container.transform, false);
+			respawn.m_KillerTips.transform.SetParent(respawn.m_Container.transform, false);
 			respawn.m_Container.SetActive(false);
+			PlayerController.OnPlayerDead -= OnPlayerDeadMP;
+			PlayerController.OnPlayerDead += OnPlayerDeadMP;
 			InGameRankUI rank = Child(root, "InGameRankUI", typeof(InGameRankUI)).GetComponent<InGameRankUI>();
 			rank.m_RankColorConfigs = new System.Collections.Generic.List<Color>();
 			for (int i = 0; i < 10; i++) rank.m_RankColorConfigs.Add(Color.white);
@@ -168,6 +179,13 @@ namespace UnityPlayer
 			UnityEngine.Object.DestroyImmediate(flower.m_FlowerConfirmUI.gameObject);
 			flower.m_FlowerConfirmUI = FlowerConfirmPrefab();
 			flower.m_CoinCost.AddComponent<Text>();
+
+			// The bullet screen (its BulletData keeps the room's words and flowers): a screen wide, its word item (its text,
+			// flying left) copied for each.
+			InGameBulletScreenArea bullets = Child(root, "InGameBulletScreenArea", typeof(InGameBulletScreenArea)).GetComponent<InGameBulletScreenArea>();
+			((RectTransform)bullets.transform).sizeDelta = new Vector2(Screen.width, 300f);
+			bullets.m_InGameBulletSreenItem.AddComponent<InGameBulletSreenItem>();
+			Child(bullets.m_InGameBulletSreenItem, "Text", typeof(Text));
 
 			// The flowers given to the player: a sender's count shows once it passes the few first (a row's name and number),
 			// the rows past the shown ones wait hidden.

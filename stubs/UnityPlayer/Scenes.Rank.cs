@@ -429,8 +429,8 @@ namespace UnityPlayer
 			return popup.GetComponent<UIPopup>();
 		}
 
-		// The ranks page: a tab of rank lists (RankPageViewUI), each row a RankTemplate bound by
-		// RankUI_RankTemplate, my own row below the list.
+		// The ranks page: a tab of rank lists (RankPageViewUI) for each rank type its rows know (RankUI_RankTemplate) and
+		// the union ranks' own request, each row a RankTemplate bound by RankUI_RankTemplate, my own row below the list.
 		public static UIPage RanksPrefab()
 		{
 			GameObject page = UI("RanksUI");
@@ -440,19 +440,24 @@ namespace UnityPlayer
 			ranks.m_RanksButtonTabPage.gameObject.AddComponent<UITabPage>();
 			UITabButton category = Child(ranks.m_RanksButtonTabPage.gameObject, "FansRankButton", typeof(UITabButton)).GetComponent<UITabButton>();
 			UITabPage views = ranks.m_RanksViewTabPage.gameObject.AddComponent<UITabPage>();
-			UITabButton tab = Child(views.gameObject, "FansRankTab", typeof(UITabButton)).GetComponent<UITabButton>();
 			ranks.m_RanksButtonTabPage.m_Buttons = new List<UITabButton> { category };
-			views.m_Buttons = new List<UITabButton> { tab };
+			views.m_Buttons = new List<UITabButton>();
 			UnityEngine.Object.DestroyImmediate(category.m_TabContent);
 			category.m_TabContent = null;
-			UnityEngine.Object.DestroyImmediate(tab.m_TabContent);
-			tab.m_TabContent = RankList(views.gameObject, RankType.FANS_RANK);
+			foreach (RankType type in new RankType[] { RankType.FANS_RANK, RankType.FLOWER_RANK, RankType.SKIN_RANK, RankType.SEND_GIFT_RANK,
+				RankType.RECEIVE_GIFT_RANK, RankType.GRADE_RANK, RankType.KILL_RANK, RankType.MVP_RANK, RankType.MESS_RANK, RankType.UNION_RANK, RankType.UNION_MATCH_RANK })
+			{
+				UITabButton tab = Child(views.gameObject, type + "Tab", typeof(Button), typeof(UITabButton)).GetComponent<UITabButton>();
+				UnityEngine.Object.DestroyImmediate(tab.m_TabContent);
+				tab.m_TabContent = RankList(views.gameObject, type);
+				views.m_Buttons.Add(tab);
+			}
 			return page.GetComponent<UIPage>();
 		}
 
 		static GameObject RankList(GameObject parent, RankType type)
 		{
-			GameObject list = Child(parent, "FansRank");
+			GameObject list = Child(parent, type.ToString());
 			list.SetActive(false);
 			UIScrollRect scroll = Child(list, "ScrollView", typeof(UIScrollRect)).GetComponent<UIScrollRect>();
 			scroll.vertical = true;
@@ -494,7 +499,15 @@ namespace UnityPlayer
 			template.m_VipInfo = null;
 			template.m_AreaText = null;
 			template.m_AreaImg = null;
-			template.m_Param1.AddComponent<Text>();
+			// its parameters as its rank type shows them: a grade, a rank change with two numbers, or one number
+			if (type == RankType.GRADE_RANK) RankGrade(template.m_Param1.AddComponent<GradeItem>());
+			else if (type == RankType.KILL_RANK || type == RankType.MVP_RANK || type == RankType.MESS_RANK)
+			{
+				template.m_Param1.AddComponent<RankingStateUI>();
+				template.m_Param2.AddComponent<Text>();
+				template.m_Param3.AddComponent<Text>();
+			}
+			else template.m_Param1.AddComponent<Text>();
 			UIDataBinder binder = row.AddComponent<UIDataBinder>();
 			TextAsset script = new TextAsset("");
 			script.name = "RankUI_RankTemplate";

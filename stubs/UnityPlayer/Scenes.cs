@@ -81,7 +81,7 @@ namespace UnityPlayer
 			scene.m_PlayerPrefab.m_Path = "InGameSP/Slither";
 			scene.m_OtherPrefab.m_Path = "InGameSP/Slither";
 			scene.m_WidthToView = new AnimationCurve();
-			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "InGameSP") InGameSPParts(scene);
+			InGameSPParts(scene);
 		}
 
 		static void BuildLoading(string serverUrl)

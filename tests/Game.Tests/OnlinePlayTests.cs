@@ -71,11 +71,40 @@ public class OnlinePlayTests : IDisposable
 		// A small scene: the snake, left alone, meets the border (or another snake) soon.
 		StartOnlineGame(60, "RpcSceneInitialize", "{\"timeTotal\":60,\"sceneRadius\":15}");
 		Run(delegate { return PlayerController.Inst != null && PlayerController.Inst.SlitherBody.Dead; });
-		Run(delegate { return Show().Contains("InGameReSpawnUI/m_KillerTips \""); });   // RpcKiller's cause
+		Run(delegate { return Show().Contains("InGameReSpawnUI/m_Container/m_KillerTips \""); });   // RpcKiller's cause
 
 		// InGameReSpawnUI sends CmdReSpawn after its delay; RpcReSpawn gives the player a new snake.
 		Run(delegate { return PlayerController.Inst != null && !PlayerController.Inst.SlitherBody.Dead && PlayerController.Inst.gameObject.activeInHierarchy; });
 		Assert.False(InGameSceneMP.Inst.IsGameOver);
+		Assert.DoesNotContain("m_KillerTips", Show());   // gone with the respawn panel
+	}
+
+	[Fact]
+	public void MiniMapSyncsMarkTheTopSnakesWithoutAnExceptionOnceTheCaptainArrowsMayShow()
+	{
+		StartOnlineGame(60);
+		InGameMiniMap map = InGameMiniMap.Inst;
+		GameObject[] top = { map.m_MiniTheFristPlayer, map.m_MiniTheSecondPlayer, map.m_MiniTheThirdPlayer };
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			// The scene's clock past 15 s: a sync (each second) lets the guide arrows point at team-mates 3 s later; then
+			// the next syncs mark the top three (not the player itself) while its snake lives.
+			PlayerLoopHost.Advance(20f, 1f / 30f);
+			for (int pass = 0; pass < 2; pass++)
+			{
+				foreach (GameObject mark in top) mark.SetActive(false);
+				Run(delegate { return top.Any(m => m.activeSelf) && !PlayerController.Inst.SlitherBody.Dead; });
+				PlayerLoopHost.Advance(4f, 1f / 30f);
+			}
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.DoesNotContain("at InGameMiniMap.", log.ToString());
 	}
 
 	[Fact]
