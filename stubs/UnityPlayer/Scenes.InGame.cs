@@ -326,8 +326,9 @@ namespace UnityPlayer
 
 		// The team commands: the gather button (its state image the team's colour) and an attack button for each of the
 		// three teams, each pressed sending its command; the system words that show a command (their text fading in a
-		// canvas group, the icon of its kind) and the team game's slogans for it (art items: 32 gather, 33 attack), the
-		// mini map's command mark, and the guide arrows (an arrow item with its direction maths and a colour a team).
+		// canvas group, the icon of its kind), the team game's slogans for it (art items: 32 gather, 33 attack) and a new
+		// player's kill slogan (its title and content), the mini map's command mark, and the guide arrows (an arrow item
+		// with its direction maths and a colour a team).
 		static void TeamCommand(GameObject root)
 		{
 			InGameTeamCmdUI teamCmd = Child(root, "InGameTeamCmdUI", typeof(InGameTeamCmdUI)).GetComponent<InGameTeamCmdUI>();
@@ -355,6 +356,8 @@ namespace UnityPlayer
 				prefab.AddComponent<Image>();
 				prefab.SetActive(false);
 			}
+			slogans.m_BottomSloganPrefabe.AddComponent<InGameSlogonBottom>();
+			slogans.m_BottomSloganPrefabe.SetActive(false);
 
 			InGameMiniMap miniMap = root.GetComponentInChildren<InGameMiniMap>();
 			miniMap.m_TeamCommandObj.AddComponent<UIStateImage>();
