@@ -276,13 +276,7 @@ public class OnlinePlayTests : IDisposable
 	[Fact]
 	public void TeamGameEndShowsTheTeamsRankThenBackToLobby()
 	{
-		// Team games matched on the match server; the team intro seen before.
-		Boot(3, "HttpResponseSettings", "{\"errorCode\":0,\"isTeamplayMatch\":true}");
-		LocalPlayerDatabase.SetPrefValue("TeamplayIntro", true);
-		UnityPlayer.Commands.Run("click m_TeamPlayStartButton");
-		Run(delegate { return Show().Contains("m_JoinTeamplayButton"); });
-		UnityPlayer.Commands.Run("click m_JoinTeamplayButton");
-		WaitForPlayerSnake();
+		StartTeamGame(3);
 		Assert.True(GameRuntimeMP.TeamMode);
 
 		Run(delegate { return Show().Contains("InGameTeamOver(Clone)/ContinueButton [button]"); });
@@ -296,12 +290,7 @@ public class OnlinePlayTests : IDisposable
 	[Fact]
 	public void TeamCommandButtonsSendTheCommandAndTheTeamGameShowsIt()
 	{
-		Boot(60, "HttpResponseSettings", "{\"errorCode\":0,\"isTeamplayMatch\":true}");
-		LocalPlayerDatabase.SetPrefValue("TeamplayIntro", true);
-		UnityPlayer.Commands.Run("click m_TeamPlayStartButton");
-		Run(delegate { return Show().Contains("m_JoinTeamplayButton"); });
-		UnityPlayer.Commands.Run("click m_JoinTeamplayButton");
-		WaitForPlayerSnake();
+		StartTeamGame(60);
 		Assert.Equal(1, InGameSceneMP.Inst.PlayerNameInfo.teamOrderID);      // the server's team number for the player
 
 		// Gather (CmdTeamCommand 1), echoed by the server (RpcTeamCommandSync): the system words name the commander in the
@@ -356,6 +345,17 @@ public class OnlinePlayTests : IDisposable
 		UnityPlayer.Commands.Run("click m_FreeModeButton");
 		Run(delegate { return Show().Contains("m_FreeModeNetPromptUI(Clone)/ConfirmButton [button]"); });
 		UnityPlayer.Commands.Run("click ConfirmButton");
+		WaitForPlayerSnake();
+	}
+
+	// A team game matched on the match server (the team intro seen before), until the player's snake is there.
+	static void StartTeamGame(int gameSeconds)
+	{
+		Boot(gameSeconds, "HttpResponseSettings", "{\"errorCode\":0,\"isTeamplayMatch\":true}");
+		LocalPlayerDatabase.SetPrefValue("TeamplayIntro", true);
+		UnityPlayer.Commands.Run("click m_TeamPlayStartButton");
+		Run(delegate { return Show().Contains("m_JoinTeamplayButton"); });
+		UnityPlayer.Commands.Run("click m_JoinTeamplayButton");
 		WaitForPlayerSnake();
 	}
 
