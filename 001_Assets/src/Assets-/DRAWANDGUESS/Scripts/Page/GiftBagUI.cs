@@ -68,6 +68,7 @@ public class GiftBagUI : UIEventListener
     {
         if (LocalPlayerDatabase.PlayerInfo != null)
         {
+            m_ConfiremState.gameObject.SetActive(true);
             switch (LocalPlayerDatabase.PlayerInfo.firstChargeStatus)
             {
                 case 0:
