@@ -1319,7 +1319,10 @@ public class AdornmentStoreUI : UIEventListener
         RefreshBackGround();
 
         List<int> list = GetResidenceSkins(m_ResidenceInfoList[m_Dropdown.value].Id);
-        OnSkinButtonClick(list[0]);
+        if (list.Count > 0)
+        {
+            OnSkinButtonClick(list[0]);
+        }
     }
 
     void RefreshBackGround()
