@@ -9,7 +9,8 @@ public class MySpaceFlowerMiniRankItem : MonoBehaviour
 
 	public void SetInfo(GameMessages.PlayerPublicInfo info,uint roleID)
 	{
-		m_AccountIcon.SetTexture(info.icon);
+		if (info != null)
+			m_AccountIcon.SetTexture(info.icon);
 		m_ShowVipInfo.UpdateVipInfo(roleID, info);//加了Vip
 		m_ShowVipInfo.SetIconBox(info == null ? 0 : info.curHeadBox);
 		m_PlayerSpaceButton.SetPlayerID(roleID, -1, info);
