@@ -49,7 +49,8 @@ public class ResidenceItem : UIRollItem
     {
         if (m_Dirty)
         {
-            SetData(m_Info);
+            if (null != m_Info)
+                SetData(m_Info);
             m_Dirty = false;
         }
 
