@@ -46,7 +46,14 @@ public class ChangeBackGround : MonoBehaviour
             SpriteRendererGroup group2 = resident.GetComponentInChildren<SpriteRendererGroup>(false);
             if (componentInChildren != null)
             {
-                this.DisableParticles(resident, this.m_ParticleSystems);
+                if (targetAlpha < 0.0001f)
+                {
+                    this.DisableParticles(resident, this.m_ParticleSystems);
+                }
+                else
+                {
+                    this.ActivateParticles(resident, this.m_ParticleSystems);
+                }
                 componentInChildren.DOKill(false);
                 Tweener t = componentInChildren.DOFade(targetAlpha, this.DuartionTime);
                 if (targetAlpha < 0.0001f)
