@@ -72,6 +72,7 @@ public class DailyMedalAwardButton : MonoBehaviour
             return;
         m_awardInfo = LocalPlayerDatabase.DailyMedalsInfo;
         m_PreMedalsNum = info.dailyMedalNum;
+        m_TotalMedalNum = info.dailyMedalNum;
         SetState(info.dailyMedalNum, info.hadReceive);
     }
 
@@ -198,7 +199,9 @@ public class DailyMedalAwardButton : MonoBehaviour
     }
     void OnEffEnd()
     {
-        SetState(LocalPlayerDatabase.DailyMedalsInfo.dailyMedalNum, LocalPlayerDatabase.DailyMedalsInfo.hadReceive);
+        var info = LocalPlayerDatabase.DailyMedalsInfo;
+        if (info != null)
+            SetState(info.dailyMedalNum, info.hadReceive);
         if (OnDailyMedalEffEnd != null)
         {
             OnDailyMedalEffEnd.Invoke();
