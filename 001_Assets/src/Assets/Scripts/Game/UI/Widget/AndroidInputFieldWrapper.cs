@@ -5,6 +5,7 @@ public class AndroidInputFieldWrapper : MonoBehaviour
 {
     public bool m_isPassword;
     public InputField m_targetField;
+    private static AndroidInputFieldWrapper s_activeWrapper;
     // Use this for initialization
     void Awake()
     {
@@ -38,7 +39,8 @@ public class AndroidInputFieldWrapper : MonoBehaviour
 
     public void OnFieldClick()
     {
-        Debug.Log("OnClick : " + m_targetField.text);
+        Debug.Log("OnClick : " + (m_isPassword ? "***" : m_targetField.text));
+        s_activeWrapper = this;
         if (Application.platform == RuntimePlatform.Android)
         {
             AndroidSoftKeyboard.ShowInput(m_targetField.text, m_isPassword, "Confirm", "Cancel");
@@ -56,7 +58,11 @@ public class AndroidInputFieldWrapper : MonoBehaviour
 
     void OnEditFinish(string content)
     {
-        Debug.Log("OnEditFinish 2 : " + content);
+        if (s_activeWrapper != this)
+        {
+            return;
+        }
+        Debug.Log("OnEditFinish 2 : " + (m_isPassword ? "***" : content));
 
         m_targetField.text = content;
     }
