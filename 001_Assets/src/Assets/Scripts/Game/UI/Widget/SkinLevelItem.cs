@@ -30,6 +30,7 @@ public class SkinLevelItem : UIMaskItem
         }
         if (own)
         {
+            m_LevelText.transform.parent.gameObject.SetActive(true);
             m_LevelText.text = string.Format(Localization.LevelFormat2, level);
             CheckRedPoint(skinId, level);
         }
