@@ -182,7 +182,7 @@ public class WardrobeWings : MonoBehaviour
     {
         GameMessages.SkinRelation skinRelation = LocalPlayerDatabase.WardrobePreviewSkinRelation;
         if (skinRelation != null && skinRelation.skinID == m_SelectedWingItem.m_SkinId &&
-            skinRelation.ornamentID == m_SelectedWingItem.m_WingsInfo.Id)
+            skinRelation.wingsID == m_SelectedWingItem.m_WingsInfo.Id)
         {
             LocalPlayerDatabase.WardrobePreviewSkinRelation = null;
         }
