@@ -77,7 +77,10 @@ public class InfiniteReliveUI : MonoBehaviour
     public void OnCanceled()
     {
         CancelInvoke("OnUpdateText");
-        UILobby.Current.GoBack();
+        if (!m_IsConfirm)
+        {
+            UILobby.Current.GoBack();
+        }
         if (m_OnCanceled != null)
         {
             m_OnCanceled();
