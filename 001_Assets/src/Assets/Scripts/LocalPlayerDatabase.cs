@@ -27,6 +27,8 @@ public static partial class LocalPlayerDatabase
             LuckyToyInfo = offObj;
             if (null != OnLuckyToyInfoChanged)
                 OnLuckyToyInfoChanged();
+            if (null != onSuccess)
+                onSuccess();
             return null;
 
         }
