@@ -22,6 +22,10 @@ public class ActivityBaseButton : MonoBehaviour
 			if (startTime > now)
 			{
 				Invoke("Show", startTime - now);
+				if (endTime > startTime)
+				{
+					Invoke("Hide", endTime - now);
+				}
 			}
 			else if (endTime > now)
 			{
