@@ -150,6 +150,20 @@ public class LobbyTests : IDisposable
 		return server;
 	}
 
+	// Requests sent in one frame go to the server as one batch: an answer in it with an error code runs that
+	// request's failure callback, not its handler; the others' handlers still run.
+	[Fact]
+	public void BatchedAnswerWithAnErrorCodeRunsTheFailureCallbackNotTheHandler()
+	{
+		StartLobby("HttpRequestLuckyToyInfo", "{\"errorCode\":3,\"errorMsg\":\"\"}");
+		bool handled = false, failed = false, settings = false;
+		GameHttpManager.Inst.Send<HttpResponseLuckyToyInfo>(new HttpRequestLuckyToyInfo(), delegate { handled = true; }, null, delegate { failed = true; });
+		GameHttpManager.Inst.Send<HttpResponseSettings>(new HttpRequestSettings(), delegate { settings = true; });
+		Run(() => settings);
+		Assert.True(failed);
+		Assert.False(handled);
+	}
+
 	// ModuleButton (the lobby's login-award button) → JumpModuleManager.JumpModule opens the module it names.
 	[Fact]
 	public void ModuleButtonOpensTheModuleItNamesAndGoHomeClosesIt()

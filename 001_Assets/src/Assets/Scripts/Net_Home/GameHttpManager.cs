@@ -98,6 +98,14 @@ public class GameHttpManager : MonoBehaviour
                 {
                     var json = response.responses[i];
                     HttpResponseBase httpResp = ParseJson(json, requests[i].typeResponse);
+                    if (httpResp == null || httpResp.errorCode != 0)
+                    {
+                        if (requests[i].onFailure != null)
+                        {
+                            requests[i].onFailure();
+                        }
+                        continue;
+                    }
                     var cb = requests[i].onResponse as System.Delegate;
                     if (cb != null && !CheckMonoBehaviourDestroy(cb.Target))
                     {
@@ -199,6 +207,12 @@ public class GameHttpManager : MonoBehaviour
 
         if (GameMessageRoute.Inst == null)
         {
+            UILobby.Current.HideWait();
+            m_Pending = false;
+            if (item.onFailure != null)
+            {
+                item.onFailure();
+            }
             yield break;
         }
 
