@@ -72,6 +72,8 @@ public class RankViewUI : UIEventListener
 	private bool m_PullAll;
 	//是否进入排行榜中
 	private bool m_Entered;
+	//请求序号
+	private int m_RequestSerial;
 
 	private Color m_OtherNameDefaultColor;
 
@@ -130,7 +132,8 @@ public class RankViewUI : UIEventListener
 		httpMsg.startID  = startID;
 		httpMsg.endID	 = endID;
 		m_Pulling = true;
-		GameHttpManager.Inst.Send<HttpResponseRanks>(httpMsg,OnHttpRanks,null,null,true);
+		int serial = m_RequestSerial;
+		GameHttpManager.Inst.Send<HttpResponseRanks>(httpMsg, msg => { if (this != null && serial == m_RequestSerial) OnHttpRanks(msg); }, null, null, true);
 	}
 		
 
@@ -177,6 +180,7 @@ public class RankViewUI : UIEventListener
 	//清除条目
 	public void ClearItems()
 	{
+		m_RequestSerial++;
 		//是否全部拉取
 		m_PullAll = false;
 		m_Pulling = false;
@@ -330,7 +334,7 @@ public class RankViewUI : UIEventListener
 		}
 
 		//当前条目是最后一条，即自身排名信息
-		if (i == msg.headInfos.Length - 1) 
+		if (!m_LastIsNotSelf && i == msg.headInfos.Length - 1) 
 		{
 			int rank = msg.selfRank;
 
