@@ -118,6 +118,8 @@ public class SoundManager : MonoBehaviour
                 // so we have to do a safe test here.
                 if (Time.realtimeSinceStartup - state.stateTime > state.length + 1f)
                 {
+                    if (m_LastNarrator == state.audio)
+                        m_LastNarrator = null;
                     state.audio.clip = null;
                     state.audio.gameObject.SetActive(false);
                     m_PooledAudioSources.Add(state.audio);
