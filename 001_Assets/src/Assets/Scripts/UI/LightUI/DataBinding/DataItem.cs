@@ -115,22 +115,22 @@ namespace LightUI
 
         public static implicit operator int(DataItem item)
         {
-            return (int)item.val;
+            return System.Convert.ToInt32(item.val);
         }
 
         public static implicit operator long(DataItem item)
         {
-            return (long)item.val;
+            return System.Convert.ToInt64(item.val);
         }
 
         public static implicit operator float(DataItem item)
         {
-            return (float)item.val;
+            return System.Convert.ToSingle(item.val);
         }
 
         public static implicit operator double(DataItem item)
         {
-            return (double)item.val;
+            return System.Convert.ToDouble(item.val);
         }
 
         public static implicit operator CommonDataCollection(DataItem item)
