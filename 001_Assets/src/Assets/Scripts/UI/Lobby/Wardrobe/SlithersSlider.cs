@@ -457,6 +457,7 @@ public class SlithersSlider : UIPointerBehaviour
         }
 
         m_InfoList.Clear();
+        m_SelectedSlither = null;
 
         foreach (GameMessages.SkinStoreItemInfo info in infoList)
         {
