@@ -548,6 +548,7 @@ public class WardrobeResidence : MonoBehaviour
         m_Shadow.GetComponent<CanvasGroup>().DOFade(0f, 0.5f).OnComplete(() =>
         {
             m_Shadow.SetActive(false);
+            m_Shadow.GetComponent<CanvasGroup>().alpha = 1f;
         });
     }
     
