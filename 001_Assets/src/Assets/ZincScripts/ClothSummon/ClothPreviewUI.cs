@@ -75,7 +75,7 @@ public class ClothPreviewUI : UIEventListener
     {
         for( int i = 0; i < m_Selectors.Count; i++)
         {
-            if (m_Selectors[i].isOn)
+            if (m_Selectors[i].isOn && m_Selectors[i].gameObject.activeSelf)
             {
                 m_NowSelectingStar = i + 1;
             }
