@@ -81,7 +81,7 @@ public class InGameSummaryRankUI : MonoBehaviour
         int rankCnt = ranks.Length;
 
         bool canNotFind = false;
-        if (selfRank.rank > ranks[rankCnt - 1].rank)
+        if (selfRank != null && selfRank.rank > ranks[rankCnt - 1].rank)
         {
             canNotFind = true;
         }
