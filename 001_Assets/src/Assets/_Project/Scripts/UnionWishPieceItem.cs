@@ -34,7 +34,7 @@ public class UnionWishPieceItem : MonoBehaviour
         skinInfo = LocalResources.SkinTable.Find(info.skinID);
         m_SkinIcon = piece != null ? SpriteSource.Inst.FindSprite(piece.Icon) : null;
         m_PieceIcon.sprite = m_SkinIcon;
-        m_Frame = SpriteSource.Inst.FindSprite(piece.Frame);
+        m_Frame = piece != null ? SpriteSource.Inst.FindSprite(piece.Frame) : null;
         m_SkinFrame.sprite = m_Frame;
         //打开皮肤等级显示
         m_SkinLevelObj.SetActive(true);
@@ -47,7 +47,7 @@ public class UnionWishPieceItem : MonoBehaviour
         m_PieceProgressImage.gameObject.GetComponent<Image>().fillAmount = rete;
         m_PieceProgressImage.State = (rete >= 1) ? 1 : 0;
         m_PieceProgressText.text = pieceNum + "/" + complete;
-        m_SelectPieceID = piece.Id;
+        m_SelectPieceID = piece != null ? piece.Id : 0;
         ShowDouble();
     }
 
@@ -58,7 +58,7 @@ public class UnionWishPieceItem : MonoBehaviour
         skinInfo = LocalResources.SkinTable.Find(skinId);
         m_SkinIcon = piece != null ? SpriteSource.Inst.FindSprite(piece.Icon) : null;
         m_PieceIcon.sprite = m_SkinIcon;
-        m_Frame = SpriteSource.Inst.FindSprite(piece.Frame);
+        m_Frame = piece != null ? SpriteSource.Inst.FindSprite(piece.Frame) : null;
         m_SkinFrame.sprite = m_Frame;
 
         m_SkinName = skinInfo.Name;
@@ -69,7 +69,7 @@ public class UnionWishPieceItem : MonoBehaviour
         var rete = (float)pieceNum / needPieceNum;
         m_PieceProgressImage.gameObject.GetComponent<Image>().fillAmount = rete;
         m_PieceProgressImage.State = (rete >= 1) ? 1 : 0;
-        m_SelectPieceID = piece.Id;
+        m_SelectPieceID = piece != null ? piece.Id : 0;
         ShowDouble();
     }
 
