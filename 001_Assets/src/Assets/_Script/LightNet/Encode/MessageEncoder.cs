@@ -125,7 +125,7 @@ namespace LightNet{
 		}
 
         static void WriteString(BinaryWriter bw, string data,object[] customAttributes) {
-            byte[] str_bytes = Encoding.UTF8.GetBytes(data);
+            byte[] str_bytes = Encoding.UTF8.GetBytes(data ?? string.Empty);
 
             if (customAttributes != null && customAttributes.Length > 0) {
                 var attr = LightMessageRegister.GetAttribute<FixedSizeString>(customAttributes);
