@@ -89,6 +89,8 @@ public class RankPageViewUI : UIEventListener
 	//是否更新中
 	private bool m_Updated = true;
 	private string m_Param = string.Empty;
+	//请求序号
+	private int m_RequestSerial;
 
 
 
@@ -183,7 +185,8 @@ public class RankPageViewUI : UIEventListener
 		httpMsg.startID = startID;
 		httpMsg.endID = endID;
 		m_Pulling = true;
-		GameHttpManager.Inst.Send<HttpResponseNewRanks>(httpMsg,OnHttpRanks,null,null,true);
+		int serial = m_RequestSerial;
+		GameHttpManager.Inst.Send<HttpResponseNewRanks>(httpMsg, msg => { if (this != null && serial == m_RequestSerial) OnHttpRanks(msg); }, null, null, true);
 	}
 
 	private void OnHttpRanks(HttpResponseNewRanks msg)
@@ -269,6 +272,7 @@ public class RankPageViewUI : UIEventListener
 	/// </summary>
 	public void ClearItems()
 	{
+		m_RequestSerial++;
 		//是否全部拉取
 		m_PullAll = false;
 		m_Pulling = false;
@@ -303,6 +307,7 @@ public class RankPageViewUI : UIEventListener
 	/// </summary>
 	private void ResetRankView()
 	{
+		m_RequestSerial++;
 		//是否全部拉取
 		m_PullAll = false;
 		m_Pulling = false;
