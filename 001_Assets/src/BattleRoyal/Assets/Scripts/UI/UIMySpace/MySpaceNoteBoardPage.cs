@@ -166,6 +166,7 @@ public class MySpaceNoteBoardPage : MonoBehaviour
         if (msg.inputLimit > 0)
         {
             m_InputLimit = msg.inputLimit;
+            m_InputField.characterLimit = m_InputLimit;
         }
         if (msg.pullCount > 0)
         {
