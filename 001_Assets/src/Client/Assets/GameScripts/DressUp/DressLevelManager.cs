@@ -157,12 +157,22 @@ public class DressLevelManager : MonoBehaviour
                 else
                 {
                     Debugger.LogWarning("没有装扮值新排行值！");
+
+                    if (onComplete != null)
+                    {
+                        onComplete.Invoke();
+                    }
                 }
             },
             null,
             () =>
             {
                 Debugger.LogWarning("装扮值新排行拉取错误！");
+
+                if (onComplete != null)
+                {
+                    onComplete.Invoke();
+                }
             });
     }
 
