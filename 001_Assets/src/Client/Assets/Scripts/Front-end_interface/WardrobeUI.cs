@@ -116,6 +116,9 @@ public class WardrobeUI : UIEventListener
         if (m_SlithersSlider != null)
             m_SlithersSlider.gameObject.SetActive(true);
 
+        if (m_FirstMaskCoroutine != null)
+            m_FirstMaskCoroutine = StartCoroutine(ShowFristWardrobe());
+
         if (m_DressLevelAndRankItemUI != null)
         {
             m_DressLevelAndRankItemUI.SetLevelAndRank(DressLevelManager.Inst.CurLevel,
