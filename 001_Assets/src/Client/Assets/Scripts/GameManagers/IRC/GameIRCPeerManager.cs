@@ -186,6 +186,7 @@ public sealed class GameIRCPeerManager : GameRelayChatPeerNetBehaviour
                 this.m_PeerConversationStore.dirty = true;
 
                 AddConversation(conversationData, messageData);
+                onPrivateMessagesRecieve.Invoke(messageData);
 
             }, null, null, true);
         }
@@ -281,7 +282,7 @@ public sealed class GameIRCPeerManager : GameRelayChatPeerNetBehaviour
                 if (this.m_VoiceMessageService == null)
                 {
                     Debugger.LogWarning("Game voice service is not available");
-                    return;
+                    continue;
                 }
                 this.m_VoiceMessageService.StartTranslatingRecord(messageData.recording.id, delegate (string text)
                 {
