@@ -72,6 +72,7 @@ public class InGameGiftInfoUI : MonoBehaviour
             return;
         }
 
+        gameObject.SetActive(true);
         if (LocalPlayerDatabase.ResidenceAwardStatus.receiveID.Length != 0 && m_Enhance != null && m_Gift != null)
         {
             int totalAward = 0;     // 礼包数量
