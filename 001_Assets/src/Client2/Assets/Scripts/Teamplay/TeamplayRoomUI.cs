@@ -144,6 +144,7 @@ public sealed class TeamplayRoomUI : GameTeamNetBehaviour
         this.m_RoomDirty = false;
         this.m_NextFriendsPage = false;
         this.m_RequestingFriends = false;
+        this.m_ConfirmCountdownCoroutine = null;
     }
 
     private void Update()
@@ -217,7 +218,7 @@ public sealed class TeamplayRoomUI : GameTeamNetBehaviour
             case 1:
                 Debugger.Log("Refresh fans tab");
                 this.ClearFansList();
-                this.RequestSocialFans(startIndex, endIndex);
+                this.RequestSocialFans(startIndex, TeamplayRoomUI.MAX_INVITATION_DISPLAY_NUM);
                 break;
 
             case 2:
@@ -230,7 +231,7 @@ public sealed class TeamplayRoomUI : GameTeamNetBehaviour
                 Debugger.Log("Refresh union's members tab");
                 this.ClearUnionMemberList();
                 if(m_HadUnion)
-                    this.RequestUnionMembers(startIndex, endIndex);
+                    this.RequestUnionMembers(startIndex, TeamplayRoomUI.MAX_INVITATION_DISPLAY_NUM);
                 break;
 
         }
@@ -571,6 +572,8 @@ public sealed class TeamplayRoomUI : GameTeamNetBehaviour
                 countdown.text = secondsLeft.ToString();
         }
         button.GetComponent<UIStateItem>().State = 0;
+        if (button == this.m_ConfirmButton)
+            this.m_ConfirmCountdownCoroutine = null;
     }
 
     public override void OnTeamStartGame(GameMessages.RpcTeamStartGame msg)
