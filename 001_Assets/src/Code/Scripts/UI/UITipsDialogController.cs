@@ -42,7 +42,8 @@ public class UITipsDialogController : MonoBehaviour, IPointerEnterHandler, IPoin
 
     void OnDisable()
     {
-        DecrementShowCounter();
+        while (m_ShowCounter > 0)
+            DecrementShowCounter();
 	}
 
 	void OnDestroy()
