@@ -69,6 +69,7 @@ public class UITweenElement : MonoBehaviour {
 
     void CompleteDeActiveUI()
     {
+        Initialize();
         for (var i = 0; i < m_Tweeners.Count; ++i)
         	m_Tweeners[i].CompleteUI(false);
     }
