@@ -393,7 +393,12 @@ public class WardrobePendants : MonoBehaviour
         {
             if (LocalPlayerDatabase.IsPendantUsing(ownedPendantInfos[i].pendantID, m_SkinID))
             {
-                m_Scrollview.ScrollToItem(i, true);
+                var pendantID = ownedPendantInfos[i].pendantID;
+                var index = m_Items.FindIndex(item => item.GetHangWidgetInfo != null && item.GetHangWidgetInfo.Id == pendantID);
+                if (index >= 0)
+                {
+                    m_Scrollview.ScrollToItem(index, true);
+                }
                 return;
             }
         }
