@@ -19,7 +19,7 @@ namespace CubicSpline
         /// </summary>
         public static float FitParametricDt(int n, float[] x, float[] y, float dt, int maxCount, out int count, out float[] xs, out float[] ys)
         {
-            float[] s = FloatArrayCache.Acquire(n);
+            float[] s = FloatArrayCache.Acquire(Math.Max(n, 1));
             s[0] = 0f;
             for (int i = 1; i < n; i++)
             {
