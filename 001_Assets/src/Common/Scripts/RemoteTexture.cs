@@ -39,7 +39,12 @@ public class RemoteTexture : MonoBehaviour {
         else
         {
             m_RawImage.texture = preview != null ? preview : m_Default;
-            RemoteTextureManager.Inst.Acquire(m_URL, m_UseAlphaMask, OnComplete);
+            string requestedUrl = m_URL;
+            RemoteTextureManager.Inst.Acquire(m_URL, m_UseAlphaMask, tex =>
+            {
+                if (requestedUrl == m_URL)
+                    OnComplete(tex);
+            });
         }
 
         m_RawImage.enabled = m_RawImage.texture != null;
