@@ -82,7 +82,7 @@ public class ResourcePrefabsManager
     public static UIPage GetUIPage(GameMessages.OpenModuleType type)
     {
         DynamicPrefab wndObj = GetOrLoadPrefab(type);
-        UIPage page = wndObj.gameObject.GetComponent<UIPage>();
+        UIPage page = wndObj != null ? wndObj.As<UIPage>() : null;
         if (page == null)
         {
             Debugger.LogError(string.Format("Prefab {0} is not a uipage ", type.ToString()));
@@ -94,7 +94,7 @@ public class ResourcePrefabsManager
     public static UIPopup GetUIPopup(GameMessages.OpenModuleType type)
     {
         DynamicPrefab wndObj = GetOrLoadPrefab(type);
-        UIPopup popup = wndObj.gameObject.GetComponent<UIPopup>();
+        UIPopup popup = wndObj != null ? wndObj.As<UIPopup>() : null;
         if (popup == null)
         {
             Debugger.LogError(string.Format("Prefab {0} is not a uipage ", type.ToString()));
