@@ -510,7 +510,7 @@ public static partial class LocalPlayerDatabase
 			LocalPlayerDatabase.MyOwnedGifts = response;
 			LocalPlayerDatabase.OnMyOwnedGiftsChanged.Invoke();
 			Debugger.Log("RefreshMyOwnedGifts", null);
-		}), onSuccess, null, true);
+		}), onSuccess, onFailure, true);
 	}
 
 	public static GameMessages.GameAsyncCallback RefreshMyGiftValueInfo(uint roleID, int type, Delegates.VoidCallback onSuccess = null)
@@ -663,6 +663,7 @@ public static partial class LocalPlayerDatabase
 				httpResponseRandomStore = OfflineManager.Inst.GetLocalRandomStoreData();
 			}
 			LocalPlayerDatabase.OnHttpRandomStoreInfo(httpResponseRandomStore);
+			LocalPlayerDatabase.Invoke(onSuccess);
 			return;
 		}
 		Debugger.Log("HttpRequestRandomStore", null);
