@@ -101,7 +101,7 @@ public class ExchangePieceUI : MonoBehaviour
         ResizeItems(m_ShowSkinInfos.Count);
         for (int j = 0; j < m_ShowSkinInfos.Count; j++)
         {
-            GameMessages.SkinStoreItemInfo info = LocalPlayerDatabase.FindSkinStoreItemInfo(m_ShowSkinInfos[j].skinID, StoreData.BuySevenDaySec);
+            GameMessages.SkinStoreItemInfo info = LocalPlayerDatabase.FindSkinStoreItemInfo(m_ShowSkinInfos[j].skinID, StoreData.BuySevenDaySec) ?? LocalPlayerDatabase.FindSkinStoreItemInfo(m_ShowSkinInfos[j].skinID, StoreData.BuyForeverSec);
             m_Items[j].UpdateInfo(info);
         }
         UpdateTotalPieceNum();
