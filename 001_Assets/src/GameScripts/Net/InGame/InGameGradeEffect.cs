@@ -174,6 +174,11 @@ public class InGameGradeEffect : MonoBehaviour
             Invoke("InvokeSetNewGrade", m_GradeUpDuration);
             Invoke("InvokeOnComplete", 4);
         }
+        else
+        {
+            Invoke("InvokeSetNewGrade", m_GradeDownDuration);
+            Invoke("InvokeOnComplete", m_GradeDownDuration);
+        }
 
     }
 
