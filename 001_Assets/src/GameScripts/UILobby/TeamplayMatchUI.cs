@@ -325,8 +325,10 @@ public class TeamplayMatchUI : GameTeamMatchNetBehaviour
         m_NextHeartbeatTime = Time.time + m_HeartbeatInterval;
         m_HeartBeatCount++;
 
-        CancelInvoke("HeartBeatTimeout");
-        Invoke("HeartBeatTimeout", m_RpcHeartBeatTimeout);
+        if (!IsInvoking("HeartBeatTimeout"))
+        {
+            Invoke("HeartBeatTimeout", m_RpcHeartBeatTimeout);
+        }
     }
     void HeartBeatTimeout()
     {
