@@ -201,9 +201,9 @@ namespace LightNet
         {
             try
             {
-                if (m_Closed == false)
+                UdpClient client = ar.AsyncState as UdpClient;
+                if (m_Closed == false && client == m_Client)
                 {
-                    UdpClient client = ar.AsyncState as UdpClient;
                     byte[] data = client.EndReceive(ar, ref m_RemoteEndPoint);
                     AssemblePacket(data, data.Length);
                     ReceiveAsync(client);
