@@ -855,6 +855,11 @@ public class GameLobbyUI : GameNetBehaviour
                 }
             }, null, null, true);
         }
+        else
+        {
+            GamePlayMode mode = (GamePlayMode)LocalPlayerDatabase.PlayerInfo.matchMode;
+            EnterMainGame.Inst.StartGame(0u, JoinType.NONE, null, 0, 0, mode, null, () => { OnStartGameTimeOut(mode); });
+        }
     }
 
     public static void OnAutoStartGame()
