@@ -75,7 +75,7 @@ public class MyClothUI : UIEventListener
 
         CommonDataCollection myClothArray = new CommonDataCollection();
 
-        GameMessages.ClothInfo[] clothOwned = LocalPlayerDatabase.PlayerInfo.clothOwned;
+        GameMessages.ClothInfo[] clothOwned = LocalPlayerDatabase.PlayerInfo.clothOwned ?? new GameMessages.ClothInfo[0];
         List<GameMessages.ClothInfo> clothOwnedList = new List<GameMessages.ClothInfo>(clothOwned.Length);
         clothOwnedList.AddRange(clothOwned);
         clothOwnedList.Sort(new myComparer());
