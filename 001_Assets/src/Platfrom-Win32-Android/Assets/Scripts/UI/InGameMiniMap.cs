@@ -370,6 +370,7 @@ public class InGameMiniMap : GameNetBehaviour {
         {
 			m_TeamCommandObjNameInfo = InGameSceneMP.Inst.GetNameInfo((uint)msg.to);
 			m_TeamCommandObj.gameObject.SetActive(true);
+			CancelInvoke("FinishTeamCommandEffect");
 			Invoke("FinishTeamCommandEffect", (float)m_TeamCmdDuration);
         }
 		else if (msg.cmdID == 2)
@@ -379,6 +380,7 @@ public class InGameMiniMap : GameNetBehaviour {
             {
 				m_TeamCommandObjNameInfo = InGameSceneMP.Inst.GetNameInfo(list[0].id);
 				m_TeamCommandObj.gameObject.SetActive(true);
+				CancelInvoke("FinishTeamCommandEffect");
 				Invoke("FinishTeamCommandEffect", (float)m_TeamCmdDuration);
 			}
 		}
