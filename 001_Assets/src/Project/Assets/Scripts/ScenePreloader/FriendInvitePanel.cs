@@ -17,7 +17,7 @@ public class FriendInvitePanel : MonoBehaviour
         m_ItemTemplate.gameObject.SetActive(false);
         m_UnionInviteItemTemp.gameObject.SetActive(false);
         m_UnionBeKickedItemTemp.gameObject.SetActive(false);
-        m_UnionInviteItemTemp.gameObject.SetActive(false);
+        m_UnionPassJoinReviewItem.gameObject.SetActive(false);
     }
 
     void RequestBeInvitedStatus()
