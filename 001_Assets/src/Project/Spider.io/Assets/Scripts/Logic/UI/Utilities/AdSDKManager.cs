@@ -81,7 +81,7 @@ public class AdSDKManager : MonoBehaviour
                 var GetADSUMMARYDIAMONDTime = PlayerPrefs.GetInt(LocalPlayerDatabase.LoginInfo.roleID + "_AD_SUMMARY_DIAMOND_Time");
 
                 var GetADSUMMARYDIAMONDCount = PlayerPrefs.GetInt(LocalPlayerDatabase.LoginInfo.roleID + "_AD_SUMMARY_DIAMOND_Count");
-                if (GetADSUMMARYDIAMONDCount >3 && UtcTimeStamp.Now - GetADSUMMARYDIAMONDTime > 8 * 3600)
+                if (GetADSUMMARYDIAMONDCount >3 && UtcTimeStamp.Now - GetADSUMMARYDIAMONDTime < 8 * 3600)
 				{
 					onNo.Invoke();
 					return;
@@ -159,7 +159,7 @@ public class AdSDKManager : MonoBehaviour
             BGMCtrl.Inst.Pause(true);
         }
 		AndroidSDKAdapter.Instance.ShowInterstitialAd(adPage, () => {
-            if (BGMCtrl.Inst != null && !BGMCtrl.Inst.IsPlaying)
+            if (BGMCtrl.Inst != null && BGMCtrl.Inst.IsPlaying)
             {
                 BGMCtrl.Inst.Pause(false);
             }
@@ -169,7 +169,7 @@ public class AdSDKManager : MonoBehaviour
                 onSuccess();
             }
 		}, () => {
-            if (BGMCtrl.Inst != null && !BGMCtrl.Inst.IsPlaying)
+            if (BGMCtrl.Inst != null && BGMCtrl.Inst.IsPlaying)
             {
                 BGMCtrl.Inst.Pause(false);
             }
