@@ -220,8 +220,11 @@ public class SlitherBody : MonoBehaviour
             m_TailPipe.position = m_Transform.TransformPoint(points[points.Count - 1]);
             m_TailPipe.rotation = m_Head.rotation;
 
-            m_Wings.position = m_Transform.TransformPoint(points[m_WingsOffset]);
-            m_Wings.rotation = m_Head.rotation;
+            if (m_WingsOffset < points.Count)
+            {
+                m_Wings.position = m_Transform.TransformPoint(points[m_WingsOffset]);
+                m_Wings.rotation = m_Head.rotation;
+            }
 
             if (m_Neck != null && m_NeckEffectTemp != null && m_NeckEffectBodyPoint < points.Count)
             {
