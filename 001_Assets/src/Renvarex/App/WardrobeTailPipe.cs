@@ -167,7 +167,7 @@ public class WardrobeTailPipe : MonoBehaviour
     public void UpdatePreview()
     {
         GameMessages.SkinRelation previewSkinRelation = LocalPlayerDatabase.WardrobePreviewSkinRelation;
-        if (previewSkinRelation != null && previewSkinRelation.skinID == m_SelectedTailPipeItem.m_SkinId && previewSkinRelation.ornamentID == m_SelectedTailPipeItem.m_TailPipeInfo.Id)
+        if (previewSkinRelation != null && previewSkinRelation.skinID == m_SelectedTailPipeItem.m_SkinId && previewSkinRelation.tailPipeID == m_SelectedTailPipeItem.m_TailPipeInfo.Id)
         {
             LocalPlayerDatabase.WardrobePreviewSkinRelation = null;
         }
