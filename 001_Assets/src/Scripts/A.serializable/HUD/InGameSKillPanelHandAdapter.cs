@@ -12,6 +12,7 @@ public class InGameSKillPanelHandAdapter : MonoBehaviour
         if (GameSettings.Inst != null && GameRuntimeMP.TeamMode)
         {
             GameSettings.Inst.OnHandStatusChanged += UpdateSetting;
+            UpdateSetting();
         }
     }
 
