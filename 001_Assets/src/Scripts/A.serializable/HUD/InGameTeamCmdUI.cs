@@ -68,7 +68,7 @@ public class InGameTeamCmdUI : GameNetBehaviour
                 if (i == 0)
                 {
                     UIStateImage tree = m_CdButtons[i].GetComponentInChildren<UIStateImage>();
-                    if (tree != null)
+                    if (tree != null && nameinfo != null)
                     {
                         tree.State = nameinfo.teamOrderID - 1;
                     }
