@@ -181,7 +181,8 @@ public class MySpaceHome : MySpaceTabPage
 		m_RecordRedPoint.SetActive(!showUploadAudio);
 
 		// Update audition
-		m_AuditionNumTxt.text = info.mySpaceAudio.timeSec.ToString ();
+		if (info.mySpaceAudio != null)
+			m_AuditionNumTxt.text = info.mySpaceAudio.timeSec.ToString ();
 		m_AuditionBtn.SetActive (showUploadAudio);
 
 		// Skin
