@@ -76,7 +76,7 @@ public class MySpaceUI : UIEventListener
 
 		if (m_Title != null)
 		{
-			m_Title.text = (m_OtherPlayerID != 0) ? string.Format(Localization.PlayerSpaceFormat, info.publicInfo.name) : m_DefaultTitle;
+			m_Title.text = (m_OtherPlayerID != 0 && info != null) ? string.Format(Localization.PlayerSpaceFormat, info.publicInfo.name) : m_DefaultTitle;
 		}
 
 		if (m_PhotoButton != null)
