@@ -283,4 +283,14 @@ public class ChatTests : IDisposable
 		Run(() => played);
 		Assert.True(System.IO.File.Exists(received.path));
 	}
+
+	// A chat line's time (RelayChatMessageItem): one sent in another year shows its year, month and day.
+	[Fact]
+	public void AChatLineFromAnotherYearShowsItsDate()
+	{
+		OfflinePlayTests.LoadTables();
+		int lastYear = UtcTimeStamp.Now - 400 * 24 * 3600;
+		DateTime date = UtcTimeStamp.GetDate(lastYear, -18000);
+		Assert.StartsWith(string.Format(Localization.YearMonthDayFormat, date.Year, date.Month, date.Day), UITimeText.GetFormatTime2(lastYear));
+	}
 }

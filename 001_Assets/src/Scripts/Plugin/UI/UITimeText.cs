@@ -235,7 +235,7 @@ public class UITimeText : MonoBehaviour
 		string result;
 		if (flag)
 		{
-			result = string.Format("Localization.YearMonthDayFormat {3:00}:{4:00}", new object[]
+			result = string.Format(Localization.YearMonthDayFormat + " {3:00}:{4:00}", new object[]
 			{
 				date.Year,
 				date.Month,
@@ -301,7 +301,7 @@ public class UITimeText : MonoBehaviour
 		}
 		else
 		{
-			result = string.Format("Localization.MonthDayFormatX", date.Month, date.Day);
+			result = string.Format(Localization.MonthDayFormatX, date.Month, date.Day);
 		}
 		return result;
 	}
