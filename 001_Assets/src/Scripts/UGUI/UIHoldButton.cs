@@ -88,7 +88,7 @@ public sealed class UIHoldButton : Selectable
 
     public override void OnPointerUp(PointerEventData eventData)
     {
-        if (!interactable)
+        if (!interactable && !m_PointerDown)
         {
             return;
         }
