@@ -207,12 +207,18 @@ public class CommonGoodsConfirmUI : MonoBehaviour
                 if (LocalPlayerDatabase.IsRewardAddressEmpty)
                 {
                     UILobby.Current.Popup(m_addressUI);
+                    RewardAddressUI.OnRewardAddressSended -= OnAddressSend;
                     RewardAddressUI.OnRewardAddressSended += OnAddressSend;
                     return;
                 }
             }
             LocalPlayerDatabase.BuyCommonGoods(m_CommonGoodsInfo.id, m_storeType, () => { });
         }
+    }
+
+    void OnDestroy()
+    {
+        RewardAddressUI.OnRewardAddressSended -= OnAddressSend;
     }
 
     private void OnAddressSend()
