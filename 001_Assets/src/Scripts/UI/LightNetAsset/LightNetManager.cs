@@ -23,6 +23,7 @@ namespace LightNet
 		private int							m_PortUdp						= 0;
 		private bool						m_EnableStatFlow				= false;
 		private bool						m_DNSResolved					= false;
+		private bool						m_DNSFailed						= false;
 		private bool						m_EnableUdpSend					= false;
 		private object[]					m_CachedParams					= new object[1];
         public	int							UnkownMsgFromServerCount		{ get { return m_UnkownMsgFormServerCount; } }
@@ -59,6 +60,12 @@ namespace LightNet
 			{
 				OnDNSResolved();
 				m_DNSResolved = false;
+			}
+			if (m_DNSFailed)
+			{
+				m_DNSFailed = false;
+				Debugger.LogWarning("Resolving Dns failed " + m_Host, null);
+				OnDisconnected();
 			}
 			if (m_TcpClient != null)
 			{
@@ -250,8 +257,15 @@ namespace LightNet
 
 		private void OnGetHostEntryCallback(IAsyncResult ar)
 		{
-			m_IP = Dns.EndGetHostEntry(ar).AddressList[0];
-			m_DNSResolved = true;
+			try
+			{
+				m_IP = Dns.EndGetHostEntry(ar).AddressList[0];
+				m_DNSResolved = true;
+			}
+			catch (Exception)
+			{
+				m_DNSFailed = true;
+			}
 		}
 
 		private void OnDNSResolved()
