@@ -87,7 +87,7 @@ public class GloryRoadItem : UIMaskItem
 
     void Update()
     {
-        if (m_SkinID != 0 && (Time.time > 0.1f) && m_SkinPreview != null)
+        if (m_SkinID != 0 && (Time.time > 0.1f) && m_SkinPreview != null && m_RenderTexture != null)
         {
             m_PreviewAnimatingTime += Time.deltaTime;
             m_SkinPreview.Render(m_RenderTexture, m_SkinID, m_PreviewAnimatingTime, 0, 0);
@@ -119,7 +119,10 @@ public class GloryRoadItem : UIMaskItem
     private void ReleaseCache()
     {
         if (m_RenderTexture != null)
+        {
             RenderTextureCache.Release(m_RenderTexture);
+            m_RenderTexture = null;
+        }
     }
 
     public void SetInfo(GradeInfo gradeInfo)
