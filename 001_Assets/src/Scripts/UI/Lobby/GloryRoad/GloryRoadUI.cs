@@ -17,6 +17,7 @@ public class GloryRoadUI : UIEventListener
     private bool m_IsScroll;
     //item缓存
     private List<GloryRoadItem> m_GradeItems = new List<GloryRoadItem>();
+    private List<GameObject> m_SpaceItems = new List<GameObject>();
     private Dictionary<int, GloryRoadItem> m_GradeItemDict = new Dictionary<int, GloryRoadItem>();
     //根据段位id在grades表的索引
     private Dictionary<int, int> m_GradeIndexDict = new Dictionary<int, int>();
@@ -56,7 +57,15 @@ public class GloryRoadUI : UIEventListener
     private void Reset()
     {
         m_MyGradeInfo = null;
-        m_GradeItems = null;
+        for (int i = 0; i < m_GradeItems.Count; i++)
+            Destroy(m_GradeItems[i].gameObject);
+        for (int i = 0; i < m_SpaceItems.Count; i++)
+            Destroy(m_SpaceItems[i]);
+        m_GradeItems.Clear();
+        m_SpaceItems.Clear();
+        m_GradeItemDict.Clear();
+        if (isActiveAndEnabled)
+            InitGradeItems();
     }
 
     public override void OnExitUI()
@@ -104,6 +113,7 @@ public class GloryRoadUI : UIEventListener
             if (id == 18)
             {
                 GameObject item = Instantiate(m_SpacePrefab, m_ScrollView.content.transform, false);
+                m_SpaceItems.Add(item);
                 item.gameObject.SetActive(true);
                 item.transform.Find("Root").gameObject.SetActive(false);
 
@@ -114,6 +124,7 @@ public class GloryRoadUI : UIEventListener
                 for (int j = 0; j < 3; j++)
                 {
                     GameObject item = Instantiate(m_SpacePrefab, m_ScrollView.content.transform, false);
+                    m_SpaceItems.Add(item);
                     if (j != 1)
                     {
                         item.transform.Find("Root").gameObject.SetActive(false);
@@ -206,6 +217,8 @@ public class GloryRoadUI : UIEventListener
         }
         GradeMappingInfo gradeMapping;
         GradeInfo gradeInfo = LocalResources.GetGradeInfo(httpResponseGloryRoadInfo.currentGrade, out gradeMapping);
+        if (m_MyGradeInfo == null)
+            m_MyGradeInfo = gradeInfo;
         if(Debugger.IsNormalLevel)
         {
             Debugger.Log("current grade :" + gradeInfo.Id);
