@@ -105,7 +105,7 @@ public class GashaponMachine : MonoBehaviour
             Transform circle = m_CircleContainer.GetChild(i);
             if (circle.gameObject.activeSelf)
             {
-                if (circle.localPosition.y < loweast.localPosition.y)
+                if (!loweast.gameObject.activeSelf || circle.localPosition.y < loweast.localPosition.y)
                 {
                     loweast = circle;
                 }
