@@ -256,6 +256,10 @@ public class CommonRewardPopupUI : MonoBehaviour
                     LocalPlayerDatabase.ReportEvent(GameMessages.Event.CLICK_COUNT, 111.ToString(), Application.identifier);
                 }, delegate { this.m_AdButton.gameObject.SetActive(false); });
             }
+            else
+            {
+                this.m_AdButton.gameObject.SetActive(false);
+            }
         }
     }
 
