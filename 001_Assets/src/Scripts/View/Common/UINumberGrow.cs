@@ -41,7 +41,7 @@ public class UINumberGrow : MonoBehaviour
     private long Current()
     {
         float t = m_GrowDuration > 0 ? Mathf.Clamp01((Time.time - m_GrowStartTime) / m_GrowDuration) : 1f;
-        return m_From + (long)((m_Number - m_From) * t);
+        return t >= 1f ? m_Number : m_From + (long)((m_Number - m_From) * (double)t);
     }
 
     private void Update()
