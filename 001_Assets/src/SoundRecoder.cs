@@ -152,6 +152,13 @@ public class SoundRecoder : MonoBehaviour
         {
             OnRecordFailure();
         }
+        if (BGMCtrl.Inst != null)
+        {
+            if (BGMCtrl.Inst.IsPlaying)
+            {
+                BGMCtrl.Inst.Pause(false);
+            }
+        }
     }
 
     /// <summary>
@@ -200,9 +207,9 @@ public class SoundRecoder : MonoBehaviour
             float maxVolume = 0f;
             for (int i = 0; i < f.Length; i++)
             {
-                if (f[i] > maxVolume)
+                if (Mathf.Abs(f[i]) > maxVolume)
                 {
-                    maxVolume = f[i];
+                    maxVolume = Mathf.Abs(f[i]);
                 }
             }
 
