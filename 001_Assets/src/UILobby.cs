@@ -449,18 +449,22 @@ public class UILobby : MonoBehaviour {
         UpdateBackground();
     }
 
+    private void ReleaseAndExitOnce(UILobbyElement v, HashSet<UILobbyElement> done) {
+        if (null != v && done.Add(v)) {
+            ReleaseRuntimeInstance(v);
+            NotifyEnterOrExitUI(v, false);
+        }
+    }
+
     public void GoHome() {
-        ReleaseRuntimeInstance(m_CurrentPage);
-        ReleaseRuntimeInstance(m_CurrentPopup);
-        NotifyEnterOrExitUI(m_CurrentPage, false);
-        NotifyEnterOrExitUI(m_CurrentPopup, false);
+        var released = new HashSet<UILobbyElement>();
+        ReleaseAndExitOnce(m_CurrentPage, released);
+        ReleaseAndExitOnce(m_CurrentPopup, released);
 
         while (m_StateStack.Count > 0) {
             var state = m_StateStack.Pop();
-            ReleaseRuntimeInstance(state.current_page);
-            ReleaseRuntimeInstance(state.current_popup);
-            NotifyEnterOrExitUI(state.current_page, false);
-            NotifyEnterOrExitUI(state.current_popup, false);
+            ReleaseAndExitOnce(state.current_page, released);
+            ReleaseAndExitOnce(state.current_popup, released);
         }
 
         SetAllPagesAndPopups(false);
@@ -500,12 +504,17 @@ public class UILobby : MonoBehaviour {
             }
         }
         if (matchIndex != -1) {
+            var released = new HashSet<UILobbyElement>();
+            if (matchIndex + 1 < states.Length) {
+                // the page/popup PopState shows again stays open
+                released.Add(states[matchIndex + 1].current_page);
+                released.Add(states[matchIndex + 1].current_popup);
+            }
+            ReleaseAndExitOnce(null != m_CurrentPopup ? (UILobbyElement)m_CurrentPopup : m_CurrentPage, released);
             for (int i = 0; i <= matchIndex; ++i) {
                 var state = states[i];
-                ReleaseRuntimeInstance(state.current_page);
-                ReleaseRuntimeInstance(state.current_popup);
-                NotifyEnterOrExitUI(state.current_page, false);
-                NotifyEnterOrExitUI(state.current_popup, false);
+                ReleaseAndExitOnce(state.current_page, released);
+                ReleaseAndExitOnce(state.current_popup, released);
                 m_StateStack.Pop();
             }
 

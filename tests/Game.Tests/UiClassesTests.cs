@@ -61,4 +61,31 @@ public class UiClassesTests
 		Assert.False(shown.gameObject.activeSelf);
 		Assert.Null(UILobby.Current.CurrentPopup());
 	}
+
+	// A page made anew for each visit (not reusable) under a popup: going home gives it back to its pool once, so
+	// the next two visits of it are two instances.
+	[Fact]
+	public void PageUnderAPopupGoesBackToItsPoolOnceOnGoHome()
+	{
+		MakeLobby();
+		var page = UIObject("OwnSpacePage");
+		page.SetActive(false);
+		page.AddComponent<UIPage>().m_Reusable = false;
+		var other = UIObject("RanksPage");
+		other.SetActive(false);
+		other.AddComponent<UIPage>();
+		var popup = UIObject("DetailPopup");
+		popup.SetActive(false);
+		popup.AddComponent<UIPopup>();
+
+		UILobby.Current.GoToPage(page.GetComponent<UIPage>());
+		UILobby.Current.Popup(popup.GetComponent<UIPopup>());
+		UILobby.Current.GoHome();
+
+		UILobby.Current.GoToPage(page.GetComponent<UIPage>());
+		UIPage first = UILobby.Current.CurrentPage();
+		UILobby.Current.GoToPage(other.GetComponent<UIPage>());
+		UILobby.Current.GoToPage(page.GetComponent<UIPage>());
+		Assert.NotSame(first, UILobby.Current.CurrentPage());
+	}
 }
