@@ -223,6 +223,7 @@ public class GameIRCUnionManager : GameIRCChannelManager
 				Debugger.LogWarning("Game voice service is not available");
 				return;
 			}
+			bool isNewMessage = m_LastChatTimestamp < msg.timeStamp;
 			m_VoiceMessageService.StartTranslatingRecord( messageData.recording.id, delegate (string text)
 			{
 				messageData.text = text;
@@ -234,7 +235,7 @@ public class GameIRCUnionManager : GameIRCChannelManager
                 if (repCount <= 1)
                 {
                     AddChannelConversation(messageData);
-                    if (m_LastChatTimestamp < msg.timeStamp)
+                    if (isNewMessage)
                     {
                         if (RelayChatUI.instance == null || !RelayChatUI.instance.gameObject.activeSelf)
                         {
