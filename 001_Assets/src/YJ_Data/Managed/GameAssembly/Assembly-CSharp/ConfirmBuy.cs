@@ -33,7 +33,7 @@ public class ConfirmBuy : MonoBehaviour
         m_OnSuccess = onSuccess;
 
         GameMessages.SkinStoreItemInfo storeItemInfo = LocalPlayerDatabase.FindSkinStoreItemInfoFromID(m_CurrBuyID);
-		SkinInfo skinInfo = LocalResources.SkinTable.Find(storeItemInfo.skinID);
+		SkinInfo skinInfo = storeItemInfo != null ? LocalResources.SkinTable.Find(storeItemInfo.skinID) : null;
         if (storeItemInfo != null)
         {
             if (m_CostNum != null)
