@@ -37,7 +37,7 @@ public class ConfirmCompose : MonoBehaviour
         m_OnSuccess = onSuccess;
 
         GameMessages.SkinStoreItemInfo storeItemInfo = LocalPlayerDatabase.FindSkinStoreItemInfoFromID(m_CurrComposeID);
-		m_CurrSkinInfo = LocalResources.SkinTable.Find(storeItemInfo.skinID);
+		m_CurrSkinInfo = storeItemInfo != null ? LocalResources.SkinTable.Find(storeItemInfo.skinID) : null;
         if (storeItemInfo != null)
         {
             if (m_SkinImg != null && m_CurrSkinInfo != null)
