@@ -87,7 +87,7 @@ namespace LightUI
             for (int i = 0; i < dataSize; ++i)
             {
                 var rowIndex = i / m_GridConstraintCount;
-                float itemPos = contentPos + sign * (m_OriginalPadding.bottom + rowIndex * (m_ItemSize + m_OriginalSpacing));
+                float itemPos = contentPos + sign * ((m_ScrollRect.vertical ? m_OriginalPadding.bottom : m_OriginalPadding.left) + rowIndex * (m_ItemSize + m_OriginalSpacing));
                 if (m_ScrollRect.IsPositive(itemPos + sign * m_ItemSize > startPos) &&
                     m_ScrollRect.IsPositive(itemPos < clipPos))
                 {
@@ -102,7 +102,7 @@ namespace LightUI
             }
 
             int lastRowIndex = dataSize - lastIndexInView - 1;
-            paddingBT = (int)(lastRowIndex * (m_ItemSize + m_OriginalSpacing) + m_OriginalPadding.top);
+            paddingBT = (int)(lastRowIndex * (m_ItemSize + m_OriginalSpacing) + (m_ScrollRect.vertical ? m_OriginalPadding.top : m_OriginalPadding.right));
 
             if (m_ScrollRect.vertical && !m_ScrollRect.IsTopToBottom || !m_ScrollRect.vertical && !m_ScrollRect.IsLeftToRight)
             {
