@@ -118,8 +118,10 @@ public class InGameBattleRoyaleMiniMap : GameNetBehaviour {
                 m_RedCircle.localScale = m_Scale;
             }
 
-            m_ProtectedAreaInScene.InnerCenter = m_CurCenter;
-            m_ProtectedAreaInScene.InnerRadius = m_CurRadius;
+            if (m_ProtectedAreaInScene != null) {
+                m_ProtectedAreaInScene.InnerCenter = m_CurCenter;
+                m_ProtectedAreaInScene.InnerRadius = m_CurRadius;
+            }
         }
 
         if (m_LastTargetRadius != m_TargetRadius) {
