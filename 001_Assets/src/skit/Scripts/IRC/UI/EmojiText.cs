@@ -35,9 +35,9 @@ public class EmojiText : Text
                 {
                     string[] temp = emojiStrings[i].Split(new char[] { '\t' });
                     EmojiInfo info;
-                    info.x = float.Parse(temp[3]);
-                    info.y = float.Parse(temp[4]);
-                    info.size = float.Parse(temp[5]);
+                    info.x = float.Parse(temp[3], System.Globalization.CultureInfo.InvariantCulture);
+                    info.y = float.Parse(temp[4], System.Globalization.CultureInfo.InvariantCulture);
+                    info.size = float.Parse(temp[5], System.Globalization.CultureInfo.InvariantCulture);
                     info.len = 0;
                     EmojiIndex.Add(temp[1], info);
                 }
