@@ -47,6 +47,9 @@ public class GradeActivityIcon : MonoBehaviour {
         int end = LocalPlayerDatabase.Settings.gradeActivityEndTime;
         if (start > UtcTimeStamp.Now) {
             Invoke("Show", start - UtcTimeStamp.Now);
+            if (end > start) {
+                Invoke("Hide", end - UtcTimeStamp.Now);
+            }
         } else if (end > UtcTimeStamp.Now) {
             Show();
             Invoke("Hide", end - UtcTimeStamp.Now);
