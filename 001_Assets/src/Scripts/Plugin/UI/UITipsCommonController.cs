@@ -38,7 +38,8 @@ public class UITipsCommonController : MonoBehaviour, IPointerEnterHandler, IPoin
 
 	private void OnDisable()
 	{
-		this.DecrementShowCounter();
+		while (this.m_ShowCounter > 0)
+			this.DecrementShowCounter();
 	}
 
 	private void OnDestroy()
