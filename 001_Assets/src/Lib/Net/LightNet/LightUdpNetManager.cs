@@ -20,6 +20,7 @@ namespace LightNet
         private string m_Host;
         private int m_PortUdp;
         private bool m_DNSResolved;
+        private bool m_DNSFailed;
         #endregion
 
         #region Flow Stats
@@ -106,6 +107,12 @@ namespace LightNet
                 OnDNSResolved();
                 m_DNSResolved = false;
             }
+            if (m_DNSFailed)
+            {
+                m_DNSFailed = false;
+                Debugger.LogWarning("Resolving Dns failed " + m_Host);
+                OnDisconnected();
+            }
 
             if (m_UdpClient != null)
             {
@@ -182,8 +189,15 @@ namespace LightNet
 
         private void OnGetHostEntryCallback(IAsyncResult ar)
         {
-            m_IP = Dns.EndGetHostEntry(ar).AddressList[0];
-            m_DNSResolved = true;
+            try
+            {
+                m_IP = Dns.EndGetHostEntry(ar).AddressList[0];
+                m_DNSResolved = true;
+            }
+            catch (Exception)
+            {
+                m_DNSFailed = true;
+            }
         }
 
         private void OnDNSResolved()
