@@ -1,4 +1,4 @@
-// The lobby's lotteries and activities (issue 19): the lucky toy, the carnival, turntable and jackpot wheels with their
+// The lobby's lotteries and activities: the lucky toy, the carnival, turntable and jackpot wheels with their
 // records tabs, the activity lobby with its collect word, micro payment, gold tree, time-limited task, exchange task and
 // diamond shoot tabs, the login award and the encourage-login award, the box activity, the update rebate, the grade
 // reward page's glory road, the ad bottle and offers; the prefab parts the fill rule cannot know, built as

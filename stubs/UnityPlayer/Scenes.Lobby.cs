@@ -1,4 +1,4 @@
-// The lobby scene's parts for its notices, marquee, mail and module jumps (issue 16): what the scene and its
+// The lobby scene's parts for its notices, marquee, mail and module jumps: what the scene and its
 // prefabs hold beside GameLobbyUI, built as tests/Game.Tests/LobbyTests.cs builds them.
 using System;
 using System.Collections.Generic;

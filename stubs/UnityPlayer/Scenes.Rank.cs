@@ -1,4 +1,4 @@
-// The lobby scene's parts for ranks, matchmaking, team play, the scheduled match and spectating (issue 22): the page
+// The lobby scene's parts for ranks, matchmaking, team play, the scheduled match and spectating: the page
 // prefabs these jobs open and the lobby buttons that open them, as the scene and its prefabs hold them.
 using System;
 using System.Collections.Generic;

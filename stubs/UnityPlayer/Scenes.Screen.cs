@@ -1,4 +1,4 @@
-// The screen-wide helpers' parts (issue 25): the in-game debug info panel that the settings' showDebugInfo turns on
+// The screen-wide helpers' parts: the in-game debug info panel that the settings' showDebugInfo turns on
 // (with the in-game report it reads), and the red packet's record rows, whose binding script runs through PaxScript
 // (a UIDataBinder with its script forced).
 using System.Collections.Generic;

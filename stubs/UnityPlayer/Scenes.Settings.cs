@@ -1,5 +1,5 @@
-// The lobby scene's settings popup and the account pages it leads to (issue 15), its Esc key (GameShortcutKey,
-// issue 25) and its module button (ModuleButton, issue 16): what the scene and the prefabs hold beside the game's
+// The lobby scene's settings popup and the account pages it leads to, its Esc key (GameShortcutKey)
+// and its module button (ModuleButton): what the scene and the prefabs hold beside the game's
 // components. tests/Game.Tests/AccountTests.cs and LobbyTests.cs use these same recipes.
 using System.Collections.Generic;
 using UnityEngine;

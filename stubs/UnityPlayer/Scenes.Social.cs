@@ -1,4 +1,4 @@
-// The lobby scene's parts for friends, personal space, photos, notes, flowers and share (issue 20): the page
+// The lobby scene's parts for friends, personal space, photos, notes, flowers and share: the page
 // prefabs (hidden, as prefab assets are) with what the fill rule cannot know, and the buttons that open them:
 // the head's icon (m_Home's PlayerInfoUI.m_AccountIcon) opens the own space, the space's follow and fans counts
 // the social page, the sharing button the share page. tests/Game.Tests/SocialTests.cs uses these recipes.

@@ -1,4 +1,4 @@
-// The lobby scene's parts for the stores, purchases, VIP and real-name registration (issue 18): the store pages'
+// The lobby scene's parts for the stores, purchases, VIP and real-name registration: the store pages'
 // prefabs (the common store is the turntable's lucky-coin store, the lucky-toy store the lucky toy's), the lobby's
 // store, money, month-card and pendant gift buttons, the activity lobby's week and month card tab, and ConfirmCtrl's real-name,
 // VIP and expiry popups,

@@ -1,4 +1,4 @@
-// The lobby scene's parts for the union (clan) and chat (issue 21): the union pages the lobby's UnionButton opens
+// The lobby scene's parts for the union (clan) and chat: the union pages the lobby's UnionButton opens
 // through JumpModuleManager (CreateUnionSystemUI before joining, UnionUI after: home, members, honour, piece
 // donations and wishes, news), the chat popup a chat button opens (RelayChatUI: the public channel's lines and
 // input, emoji, voice, red packets and the popup to buy one), the chat's relay managers and voice message service,

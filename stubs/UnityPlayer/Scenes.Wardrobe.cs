@@ -1,4 +1,4 @@
-// The lobby scene's wardrobe parts (issue 17): the lobby's skin panel and evolution button opening the wardrobe page
+// The lobby scene's wardrobe parts: the lobby's skin panel and evolution button opening the wardrobe page
 // (GarderobeUI with its tab buttons and tab pages: skins, pendants/ornaments, evolution, clothes), the prefab parts
 // those pages instantiate (the snake preview, the skin card, its popups), the head box page and the dress level-up
 // show. Stands in for the scene and prefab data; tests/Game.Tests/WardrobeTests.cs builds its pages through these recipes.

@@ -8,7 +8,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 25 through the player's lobby: the localised texts, the region, the reports the start sends, the lobby
+// The screen-wide helpers through the player's lobby: the localised texts, the region, the reports the start sends, the lobby
 // buttons' effects, and a binding script run through PaxScript; in an online game, the debug panel the settings turn on.
 public class ScreenTests : IClassFixture<ScreenTests.Lobby>
 {
