@@ -1,4 +1,4 @@
-// The LocalPlayerDatabaseWrap functions that Generated11/LocalPlayerDatabaseWrap.cs registers and no other part defines,
+// The LocalPlayerDatabaseWrap functions that LocalPlayerDatabaseWrap.cs registers and no other part defines,
 // in the form of the generated parts, one per member LocalPlayerDatabase has (written with a throwaway generator).
 using System;
 using XLua;
