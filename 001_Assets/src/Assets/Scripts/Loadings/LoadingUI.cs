@@ -90,7 +90,7 @@ public class LoadingUI : MonoBehaviour
 
 	private void OnDownloadConfirm(int size)
 	{
-		string content = string.Format(Localization.MsgBoxDownloadConfirm, (float)size * BytesToMB);
+		string content = string.Format(Localization.MsgBoxDownloadConfirm, size * BytesToMB);
 		UILobby.Current.ShowMessageBoxYesNo(content, Localization.MsgBoxOK, Localization.MsgBoxCancel, Localization.MsgBoxTitle, delegate
 		{
 			m_Updater.ConfirmDownload();
@@ -111,7 +111,7 @@ public class LoadingUI : MonoBehaviour
 		}
 		else
 		{
-			m_DownloadProgress.text = string.Format(Localization.DownloadProgressFormat, (float)downloadSize * 9.536743E-07f, (float)totalSize * 9.536743E-07f);
+			m_DownloadProgress.text = string.Format(Localization.DownloadProgressFormat, downloadSize * BytesToMB, totalSize * BytesToMB);
 		}
 	}
 
@@ -146,7 +146,7 @@ public class LoadingUI : MonoBehaviour
 		{
 			GameHttpManager.Inst.URL = m_Updater.OverrideServer;
 		}
-		Debug.Log((object)("Using URL:" + GameHttpManager.Inst.URL));
+		Debug.Log("Using URL:" + GameHttpManager.Inst.URL);
 		StartCoroutine(WaitProgress(StartLogin));
 	}
 
@@ -256,7 +256,7 @@ public class LoadingUI : MonoBehaviour
 			{
 				FB.Init(OnFacebookInitComplete, delegate(bool isGameShown)
 				{
-					Debug.Log((object)("Facebook init hideUnity " + isGameShown));
+					Debug.Log("Facebook init hideUnity " + isGameShown);
 					OnFacebookInitComplete();
 				});
 			}
@@ -282,10 +282,10 @@ public class LoadingUI : MonoBehaviour
 
 	private void OnFacebookInitComplete()
 	{
-		Debug.Log((object)"OnFacebookInitComplete");
+		Debug.Log("OnFacebookInitComplete");
 		if (AccessToken.CurrentAccessToken != null)
 		{
-			Debug.Log((object)"OnFacebookInitComplete : true");
+			Debug.Log("OnFacebookInitComplete : true");
 			LoginAsFB(AccessToken.CurrentAccessToken.UserId);
 		}
 		else if (OfflineManager.Inst.LastLoginIsFB)
@@ -344,7 +344,7 @@ public class LoadingUI : MonoBehaviour
 		{
 			LocalPlayerDatabase.TrackEvent("riu2lr");
 			UpdateProgressBar("2/3 (Connect server ");
-			Debug.Log((object)"LoginAsFB");
+			Debug.Log("LoginAsFB");
 			LocalPlayerDatabase.FacebookLogin(fbUseID, delegate
 			{
 				loginTimeConsuming = Time.time - loginTimeConsuming;
@@ -364,7 +364,7 @@ public class LoadingUI : MonoBehaviour
 		{
 			LocalPlayerDatabase.TrackEvent("ymh6g1");
 			UpdateProgressBar("2/3 (Connect server");
-			Debug.Log((object)"LoginAsTourist");
+			Debug.Log("LoginAsTourist");
 			LocalPlayerDatabase.TouristLogin(delegate
 			{
 				loginTimeConsuming = Time.time - loginTimeConsuming;
@@ -425,35 +425,35 @@ public class LoadingUI : MonoBehaviour
 		}
 		else
 		{
-			Debug.Log((object)"Reload");
+			Debug.Log("Reload");
 			SceneManager.LoadScene(m_LoadingScene);
 		}
 	}
 
 	protected void HandleResult(IResult result)
 	{
-		Debug.Log((object)"HandleResult");
+		Debug.Log("HandleResult");
 		if (result == null)
 		{
-			Debug.Log((object)"HandleResult::Null Response");
+			Debug.Log("HandleResult::Null Response");
 			UILobby.Current.ShowMessageBoxOK(Localization.LoginFBerror, Localization.MsgBoxTitle, Localization.MsgBoxOK, Reload);
 		}
 		else if (!string.IsNullOrEmpty(result.Error))
 		{
-			Debug.Log((object)("HandleResult::Error Response:\n" + result.Error));
+			Debug.Log("HandleResult::Error Response:\n" + result.Error);
 			UILobby.Current.ShowMessageBoxOK(Localization.LoginFBerror, Localization.MsgBoxTitle, Localization.MsgBoxOK, Reload);
 		}
 		else if (result.Cancelled)
 		{
-			Debug.Log((object)("HandleResult::Cancelled Response:\n" + result.RawResult));
+			Debug.Log("HandleResult::Cancelled Response:\n" + result.RawResult);
 			Reload();
 		}
 		else if (!string.IsNullOrEmpty(result.RawResult))
 		{
-			Debug.Log((object)("HandleResult::Success Response:\n" + result.RawResult));
+			Debug.Log("HandleResult::Success Response:\n" + result.RawResult);
 			if (AccessToken.CurrentAccessToken != null)
 			{
-				Debug.Log((object)("AccessToken.CurrentAccessToken.UserId=" + AccessToken.CurrentAccessToken.UserId));
+				Debug.Log("AccessToken.CurrentAccessToken.UserId=" + AccessToken.CurrentAccessToken.UserId);
 				LoginAsFB(AccessToken.CurrentAccessToken.UserId);
 			}
 			else
@@ -463,10 +463,10 @@ public class LoadingUI : MonoBehaviour
 		}
 		else
 		{
-			Debug.Log((object)"HandleResult::Empty Response:\n");
+			Debug.Log("HandleResult::Empty Response:\n");
 			if (AccessToken.CurrentAccessToken != null)
 			{
-				Debug.Log((object)("AccessToken.CurrentAccessToken.UserId=" + AccessToken.CurrentAccessToken.UserId));
+				Debug.Log("AccessToken.CurrentAccessToken.UserId=" + AccessToken.CurrentAccessToken.UserId);
 				LoginAsFB(AccessToken.CurrentAccessToken.UserId);
 			}
 			else

@@ -1,7 +1,6 @@
 using System.Collections; using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Events;
 using GameMessages;
 
 public class InfiniteReliveUI : MonoBehaviour
@@ -21,7 +20,7 @@ public class InfiniteReliveUI : MonoBehaviour
     {
         UILobby.Current.GoBack();
         LocalPlayerDatabase.ReportEvent(GameMessages.Event.CLICK_COUNT, ((int)EventTag.CLICK_AD_RELIVE).ToString(), Application.identifier);
-        AdSDKManager.Inst.ShowAd(AdScene.TAG_ENDLESS_REVIVE, (UnityAction)(() => { ReceiveAdAward(); }), (UnityAction)(OnCanceled));
+        AdSDKManager.Inst.ShowAd(AdScene.TAG_ENDLESS_REVIVE, () => { ReceiveAdAward(); }, OnCanceled);
     }
 
     /// <summary>
