@@ -58,17 +58,14 @@ public class UISelectableButton : Selectable
 	public virtual void Select(bool select)
 	{
 		this.m_IsSelected = select;
-		bool flag = this.m_Selected != null;
-		if (flag)
+		if (this.m_Selected != null)
 		{
-			bool flag2 = select;
-			if (flag2)
+			if (select)
 			{
 				this.m_Selected.gameObject.SetActive(true);
 				this.m_Selected.DOKill(false);
 				this.AutoComplete(this.m_Selected.DOFade(1f, this.m_Fade));
-				bool flag3 = this.onSelect != null;
-				if (flag3)
+				if (this.onSelect != null)
 				{
 					this.onSelect.Invoke();
 				}
@@ -82,18 +79,15 @@ public class UISelectableButton : Selectable
 				}));
 			}
 		}
-		bool flag4 = this.m_Text != null;
-		if (flag4)
+		if (this.m_Text != null)
 		{
-			bool flag5 = !this.m_InitializedTextNormal;
-			if (flag5)
+			if (!this.m_InitializedTextNormal)
 			{
 				this.m_TextNormalColor = this.m_Text.color;
 				this.m_TextNormalScale = this.m_Text.rectTransform.localScale;
 				this.m_InitializedTextNormal = true;
 			}
-			bool flag6 = select;
-			if (flag6)
+			if (select)
 			{
 				this.m_Text.DOKill(false);
 				this.AutoComplete(this.m_Text.DOColor(this.m_TextSelectedColor, this.m_Fade));
@@ -106,13 +100,11 @@ public class UISelectableButton : Selectable
 				this.AutoComplete(this.m_Text.rectTransform.DOScale(this.m_TextNormalScale, this.m_Fade));
 			}
 		}
-		bool flag7 = this.m_TextNormal != null;
-		if (flag7)
+		if (this.m_TextNormal != null)
 		{
 			this.m_TextNormal.gameObject.SetActive(!select);
 		}
-		bool flag8 = this.m_TextSelected != null;
-		if (flag8)
+		if (this.m_TextSelected != null)
 		{
 			this.m_TextSelected.gameObject.SetActive(select);
 		}
@@ -130,8 +122,7 @@ public class UISelectableButton : Selectable
 		if (pointerEnter)
 		{
 			this.FadePressedOut();
-			bool flag = this.m_PointerDown && !eventData.dragging;
-			if (flag)
+			if (this.m_PointerDown && !eventData.dragging)
 			{
 				this.OnClicked();
 			}
@@ -175,8 +166,7 @@ public class UISelectableButton : Selectable
 
 	private void FadePressedIn()
 	{
-		bool flag = this.m_Pressed != null;
-		if (flag)
+		if (this.m_Pressed != null)
 		{
 			this.m_Pressed.gameObject.SetActive(true);
 			this.m_Pressed.DOKill(false);
@@ -186,8 +176,7 @@ public class UISelectableButton : Selectable
 
 	private void FadePressedOut()
 	{
-		bool flag = this.m_Pressed != null;
-		if (flag)
+		if (this.m_Pressed != null)
 		{
 			this.m_Pressed.DOKill(false);
 			this.m_Pressed.DOFade(0f, this.m_Fade).OnComplete(delegate
@@ -199,8 +188,7 @@ public class UISelectableButton : Selectable
 
 	private void AutoComplete(Tweener tweener)
 	{
-		bool flag = UILobby.Current != null && UILobby.Current.TweenManager.DisableTweening;
-		if (flag)
+		if (UILobby.Current != null && UILobby.Current.TweenManager.DisableTweening)
 		{
 			tweener.Complete();
 		}

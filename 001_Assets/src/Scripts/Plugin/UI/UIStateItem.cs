@@ -21,20 +21,17 @@ public class UIStateItem : MonoBehaviour
 		}
 		set
 		{
-			bool flag = !this.m_Initialized || this.m_State != value;
-			if (flag)
+			if (!this.m_Initialized || this.m_State != value)
 			{
 				for (int i = 0; i < this.m_Items.Count; i++)
 				{
-					bool flag2 = this.m_Items[i] != null;
-					if (flag2)
+					if (this.m_Items[i] != null)
 					{
 						this.m_Items[i].SetActive(false);
 					}
 				}
 				value = Mathf.Clamp(value, 0, this.m_Items.Count);
-				bool flag3 = this.m_Items.Count > value && this.m_Items[value] != null;
-				if (flag3)
+				if (this.m_Items.Count > value && this.m_Items[value] != null)
 				{
 					this.m_Items[value].SetActive(true);
 				}
@@ -64,8 +61,7 @@ public class UIStateItem : MonoBehaviour
 	{
 		get
 		{
-			bool flag = !this.m_SrDic.ContainsKey(this.m_Items[this.m_State]);
-			if (flag)
+			if (!this.m_SrDic.ContainsKey(this.m_Items[this.m_State]))
 			{
 				this.m_SrDic.Add(this.m_Items[this.m_State], this.m_Items[this.m_State].GetComponent<SpriteRenderer>());
 			}

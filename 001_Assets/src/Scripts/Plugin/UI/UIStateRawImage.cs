@@ -28,19 +28,16 @@ public class UIStateRawImage : MonoBehaviour
 		}
 		set
 		{
-			bool flag = this.m_Sprites == null || this.m_Sprites.Count == 0;
-			if (flag)
+			if (this.m_Sprites == null || this.m_Sprites.Count == 0)
 			{
 				this.m_State = 0;
 			}
 			else
 			{
-				bool flag2 = this.m_Image == null;
-				if (flag2)
+				if (this.m_Image == null)
 				{
 					this.m_Image = base.GetComponent<RawImage>();
-					bool flag3 = this.m_Image == null;
-					if (flag3)
+					if (this.m_Image == null)
 					{
 						return;
 					}

@@ -16,12 +16,10 @@ public class UITabButton : UISelectableButton
 	public override void Select(bool select)
 	{
 		base.Select(select);
-		bool flag = this.m_TabContent != null;
-		if (flag)
+		if (this.m_TabContent != null)
 		{
 			UITweenElement component = this.m_TabContent.GetComponent<UITweenElement>();
-			bool flag2 = component != null;
-			if (flag2)
+			if (component != null)
 			{
 				component.SetActiveUI(UILobby.Current.TweenManager, select);
 			}
@@ -34,8 +32,7 @@ public class UITabButton : UISelectableButton
 
 	protected override void OnClicked()
 	{
-		bool flag = this.m_TabPage != null;
-		if (flag)
+		if (this.m_TabPage != null)
 		{
 			this.m_TabPage.OnTabButtonClicked(this);
 		}

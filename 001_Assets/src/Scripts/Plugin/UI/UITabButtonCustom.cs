@@ -13,24 +13,19 @@ public class UITabButtonCustom : UITabButton
 	public override void Select(bool select)
 	{
 		base.Select(select);
-		bool flag = this.m_MarginBetweenDefaultAndSelected != Vector2.zero;
-		if (flag)
+		if (this.m_MarginBetweenDefaultAndSelected != Vector2.zero)
 		{
-			bool flag2 = this.m_RectTransform == null;
-			if (flag2)
+			if (this.m_RectTransform == null)
 			{
 				this.m_RectTransform = base.GetComponent<RectTransform>();
 			}
-			bool flag3 = this.m_SizeDelta == Vector2.zero;
-			if (flag3)
+			if (this.m_SizeDelta == Vector2.zero)
 			{
 				this.m_SizeDelta = this.m_RectTransform.sizeDelta;
 			}
-			bool flag4 = select;
-			if (flag4)
+			if (select)
 			{
-				bool flag5 = this.m_MarginBetweenDefaultAndSelected.x > 0f;
-				if (flag5)
+				if (this.m_MarginBetweenDefaultAndSelected.x > 0f)
 				{
 					this.m_SizeDelta.x = this.m_SelectedMargin;
 				}
@@ -41,8 +36,7 @@ public class UITabButtonCustom : UITabButton
 			}
 			else
 			{
-				bool flag6 = this.m_MarginBetweenDefaultAndSelected.x > 0f;
-				if (flag6)
+				if (this.m_MarginBetweenDefaultAndSelected.x > 0f)
 				{
 					this.m_SizeDelta.x = this.m_SelectedMargin - this.m_MarginBetweenDefaultAndSelected.x;
 				}

@@ -31,12 +31,10 @@ public class UITabPage : MonoBehaviour
 
 	public void UpdateSelectionState()
 	{
-		bool flag = this.m_Buttons.Count > 0;
-		if (flag)
+		if (this.m_Buttons.Count > 0)
 		{
 			this.m_SelectedIndex = this.FindActiveTabIndex(this.m_SelectedIndex);
-			bool flag2 = this.m_SelectedIndex != -1;
-			if (flag2)
+			if (this.m_SelectedIndex != -1)
 			{
 				this.m_SelectedButton = this.m_Buttons[this.m_SelectedIndex];
 			}
@@ -44,30 +42,26 @@ public class UITabPage : MonoBehaviour
 			{
 				this.m_SelectedButton = null;
 			}
-			bool flag3 = this.m_SelectedButton == null;
-			if (flag3)
+			if (this.m_SelectedButton == null)
 			{
 				this.m_SelectedButton = this.m_Buttons[this.m_DefaultTabIndex];
 				this.m_SelectedIndex = this.m_DefaultTabIndex;
 				this.OnTabChanged.Invoke();
 			}
-			bool flag4 = UILobby.Current != null;
-			if (flag4)
+			if (UILobby.Current != null)
 			{
 				UILobby.Current.TweenManager.PushDisableTweening(true);
 			}
 			for (int i = 0; i < this.m_Buttons.Count; i++)
 			{
 				UITabButton uITabButton = this.m_Buttons[i];
-				bool flag5 = this.m_SelectedButton != uITabButton;
-				if (flag5)
+				if (this.m_SelectedButton != uITabButton)
 				{
 					uITabButton.Select(false);
 				}
 			}
 			this.m_SelectedButton.Select(true);
-			bool flag6 = UILobby.Current != null;
-			if (flag6)
+			if (UILobby.Current != null)
 			{
 				UILobby.Current.TweenManager.PopDisableTweening();
 			}
@@ -79,8 +73,7 @@ public class UITabPage : MonoBehaviour
 		for (int i = 0; i < this.m_Buttons.Count; i++)
 		{
 			UITabButton uITabButton = this.m_Buttons[i];
-			bool flag = this.m_SelectedButton != uITabButton;
-			if (flag)
+			if (this.m_SelectedButton != uITabButton)
 			{
 				uITabButton.Select(false);
 			}
@@ -111,8 +104,7 @@ public class UITabPage : MonoBehaviour
 	public void AddTab(UITabButton button)
 	{
 		button.Initialize(this);
-		bool flag = button.m_TabContent != null;
-		if (flag)
+		if (button.m_TabContent != null)
 		{
 			button.m_TabContent.gameObject.SetActive(false);
 		}
@@ -121,8 +113,7 @@ public class UITabPage : MonoBehaviour
 
 	public void OnTabButtonClicked(UITabButton button)
 	{
-		bool flag = this.m_SelectedButton != button;
-		if (flag)
+		if (this.m_SelectedButton != button)
 		{
 			this.m_SelectedButton = button;
 			this.m_SelectedIndex = this.m_Buttons.IndexOf(button);
@@ -133,8 +124,7 @@ public class UITabPage : MonoBehaviour
 	public void SetSelectedTabIndex(int idx)
 	{
 		idx = this.FindActiveTabIndex(idx);
-		bool flag = this.m_SelectedIndex != idx;
-		if (flag)
+		if (this.m_SelectedIndex != idx)
 		{
 			this.m_SelectedIndex = idx;
 			this.UpdateSelectionState();

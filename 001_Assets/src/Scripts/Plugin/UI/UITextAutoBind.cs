@@ -15,8 +15,7 @@ public class UITextAutoBind : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		bool flag = this.m_TargetText != null && this.m_Text.text != this.m_TargetText.text;
-		if (flag)
+		if (this.m_TargetText != null && this.m_Text.text != this.m_TargetText.text)
 		{
 			this.m_Text.text = this.m_TargetText.text;
 		}

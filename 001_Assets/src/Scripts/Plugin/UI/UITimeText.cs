@@ -20,14 +20,12 @@ public class UITimeText : MonoBehaviour
 
 	public void SetTime(int seconds)
 	{
-		bool flag = this.m_Text == null;
-		if (flag)
+		if (this.m_Text == null)
 		{
 			this.m_Text = base.GetComponent<Text>();
 		}
 		seconds = Mathf.Max(seconds, 0);
-		bool flag2 = this.m_Text != null;
-		if (flag2)
+		if (this.m_Text != null)
 		{
 			this.m_Text.text = UITimeText.GetFormatTime(seconds);
 		}
@@ -69,8 +67,7 @@ public class UITimeText : MonoBehaviour
 		seconds = Mathf.Max(0, seconds);
 		int minutePure = UITimeText.GetMinutePure(seconds);
 		int second = UITimeText.GetSecond(seconds);
-		bool flag = minutePure != 0;
-		if (flag)
+		if (minutePure != 0)
 		{
 			text = string.Concat(new object[]
 			{
@@ -79,8 +76,7 @@ public class UITimeText : MonoBehaviour
 				Localization.Minute
 			});
 		}
-		bool flag2 = second >= 0;
-		if (flag2)
+		if (second >= 0)
 		{
 			text = string.Concat(new object[]
 			{
@@ -100,8 +96,7 @@ public class UITimeText : MonoBehaviour
 		int hour = UITimeText.GetHour(seconds);
 		int minute = UITimeText.GetMinute(seconds);
 		int second = UITimeText.GetSecond(seconds);
-		bool flag = day != 0;
-		if (flag)
+		if (day != 0)
 		{
 			text = string.Concat(new object[]
 			{
@@ -110,8 +105,7 @@ public class UITimeText : MonoBehaviour
 				Localization.Day
 			});
 		}
-		bool flag2 = hour != 0;
-		if (flag2)
+		if (hour != 0)
 		{
 			text = string.Concat(new object[]
 			{
@@ -120,8 +114,7 @@ public class UITimeText : MonoBehaviour
 				Localization.Hour
 			});
 		}
-		bool flag3 = day == 0 && minute != 0;
-		if (flag3)
+		if (day == 0 && minute != 0)
 		{
 			text = string.Concat(new object[]
 			{
@@ -130,8 +123,7 @@ public class UITimeText : MonoBehaviour
 				Localization.Minute
 			});
 		}
-		bool flag4 = day == 0 && hour == 0 && second != 0;
-		if (flag4)
+		if (day == 0 && hour == 0 && second != 0)
 		{
 			text = string.Concat(new object[]
 			{
@@ -246,8 +238,7 @@ public class UITimeText : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = UtcTimeStamp.IsCrossDay(timestamp, now, 2);
-			if (flag2)
+			if (UtcTimeStamp.IsCrossDay(timestamp, now, 2))
 			{
 				result = string.Format(Localization.MonthDayFormat + " {2:00}:{3:00}", new object[]
 				{
@@ -259,8 +250,7 @@ public class UITimeText : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = UtcTimeStamp.IsCrossDay(timestamp, UtcTimeStamp.Now, 1);
-				if (flag3)
+				if (UtcTimeStamp.IsCrossDay(timestamp, UtcTimeStamp.Now, 1))
 				{
 					result = string.Format("{0} {1:00}:{2:00}", new object[]
 					{

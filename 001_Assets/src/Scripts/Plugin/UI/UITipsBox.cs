@@ -25,8 +25,7 @@ public class UITipsBox : MonoBehaviour
 		int i = 0;
 		while (i < this.m_Items.Count)
 		{
-			bool flag = this.m_Items[i] == null;
-			if (flag)
+			if (this.m_Items[i] == null)
 			{
 				this.m_Items.RemoveAt(i);
 			}

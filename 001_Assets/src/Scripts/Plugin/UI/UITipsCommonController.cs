@@ -50,8 +50,7 @@ public class UITipsCommonController : MonoBehaviour, IPointerEnterHandler, IPoin
 	private void IncrementShowCounter()
 	{
 		this.m_ShowCounter++;
-		bool flag = this.m_ShowCounter == 1 && this.onEnterCallBack != null;
-		if (flag)
+		if (this.m_ShowCounter == 1 && this.onEnterCallBack != null)
 		{
 			this.onEnterCallBack();
 		}
@@ -59,12 +58,10 @@ public class UITipsCommonController : MonoBehaviour, IPointerEnterHandler, IPoin
 
 	private void DecrementShowCounter()
 	{
-		bool flag = this.m_ShowCounter > 0;
-		if (flag)
+		if (this.m_ShowCounter > 0)
 		{
 			this.m_ShowCounter--;
-			bool flag2 = this.m_ShowCounter == 0 && this.onExitCallBack != null;
-			if (flag2)
+			if (this.m_ShowCounter == 0 && this.onExitCallBack != null)
 			{
 				this.onExitCallBack();
 			}

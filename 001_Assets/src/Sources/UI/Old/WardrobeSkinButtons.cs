@@ -177,15 +177,13 @@ public class WardrobeSkinButtons : MonoBehaviour
 		}
 		if (!this.IsSkinOwned())
 		{
-			bool flag2 = GameMessages.SkinObtainType.TestFlag(this.m_Info.obtainType, GameMessages.SkinObtainType.Buy);
-			if (flag2)
+			if (GameMessages.SkinObtainType.TestFlag(this.m_Info.obtainType, GameMessages.SkinObtainType.Buy))
 			{
 				this.m_BuyBtn.gameObject.SetActive(true);
 				this.m_CostGroup.SetActive(true);
 				this.m_CostNum.SetCost(this.m_Info);
 			}
-			bool flag3 = GameMessages.SkinObtainType.TestFlag(this.m_Info.obtainType, GameMessages.SkinObtainType.Compose);
-			if (flag3)
+			if (GameMessages.SkinObtainType.TestFlag(this.m_Info.obtainType, GameMessages.SkinObtainType.Compose))
 			{
 				this.m_ComposeBtn.gameObject.SetActive(true);
 				this.m_PieceGroup.SetActive(true);
