@@ -27,7 +27,7 @@ public class InGameAnchoredRankUI : InGameRankingNetBehaviour
         {
             uint id = m_PrevSlithersID[i];
 
-            if (InGameSceneMP.Inst.FindSlither(id) == null || !IsRanked(id))
+            if (InGameSceneMP.Inst.FindSlither(id) == null || !sortedRankInfo.Exists(rank => rank.id == id))
             {
                 m_RankItemLookup[id].gameObject.SetActive(false);
             }
@@ -85,14 +85,4 @@ public class InGameAnchoredRankUI : InGameRankingNetBehaviour
 
     
     private static List<uint> m_PrevSlithersID = new List<uint>();
-
-    private bool IsRanked(uint id)
-    {
-        for (int j = 0; j < sortedRankInfo.Count; j++)
-        {
-            if (sortedRankInfo[j].id == id)
-                return true;
-        }
-        return false;
-    }
 }
