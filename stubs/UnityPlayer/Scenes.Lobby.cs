@@ -72,14 +72,17 @@ namespace UnityPlayer
 		{
 			GameObject go = UI("MarqueeManager");
 			go.SetActive(false);
-			MarqueeChannel channel = go.AddComponent<MarqueeManager>().m_NormalChannel;
-			channel.m_UIMask.AddComponent<RectTransform>();
-			GameObject line = channel.m_ContentPre;
-			line.AddComponent<RectTransform>();
-			line.AddComponent<Text>();
-			line.AddComponent<Button>();
-			line.AddComponent<MarQueeItem>();
-			Child(line, "Image", typeof(SimpleGraphics));
+			MarqueeManager marquee = go.AddComponent<MarqueeManager>();
+			foreach (MarqueeChannel channel in new[] { marquee.m_NormalChannel, marquee.m_SpecialChannel })
+			{
+				channel.m_UIMask.AddComponent<RectTransform>();
+				GameObject line = channel.m_ContentPre;
+				line.AddComponent<RectTransform>();
+				line.AddComponent<Text>();
+				line.AddComponent<Button>();
+				line.AddComponent<MarQueeItem>();
+				Child(line, "Image", typeof(SimpleGraphics));
+			}
 			go.SetActive(true);
 		}
 

@@ -362,6 +362,21 @@ public class LobbyTests : IDisposable
 		Assert.Equal(new[] { "News:Double gold", "Event:Team cup" }, seen);
 	}
 
+	// The polling turns the special channel's notice off (specialID 0): that notice leaves the ready list.
+	[Fact]
+	public void SpecialMarqueeTurnedOffStopsLooping()
+	{
+		StartLobby();
+		LocalPlayerDatabase.ReadyMarquees.Clear();
+		var marquee = UiClassesTests.UIObject("MarqueeManager").AddComponent<MarqueeManager>();
+		marquee.SyncSpecialChannel(5);
+		var special = new MarqueeInfo { marqueeID = 5, loops = 999999, channel = 1 };
+		LocalPlayerDatabase.ReadyMarquees.Add(special);
+
+		marquee.SyncSpecialChannel(0);
+		Assert.Equal(0, special.loops);
+	}
+
 	[Fact]
 	public void MailListShowsTwoMailsAndCollectingClaimsTheAttachment()
 	{

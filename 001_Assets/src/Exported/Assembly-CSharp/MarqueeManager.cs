@@ -148,7 +148,6 @@ public class MarqueeManager : MonoBehaviour
     {
         if (m_SpecialID != specialId)
         {
-            m_SpecialID = specialId;
             if (specialId == 0)
             {
                 QuitMarqueeList(m_SpecialID);
@@ -159,6 +158,7 @@ public class MarqueeManager : MonoBehaviour
             {
                 QuitMarqueeList(m_SpecialID);
             }
+            m_SpecialID = specialId;
         }
         else
         {
