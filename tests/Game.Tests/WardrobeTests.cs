@@ -330,6 +330,18 @@ public class WardrobeTests
 		End();
 	}
 
+	// The cloth rules the summon page rests on: the highest star of a cloth type owned for ever, and a forever
+	// cloth item, numbered as its store item (cloth ID * 10 + 4).
+	[Fact]
+	public void ClothRulesTakeTheHighestStarOwnedAndTheForeverItemByItsNumber()
+	{
+		string owned = "\"clothOwned\":[{\"clothID\":71,\"expiredTimeStamp\":-1},{\"clothID\":72,\"expiredTimeStamp\":-1}]";
+		Login("HttpResponsePlayerInfo", PlayerInfo(0, 0).Replace("\"clothOwned\":[]", owned));
+		Assert.Equal(2, ClothManager.GetSummonedClothMaxStar(71));
+		Assert.True(new DropItem { Id = ClothManager.GetClothForeverStoreID(72), Type = DropItemType.Cloth }.IsForeverCloth());
+		End();
+	}
+
 	// The wardrobe's ornament tab (AdornmentStoreUI on decorations): an owned ornament's card offers Use, which dresses
 	// the selected skin in it on the server (HttpRequestChangeDress) and shows it in use.
 	[Fact]

@@ -40,7 +40,7 @@ public static class ClothManager
 
 	public static bool IsForeverCloth(this DropItem dropItemInfo)
 	{ 
-		return dropItemInfo != null && dropItemInfo.Type == DropItemType.Cloth && dropItemInfo.Id / 10  == 4;
+		return dropItemInfo != null && dropItemInfo.Type == DropItemType.Cloth && dropItemInfo.Id % 10  == 4;
 	}
 
 	public static bool IsForeverCloth(this int clothDropItemID)
@@ -272,17 +272,17 @@ public static class ClothManager
 
 		if (LocalPlayerDatabase.PlayerInfo.clothOwned != null)
         {
-            if (ArrayUtility.Find(LocalPlayerDatabase.PlayerInfo.clothOwned, p => p.clothID == starCount01 && p.expiredTimeStamp < 0) != null)
+            if (ArrayUtility.Find(LocalPlayerDatabase.PlayerInfo.clothOwned, p => p.clothID == starCount03 && p.expiredTimeStamp < 0) != null)
             {
-                return 1;
+                return 3;
             }
             if (ArrayUtility.Find(LocalPlayerDatabase.PlayerInfo.clothOwned, p => p.clothID == starCount02 && p.expiredTimeStamp < 0) != null)
             {
                 return 2;
             }
-            if (ArrayUtility.Find(LocalPlayerDatabase.PlayerInfo.clothOwned, p => p.clothID == starCount03 && p.expiredTimeStamp < 0) != null)
+            if (ArrayUtility.Find(LocalPlayerDatabase.PlayerInfo.clothOwned, p => p.clothID == starCount01 && p.expiredTimeStamp < 0) != null)
             {
-                return 3;
+                return 1;
             }
 		}
 
