@@ -104,11 +104,12 @@ public class ManagerTests
 		return LightNet.LightMessageRegister.MessageType2ID[request];
 	}
 
-	// A fresh engine, a logged-in player, the lobby's UI root (the wait indicator) and the HTTP manager
-	// pointed at the server.
+	// A fresh engine, the game's static state as a new start has it, a logged-in player, the lobby's UI root
+	// (the wait indicator) and the HTTP manager pointed at the server.
 	static void SetUpGame(TestHttpServer server)
 	{
 		PlayerLoopHost.Reset();
+		AccountTests.NewStart();
 		var login = new HttpResponseLogin();
 		login.roleID = 7;
 		LocalPlayerDatabase.LoginInfo = login;
