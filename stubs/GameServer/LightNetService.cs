@@ -405,6 +405,10 @@ namespace GameServer
 					Send(peer, msg);
 					break;
 				default:
+					if (peer.Game == null && peer.Udp != null)
+					{
+						peer.Game = GameRoom.LinkUdp();   // its CmdLoginUdp came before the game's TCP login
+					}
 					if (peer.Game != null)
 					{
 						peer.Game.Handle(name, msg);
