@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -47,14 +48,14 @@ public class ServerTests
 	}
 
 	// One client of the public chat channel: its relay-chat manager and its GameIRCChannelManager, which asks
-	// the stand-in for the channel server, connects and registers.
+	// the stand-in for the channel server, connects and registers (until the stand-in has taken the registration).
 	static GameIRCChannelManager JoinChannel(string name)
 	{
+		int received = GameServer.ReceivedMessages.All.Count;
 		GameRelayChatChannelNetManager.Inst = null;
-		GameRelayChatChannelNetManager net = new GameObject(name + "Net").AddComponent<GameRelayChatChannelNetManager>();
+		new GameObject(name + "Net").AddComponent<GameRelayChatChannelNetManager>();
 		GameIRCChannelManager irc = new GameObject(name).AddComponent<GameIRCChannelManager>();
-		Run(() => net.IsConnected);
-		PlayerLoopHost.Advance(0.2f);
+		Run(() => GameServer.ReceivedMessages.All.Skip(received).Any(m => m.StartsWith("CmdRelayChatChannelRegister ")));
 		return irc;
 	}
 
